@@ -72,7 +72,7 @@ namespace App.Interop
 
         #region Reproducibility
 
-        public static DateTime ExecutableWriteTime => File.GetLastWriteTime(Assembly.GetExecutingAssembly().Location);
+        public static DateTime ExecutableWriteTime() => File.GetLastWriteTime(Assembly.GetExecutingAssembly().Location);
 
         #endregion
 
@@ -163,7 +163,7 @@ namespace App.Interop
         {
             Directory.CreateDirectory(RootFolder);
             
-            Directory.CreateDirectory(LogsFolder);
+            Directory.CreateDirectory(LogsFolder());
             Directory.CreateDirectory(CacheFolder);
             Directory.CreateDirectory(ExportFolder);
             Directory.CreateDirectory(TempFolder);
@@ -188,7 +188,7 @@ namespace App.Interop
             }
         }
 
-        public static bool IsSupported => true;
+        public static bool IsSupported() => true;
 
         public static bool IsLegacyMode => false;
 
@@ -210,9 +210,9 @@ namespace App.Interop
             }
         }
 
-        public static string ExecutableDirectory => Path.GetDirectoryName(ExecutablePath);
+        public static string ExecutableDirectory() => Path.GetDirectoryName(ExecutablePath);
 
-        public static string ExecutableFileName => Path.GetFileName(ExecutablePath);
+        public static string ExecutableFileName() => Path.GetFileName(ExecutablePath);
 
         public static string ExecutableBaseName => Path.GetFileNameWithoutExtension(ExecutablePath);
 
@@ -224,7 +224,7 @@ namespace App.Interop
 
         public static string RootFolder => Path.Combine(UserDataFolder, RootFolderName, AssemblyProduct);
 
-        public static string LogsFolder => Path.Combine(RootFolder, StringTable.GetString93());
+        public static string LogsFolder() => Path.Combine(RootFolder, StringTable.GetString93());
 
         public static string CacheFolder => Path.Combine(RootFolder, StringTable.GetString94());
 
@@ -236,17 +236,14 @@ namespace App.Interop
 
         public static string WorkFolder => Path.Combine(RootFolder, StringTable.GetString98());
 
-        public static Icon ApplicationIcon { get; set; } = IconResources.Icon1();
+        public static Icon ApplicationIcon() => IconResources.Icon1();
 
-        public static Control MainControl
+        public static Control MainControl()
         {
-            get
-            {
                 if (Application.OpenForms.Count == 0)
                     return null;
 
                 return Application.OpenForms[0].TopLevelControl;
-            }
         }
 
         public static string DefaultCompany => StringTable.GetString99();

@@ -109,7 +109,7 @@ namespace App.Controls
                     rectangle.Inflate(-2, -2);
 
                 //draw the surrounding box
-                BorderPainter.Draw(e.Graphics, rectangle, ColorMapper.ToColor(BoxColorChoice), BoxStyle);
+                BorderPainter.DrawBorder(e.Graphics, rectangle, ColorMapper.GetColor(BoxColorChoice), BoxStyle);
             }
             catch (Exception ex)
             {
@@ -143,7 +143,7 @@ namespace App.Controls
                 fontChoice = value;
 
                 //change the font
-                Font = FontFactory.Create(value);
+                Font = FontFactory.GetFont(value);
 
                 //recall method
                 this.Refresh();
@@ -173,7 +173,7 @@ namespace App.Controls
                 foreColorChoice = value;
 
                 //convert color
-                ForeColor = ColorMapper.ToColor(value);
+                ForeColor = ColorMapper.GetColor(value);
 
                 //recall method
                 this.Refresh();
@@ -202,7 +202,7 @@ namespace App.Controls
                 backColorChoice = value;
 
                 //change the control background colour
-                BackgroundColor = ColorMapper.ToColor(value);
+                BackgroundColor = ColorMapper.GetColor(value);
 
                 //recall method
                 this.Refresh();

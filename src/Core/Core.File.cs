@@ -54,7 +54,7 @@ namespace App.Editor
             }
             catch (System.Exception ex)
             {
-                ErrorReporter.Resolve(ex);
+                ErrorReporter.Report(ex);
             }
         }
 

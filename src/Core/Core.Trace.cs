@@ -298,7 +298,7 @@ namespace App.Interop
             _In = DateTime.Now;
             _time = DateFormatter.Format(_In);
 
-            _Out = AppHost.ProcessUptime();
+            _Out = AppHost.ProcessUptime;
             _runtime = Formatter.FormatDuration(_Out);
 
             _category = type;
@@ -320,7 +320,7 @@ namespace App.Interop
             _In = DateTime.Now;
             _time = DateFormatter.Format(_In);
 
-            _Out = AppHost.ProcessUptime();
+            _Out = AppHost.ProcessUptime;
             _runtime = Formatter.FormatDuration(_Out);
 
             _category = StringTable.GetString214();

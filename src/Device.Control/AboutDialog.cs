@@ -6,6 +6,7 @@ using App.Editor;
 using App.Interop;
 using App.Shell;
 using App.Strings;
+using Configuration;
 
 namespace App.Views
 {
@@ -14,9 +15,9 @@ namespace App.Views
         public AboutDialog()
         {
             InitializeComponent();
-            titleLabel.Text = AppHost.AssemblyTitle();
-            productLabel.Text = AppHost.AssemblyProduct();
-            versionLabel.Text = AppHost.AssemblyVersion();
+            titleLabel.Text = AppHost.AssemblyTitle;
+            productLabel.Text = AppHost.AssemblyProduct;
+            versionLabel.Text = AppHost.AssemblyVersion;
             string datePart = DateFormatter.anx(AppHost.ExecutableWriteTime()).Replace(StringTable.moq(), StringTable.GetString135());
             string timePart = DateFormatter.any(AppHost.ExecutableWriteTime()).Replace(StringTable.mop(), StringTable.okz());
             dateLabel.Text = datePart + StringTable.ola() + timePart;
@@ -33,7 +34,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -46,7 +47,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -54,13 +55,13 @@ namespace App.Views
         {
             try
             {
-                string path = AppHost.ExecutablePath();
+                string path = AppHost.ExecutablePath;
                 string arguments = StringTable.ole() + path + StringTable.GetString68();
                 Process.Start(StringTable.GetString182(), arguments);
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 

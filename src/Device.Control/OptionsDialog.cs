@@ -13,31 +13,31 @@ namespace App.Views
             IsModified = true;
         }
 
-        protected override void LoadSettings(bool visible)
+        protected override void OnVisibilityChanged(bool visible)
         {
             try
             {
                 base.OnVisibilityChanged(visible);
-                firstOptionCheckBox.Checked = ErrorReporter.ayv().bce();
-                secondOptionCheckBox.Checked = ErrorReporter.ayv().bcf();
+                firstOptionCheckBox.Checked = ErrorReporter.ayv().IsEnabled();
+                secondOptionCheckBox.Checked = ErrorReporter.ayv().IsVerbose();
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
-        protected override void SaveSettings2()
+        protected override void OnDeactivate()
         {
             try
             {
                 base.OnDeactivate();
-                ErrorReporter.ayv().bce(firstOptionCheckBox.Checked);
-                ErrorReporter.ayv().bcf(secondOptionCheckBox.Checked);
+                ErrorReporter.ayv().IsEnabled(firstOptionCheckBox.Checked);
+                ErrorReporter.ayv().IsVerbose(secondOptionCheckBox.Checked);
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -49,11 +49,11 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
-        protected override void LoadSettings(XmlSettingsStore settings, bool value, string name)
+        protected override void SyncSettings(XmlSettingsStore settings, bool value, string name)
         {
             base.SyncSettings(settings, value, name);
         }

@@ -38,7 +38,7 @@ namespace App.Editor
             headerLayoutPanel.RowStyles.Add(new RowStyle());
             headerLayoutPanel.Size = new System.Drawing.Size(711, 38);
             headerLayoutPanel.TabIndex = 0;
-            logoPictureBox.Image = Icons.dhj();
+            logoPictureBox.Image = Icons.LogoIcon();
             logoPictureBox.Location = new System.Drawing.Point(3, 3);
             logoPictureBox.Name = StringTable.GetString416();
             logoPictureBox.Size = new System.Drawing.Size(88, 32);

@@ -9,11 +9,11 @@ namespace App.Editor
         public SplashForm()
         {
             InitializeComponent();
-            Text = AppHost.AssemblyCustomText();
+            Text = AppHost.AssemblyCustomText;
             Icon = AppHost.ApplicationIcon();
             Font = fx.AppFonts.dfb();
-            ForeColor = ThemeColors.deb(ItemKind.Foreground);
-            BackColor = ThemeColors.deb(ItemKind.Background);
+            ForeColor = ColorMapper.GetColor(ItemKind.Foreground);
+            BackColor = ColorMapper.GetColor(ItemKind.Background);
             titleLabel.Font = fx.LabelPalette.dgd();
             titleLabel.ForeColor = fx.LabelPalette.dgf();
             titleLabel.BackColor = fx.LabelPalette.dgh();

@@ -69,90 +69,90 @@ namespace App.Editor
 
         public System.Drawing.Image GetThumbnail()
         {
-            return ((AboutDialog)aboutButton.Tag).Logo();
+            return ((AboutDialog)aboutButton.Tag).Logo;
         }
 
         public void SetThumbnail(System.Drawing.Image
             value)
         {
-            ((AboutDialog)aboutButton.Tag).Logo(value);
+            ((AboutDialog)aboutButton.Tag).Logo = value;
         }
 
         public string GetCaption()
         {
-            return ((AboutDialog)aboutButton.Tag).SupportNote();
+            return ((AboutDialog)aboutButton.Tag).SupportNote;
         }
 
         public void SetThumbnail(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).SupportNote(value);
+            ((AboutDialog)aboutButton.Tag).SupportNote = value;
         }
 
         public string GetSubtitle()
         {
-            return ((AboutDialog)aboutButton.Tag).WebsiteText();
+            return ((AboutDialog)aboutButton.Tag).WebsiteText;
         }
 
         public void SetSubtitle(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).WebsiteText(value);
+            ((AboutDialog)aboutButton.Tag).WebsiteText = value;
         }
 
         public string GetFooter()
         {
-            return ((AboutDialog)aboutButton.Tag).WebsiteUrl();
+            return ((AboutDialog)aboutButton.Tag).WebsiteUrl;
         }
 
         public void SetFooter(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).WebsiteUrl(value);
+            ((AboutDialog)aboutButton.Tag).WebsiteUrl = value;
         }
 
         public string GetNote()
         {
-            return ((AboutDialog)aboutButton.Tag).EmailText();
+            return ((AboutDialog)aboutButton.Tag).EmailText;
         }
 
         public void SetCaption(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).EmailText(value);
+            ((AboutDialog)aboutButton.Tag).EmailText = value;
         }
 
         public string GetLabel()
         {
-            return ((AboutDialog)aboutButton.Tag).MailAddress();
+            return ((AboutDialog)aboutButton.Tag).MailAddress;
         }
 
         public void SetLabel(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).MailAddress(value);
+            ((AboutDialog)aboutButton.Tag).MailAddress = value;
         }
 
         public string GetCredit()
         {
-            return ((AboutDialog)aboutButton.Tag).MailSubject();
+            return ((AboutDialog)aboutButton.Tag).MailSubject;
         }
 
         public void SetCredit(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).MailSubject(value);
+            ((AboutDialog)aboutButton.Tag).MailSubject = value;
         }
 
         public string GetSource()
         {
-            return ((AboutDialog)aboutButton.Tag).MailBody();
+            return ((AboutDialog)aboutButton.Tag).MailBody;
         }
 
         public void SetSource(string
             value)
         {
-            ((AboutDialog)aboutButton.Tag).MailBody(value);
+            ((AboutDialog)aboutButton.Tag).MailBody = value;
         }
 
         public PageControl GetActivePage()
@@ -179,7 +179,7 @@ namespace App.Editor
                     catch (System.Exception
                                exception)
                     {
-                        ErrorReporter.ays(exception);
+                        ErrorReporter.Report(exception);
                     }
 
                     control.Visible = false;
@@ -203,7 +203,7 @@ namespace App.Editor
             catch (System.Exception
                        exception)
             {
-                ErrorReporter.ays(exception);
+                ErrorReporter.Report(exception);
             }
         }
 
@@ -214,7 +214,7 @@ namespace App.Editor
             InitializeComponent();
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
             Icon = AppHost.ApplicationIcon();
-            Text = AppHost.AssemblyCustomText() + StringTable.GetString396();
+            Text = AppHost.AssemblyCustomText + StringTable.GetString396();
             Font = fx.AppFonts.dfb();
             ForeColor = fx.Palette.dgx();
             BackColor = fx.Palette.dgw();
@@ -267,7 +267,7 @@ namespace App.Editor
             catch (System.Exception
                        exception)
             {
-                ErrorReporter.ays(exception);
+                ErrorReporter.Report(exception);
             }
         }
 
@@ -282,7 +282,7 @@ namespace App.Editor
             catch (System.Exception
                        exception)
             {
-                ErrorReporter.ays(exception);
+                ErrorReporter.Report(exception);
             }
         }
 
@@ -297,7 +297,7 @@ namespace App.Editor
             catch (System.Exception
                        exception)
             {
-                ErrorReporter.ays(exception);
+                ErrorReporter.Report(exception);
             }
         }
 
@@ -317,7 +317,7 @@ namespace App.Editor
                 catch (System.Exception
                            exception)
                 {
-                    ErrorReporter.ays(exception);
+                    ErrorReporter.Report(exception);
                 }
             }
             finally
@@ -338,7 +338,7 @@ namespace App.Editor
             catch (System.Exception
                        exception)
             {
-                ErrorReporter.ays(exception);
+                ErrorReporter.Report(exception);
             }
         }
 

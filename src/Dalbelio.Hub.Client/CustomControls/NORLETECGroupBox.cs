@@ -37,12 +37,12 @@ namespace App.Controls
 
                 TitleTone = ItemKind.DarkText;
                 BorderTone = ItemKind.WindowFrame;
-                this.Font = FontFactory.Create(ProcessStep.Medium);
+                this.Font = FontFactory.GetFont(ProcessStep.Medium);
             }
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -57,7 +57,7 @@ namespace App.Controls
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -72,7 +72,7 @@ namespace App.Controls
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -90,7 +90,7 @@ namespace App.Controls
             get => m_TextColor; set
             {
                 m_TextColor = value;
-                ForeColor = ColorMapper.ToColor(value);
+                ForeColor = ColorMapper.GetColor(value);
                 this.Refresh();
 
             }
@@ -103,7 +103,7 @@ namespace App.Controls
             get => m_BorderColor; set
             {
                 m_BorderColor = value;
-                BackTint = ColorMapper.ToColor(value);
+                BackTint = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }
@@ -115,7 +115,7 @@ namespace App.Controls
             get => m_NORLETECFontSize; set
             {
                 m_NORLETECFontSize = value;
-                Font = FontFactory.Create(value);
+                Font = FontFactory.GetFont(value);
                 this.Refresh();
             }
         }

@@ -45,11 +45,11 @@ namespace App.Controls
 				if (DesignMode)
 					rect.Inflate(-2, -2);
 
-				BorderPainter.dbi(pevent.Graphics, rect, ColorMapper.deb(BorderColorScheme), FrameStyle);
+				BorderPainter.DrawBorder(pevent.Graphics, rect, ColorMapper.GetColor(BorderColorScheme), FrameStyle);
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace App.Controls
 			set
 			{
 				fontSize = value;
-				this.Font = FontFactory.dew(value);
+				this.Font = FontFactory.GetFont(value);
 				this.Refresh();
 			}
 		}
@@ -97,7 +97,7 @@ namespace App.Controls
 			set
 			{
 				foreColorScheme = value;
-				this.ForeColor = ColorMapper.deb(value);
+				this.ForeColor = ColorMapper.GetColor(value);
 				this.Refresh();
 			}
 		}
@@ -109,7 +109,7 @@ namespace App.Controls
 			set
 			{
 				backColorScheme = value;
-				BaseBackColor = ColorMapper.deb(value);
+				BaseBackColor = ColorMapper.GetColor(value);
 				this.Refresh();
 			}
 		}

@@ -25,7 +25,7 @@ namespace App.Controls
 			LinkBehaviorValue = LinkBehavior.HoverUnderline;
 			LinkColorScheme = ItemKind.ezf;
 			BackColorScheme = ItemKind.eyp;
-			DisabledLinkColorValue = PaletteDefaults.dbw();
+			DisabledLinkColorValue = PaletteDefaults.InactiveCaption();
 			FontSize = ProcessStep.eyg;
 		}
 
@@ -61,7 +61,7 @@ namespace App.Controls
 			set
 			{
 				fontSize = value;
-				this.Font = FontFactory.dew(value);
+				this.Font = FontFactory.GetFont(value);
 				this.Refresh();
 			}
 		}
@@ -74,7 +74,7 @@ namespace App.Controls
 			set
 			{
 				backColorScheme = value;
-				BaseBackColor = ColorMapper.deb(value);
+				BaseBackColor = ColorMapper.GetColor(value);
 				this.Refresh();
 			}
 		}
@@ -87,12 +87,12 @@ namespace App.Controls
 			set
 			{
 				linkColorScheme = value;
-				Color _color = ColorMapper.deb(value);
+				Color _color = ColorMapper.GetColor(value);
 				this.ForeColor = _color;
 				LinkColorValue = _color;
 				ActiveLinkColorValue = _color;
 				VisitedLinkColorValue = _color;
-				DisabledLinkColorValue = ColorMath.amz(BaseBackColor, -10);
+				DisabledLinkColorValue = ColorMath.AdjustBrightness(BaseBackColor, -10);
 				this.Refresh();
 			}
 		}

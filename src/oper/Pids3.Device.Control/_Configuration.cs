@@ -336,11 +336,11 @@ namespace App.Interop {
                 var node1 = new XmlDocument();
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString40() + new string('*', 80) + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString40() + Description() + StringTable.GetString157());
-                XmlSettingsStore.AppendComment(node1, StringTable.GetString158() + AppHost.AssemblyCompany() + StringTable.GetString40());
-                XmlSettingsStore.AppendComment(node1, StringTable.GetString159() + AppHost.AssemblyProduct() + StringTable.GetString40());
+                XmlSettingsStore.AppendComment(node1, StringTable.GetString158() + AppHost.AssemblyCompany + StringTable.GetString40());
+                XmlSettingsStore.AppendComment(node1, StringTable.GetString159() + AppHost.AssemblyProduct + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString160() + AppHost.ExecutableFileName() + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString161() + AppHost.ExecutableDirectory() + StringTable.GetString40());
-                XmlSettingsStore.AppendComment(node1, StringTable.GetString162() + AppHost.AssemblyVersion() + StringTable.GetString40());
+                XmlSettingsStore.AppendComment(node1, StringTable.GetString162() + AppHost.AssemblyVersion + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString163() + Path.GetFileName(fileName) + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString164() + Path.GetDirectoryName(fileName) + StringTable.GetString40());
                 XmlSettingsStore.AppendComment(node1, StringTable.GetString165() + DateFormatter.Format(System.DateTime.Now) + StringTable.GetString40());

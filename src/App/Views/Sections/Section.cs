@@ -60,7 +60,7 @@ namespace App.Shell
         {
         }
 
-        protected override void OnApply()
+        protected override void OnRefresh()
         {
             base.OnRefresh();
             if (Owner != null)

@@ -255,7 +255,7 @@ namespace App.Controls
                 base.OnPaintBackground(e);
                 // ７基本インターフェース
                 Rectangle r = this.ClientRectangle;
-                BorderPainter.Draw(e.Graphics, r, ColorMapper.GetColor(BorderColor), BorderKind);
+                BorderPainter.DrawBorder(e.Graphics, r, ColorMapper.GetColor(BorderColor), BorderKind);
             }
             catch (Exception exception)
             {

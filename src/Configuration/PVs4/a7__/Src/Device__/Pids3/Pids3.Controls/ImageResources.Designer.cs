@@ -37,6 +37,11 @@ namespace Configuration
                 resourceCulture = value;
             }
         }
+        /// <summary>The About page's logo: a blank placeholder, the original image is not in the sources.</summary>
+        internal static System.Drawing.Bitmap dhk()
+        {
+            return App.Editor.Icons.Placeholder(224, 32);
+        }
         internal static System.Drawing.Bitmap GetBitmap01()
         {
             object obj = Manager.GetObject(App.Strings.StringTable.mys(), resourceCulture);

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using App.Interop;
+
+namespace App.Editor
+{
+    /// <summary>
+    /// The program's main window: the page bar on top, the active page below it, and a side panel (the bar's
+    /// right-hand button) with the settings dialog.
+    /// </summary>
+    public class MainForm : Form
+    {
+        private readonly ItemSelectorBar bar = new ItemSelectorBar();
+        private readonly Panel pageHost = new Panel { Dock = DockStyle.Fill };
+        private readonly FlowLayoutPanel sidePanel = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 200, Visible = false, FlowDirection = FlowDirection.TopDown, Padding = new Padding(8) };
+        private readonly List<PageControl> pages = new List<PageControl>();
+
+        public MainForm()
+        {
+            Text = AppHost.AssemblyCustomText;
+            Icon = AppHost.ApplicationIcon();
+            Font = fx.AppFonts.dfb();
+            ClientSize = new Size(1100, 700);
+            StartPosition = FormStartPosition.CenterScreen;
+            bar.Dock = DockStyle.Top;
+            bar.Height = 41;
+            bar.Controller = this;
+            bar.Caption = AppHost.AssemblyProduct;
+            var settingsButton = new Button { Text = "Settings...", AutoSize = true, FlatStyle = FlatStyle.Flat };
+            settingsButton.Click += (sender, e) => ShowSettings();
+            sidePanel.Controls.Add(settingsButton);
+            Controls.Add(pageHost);
+            Controls.Add(sidePanel);
+            Controls.Add(bar);
+        }
+
+        public PageControl ActivePage => pageHost.Controls.Count != 0 ? (PageControl)pageHost.Controls[0] : null;
+
+        public bool SidePanelVisible => sidePanel.Visible;
+
+        public void AddPage(PageControl page)
+        {
+            pages.Add(page);
+            bar.AddItem(page);
+        }
+
+        public void ShowPage(PageControl page)
+        {
+            if (page == ActivePage || !page.CanActivate()) return;
+            if (ActivePage != null)
+            {
+                if (!ActivePage.CanClose()) return;
+                ActivePage.Close();
+            }
+            pageHost.Controls.Clear();
+            page.Dock = DockStyle.Fill;
+            pageHost.Controls.Add(page);
+            page.ActivatePage();
+            bar.SelectItem(page);
+        }
+
+        public void ToggleSidePanel()
+        {
+            sidePanel.Visible = !sidePanel.Visible;
+        }
+
+        public DialogResult ShowSettings()
+        {
+            using (var dialog = new MainForm2())
+                return dialog.ShowDialog(this);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (ActivePage != null && !ActivePage.CanClose()) e.Cancel = true;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            ActivePage?.Close();
+            foreach (var page in pages)
+                page.Unload();
+            base.OnFormClosed(e);
+        }
+    }
+}

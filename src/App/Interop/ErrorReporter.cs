@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using App.Editor;
+
+namespace App.Interop
+{
+    /// <summary>
+    /// The program's error and message reporting: every report becomes a TraceItem in Traces and a line of the
+    /// day's log file in AppHost.LogsFolder(). The trace flags (Options page) add each error's full trace to the
+    /// log (IsEnabled) and let informational messages into it (IsVerbose).
+    /// </summary>
+    public static class ErrorReporter
+    {
+        private static readonly TraceFlags flags = new TraceFlags();
+
+        public static TraceList Traces { get; } = new TraceList(1000);
+
+        public static TraceFlags ayv() => flags;
+
+        public static string LogPath() => Path.Combine(AppHost.LogsFolder(), DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".log");
+
+        public static void Report(Exception ex)
+        {
+            var item = new TraceItem(ex);
+            Traces.AddTrimmed(item);
+            Write(item.ToLogText());
+            if (flags.IsEnabled())
+                Write(item.ToReport());
+        }
+
+        public static void Report(string message)
+        {
+            var item = new TraceItem("Error", message, StackTraces.CaptureStack());
+            Traces.AddTrimmed(item);
+            Write(item.ToLogText());
+        }
+
+        public static void Log(string message)
+        {
+            if (flags.IsVerbose())
+                Write(ToTimestampString(message));
+        }
+
+        public static string ToTimestampString(string message)
+        {
+            return DateFormatter.Format(DateTime.Now) + " " + message;
+        }
+
+        public static void ToInformationString(string message) => Log(message);
+
+        public static void ToMessageBoxInformation(Exception ex)
+        {
+            Report(ex);
+            MessageBox.Show(AppHost.MainControl(), ex.Message, AppHost.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static void ToMessageBoxWarning(string message)
+        {
+            Report(message);
+            MessageBox.Show(AppHost.MainControl(), message, AppHost.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        public static string GetModuleFileName(Process process) => process.MainModule.FileName;
+
+        /// <summary>Reads (write false) or writes the trace flags in the state file.</summary>
+        public static void SyncFlags(XmlSettingsStore store, bool write)
+        {
+            bool enabled = flags.IsEnabled(), verbose = flags.IsVerbose();
+            store.TransferBool(write, "ErrorReporter", "Trace", ref enabled);
+            store.TransferBool(write, "ErrorReporter", "Verbose", ref verbose);
+            flags.IsEnabled(enabled);
+            flags.IsVerbose(verbose);
+        }
+
+        private static void Write(string text)
+        {
+            Debug.WriteLine(text);
+            try
+            {
+                Directory.CreateDirectory(AppHost.LogsFolder());
+                File.AppendAllText(LogPath(), text + Environment.NewLine);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+
+    /// <summary>Lines of an exception's text for the debug output.</summary>
+    public static class ExceptionFormatter
+    {
+        public static string[] GetExceptionText(Exception ex)
+        {
+            return new[] { ex.GetType().FullName + ": " + ex.Message }.Concat(SizeFormatter.SplitLines(ex.StackTrace ?? string.Empty, true)).ToArray();
+        }
+
+        public static string[] GetInnerExceptionText(Exception ex)
+        {
+            var lines = new List<string>();
+            for (var inner = ex.InnerException; inner != null; inner = inner.InnerException)
+                lines.AddRange(GetExceptionText(inner));
+            return lines.ToArray();
+        }
+    }
+
+    /// <summary>Date and time texts.</summary>
+    public static class DateFormatter
+    {
+        public static string Format(DateTime time) => time.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+
+        public static string anx(DateTime time) => time.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+
+        public static string any(DateTime time) => time.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Time span texts.</summary>
+    public static class Formatter
+    {
+        public static string FormatTime(TimeSpan span) => span.ToString(@"hh\:mm\:ss", CultureInfo.InvariantCulture);
+
+        public static string FormatDuration(TimeSpan span) => span.ToString(@"d\.hh\:mm\:ss\.fff", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Text helpers.</summary>
+    public static class SizeFormatter
+    {
+        public static string[] SplitLines(string text, bool removeEmpty)
+        {
+            return (text ?? string.Empty).Split(new[] { "\r\n", "\n", "\r" }, removeEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
+        }
+
+        public static string CollapseBlanks(string text) => string.Join(" ", text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+
+        public static string Ellipsis(string text, uint length) => text.Length <= length ? text : text.Substring(0, (int)length - 3) + "...";
+    }
+
+    /// <summary>Labels and colours of the trace categories.</summary>
+    public static class TraceLevels
+    {
+        public static string GetLabel(string category) => string.IsNullOrEmpty(category) ? "Message" : category;
+
+        public static Color GetColor(string category) => category == "Exception" || category == "Error" ? Color.Firebrick : Color.SteelBlue;
+    }
+
+    /// <summary>The program's window icon: a blank placeholder, the original is not in the sources.</summary>
+    public static class IconResources
+    {
+        public static Icon Icon1() => Icon.FromHandle(Icons.Placeholder(32, 32).GetHicon());
+    }
+
+    /// <summary>A free text of the assembly, shown in window captions.</summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class AssemblyCustomTextAttribute : Attribute
+    {
+        public AssemblyCustomTextAttribute(string text) => Text = text;
+
+        public string Text { get; }
+    }
+
+    /// <summary>A setting or configuration that can't be used as it is.</summary>
+    public class ConfigurationException : Exception
+    {
+        public ConfigurationException(string message) : base(message) { }
+    }
+
+    /// <summary>The extra pages of the settings dialog, beside About and Options.</summary>
+    public static class PageRegistry
+    {
+        private static readonly List<App.Shell.SettingsPage> pages = new List<App.Shell.SettingsPage>();
+
+        public static List<App.Shell.SettingsPage> dbp() => pages;
+    }
+}

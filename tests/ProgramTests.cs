@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using App.Editor;
+using App.Interop;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>Runs the program as its start does, on a UI thread of its own, while a test looks at its windows.</summary>
+    internal static class Ui
+    {
+        public static T WaitFor<T>(Func<T> find) where T : class
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                var found = find();
+                if (found != null) return found;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("nothing came up in 30 s");
+        }
+
+        public static void RunProgram(Action<MainForm> whileOpen)
+        {
+            var thread = new Thread(Program.Main);
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            var form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible));
+            try
+            {
+                whileOpen(form);
+            }
+            finally
+            {
+                form.Invoke(new Action(form.Close));
+                Assert.True(thread.Join(TimeSpan.FromSeconds(30)), "the program did not end");
+            }
+        }
+
+        public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child is T found && (match == null || match(found))) return found;
+                var inner = Find(child, match);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+    }
+
+    public class ProgramTests
+    {
+        public ProgramTests()
+        {
+            AppHost.RootFolderName = "Tests-" + Guid.NewGuid().ToString("N");
+        }
+
+        [Fact]
+        public void StartShowsTheMainWindowAndKeepsTheStateAcrossARestart()
+        {
+            Ui.RunProgram(form => form.Invoke(new Action(() =>
+            {
+                Assert.NotNull(Ui.Find<ItemSelectorBar>(form));
+                Assert.Null(form.ActivePage);
+                form.ToggleSidePanel();
+                Assert.True(form.SidePanelVisible);
+                ErrorReporter.ayv().IsEnabled(true);
+            })));
+            Assert.True(File.Exists(AppHost.StatePath));
+
+            ErrorReporter.ayv().IsEnabled(false);
+            Ui.RunProgram(form => Assert.True(ErrorReporter.ayv().IsEnabled()));
+        }
+
+        private static Form MessageBox() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is MainForm) && f.Visible);
+
+        [Fact]
+        public void AnExceptionInAUiHandlerIsTracedAndLoggedAndTheProgramGoesOn()
+        {
+            Ui.RunProgram(form =>
+            {
+                bool thrown = false;
+                var panel = new Panel { Dock = DockStyle.Fill };
+                panel.Paint += (sender, e) =>
+                {
+                    if (thrown) return;
+                    thrown = true;
+                    throw new InvalidOperationException("handler failed");
+                };
+                form.Invoke(new Action(() => form.Controls.Add(panel)));
+                // the message box; Mono reports an exception of a paint handler twice, so each box is closed
+                Form box = Ui.WaitFor(MessageBox);
+                for (int i = 0; box != null && i < 10; i++, box = MessageBox())
+                {
+                    box.Invoke(new Action(box.Close));
+                    Thread.Sleep(1000);
+                }
+
+                Assert.Contains(ErrorReporter.Traces, t => t.Message == "handler failed" && t.StackItems.Count > 0);
+                Assert.Contains("handler failed", File.ReadAllText(ErrorReporter.LogPath()));
+                Assert.True((bool)form.Invoke(new Func<bool>(() => form.Visible)));
+            });
+        }
+    }
+}
