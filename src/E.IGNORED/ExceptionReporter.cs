@@ -15,7 +15,7 @@ namespace Configuration
             }
             catch (System.Exception ex)
             {
-                App.Interop.ErrorReporter.LogException(ex);
+                App.Interop.ErrorReporter.Report(ex);
                 throw;
             }
         }
@@ -33,7 +33,7 @@ namespace Configuration
             }
             catch (System.Exception ex)
             {
-                App.Interop.ErrorReporter.LogException(ex);
+                App.Interop.ErrorReporter.Report(ex);
             }
         }
 

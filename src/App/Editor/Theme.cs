@@ -21,6 +21,12 @@ namespace App.Editor
         eyg = Normal,
     }
 
+    /// <summary>Glyphs of the icon font (see IconExtensions); the numbers index its glyph table.</summary>
+    public enum StatusCode
+    {
+        None = 0, ChevronDown = 156, DropDown = ChevronDown, Reset = 772, Warning = 1034,
+    }
+
     /// <summary>Maps the theme's colour roles to colours.</summary>
     public static class ColorMapper
     {
@@ -55,7 +61,7 @@ namespace App.Editor
             }
         }
 
-        public static Brush GetBrush(ItemKind kind)
+        public static SolidBrush GetBrush(ItemKind kind)
         {
             return new SolidBrush(GetColor(kind));
         }
@@ -102,6 +108,15 @@ namespace App.Editor
             public static Font dgd() => Editor.LabelPalette.CaptionFont();
             public static Color dgf() => Editor.LabelPalette.TextColor();
             public static Color dgh() => Editor.LabelPalette.BackgroundColor();
+        }
+    }
+
+    /// <summary>Colours of the theme's progress bars.</summary>
+    public static class Fonts
+    {
+        public static class ThemeColors
+        {
+            public static Color dfs() => ColorMapper.GetColor(ItemKind.Highlight);
         }
     }
 

@@ -1091,8 +1091,8 @@ namespace App.Editor {
             try {
                 return ((char)Glyphs[code]).ToString();
             } catch (Exception e) {
-                App.Interop.ErrorReporter.LogMessage(string.Format(App.Strings.StringTable.GetString293(), code));
-                App.Interop.ErrorReporter.LogException(e);
+                App.Interop.ErrorReporter.Log(string.Format(App.Strings.StringTable.GetString293(), code));
+                App.Interop.ErrorReporter.Report(e);
             }
             return null;
         }
@@ -1105,7 +1105,7 @@ namespace App.Editor {
                 string glyph = code.ToCharacter();
                 return g.MeasureString(glyph, font);
             } catch (Exception e) {
-                App.Interop.ErrorReporter.LogException(e);
+                App.Interop.ErrorReporter.Report(e);
             }
             return new SizeF(32f, 32f);
         }

@@ -69,12 +69,12 @@ namespace App.Controls
             {
                 base.OnPaintBackground(e);
                 Rectangle bounds = this.ClientRectangle;
-                BorderPainter.Draw(e.Graphics, bounds, ColorMapper.ToColor(SecondaryTone), FrameStyle);
+                BorderPainter.DrawBorder(e.Graphics, bounds, ColorMapper.GetColor(SecondaryTone), FrameStyle);
             }
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -88,7 +88,7 @@ namespace App.Controls
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -102,7 +102,7 @@ namespace App.Controls
             catch (Exception eEx)
             {
                 // Log...
-                ErrorReporter.ProcessMsgEvent(eEx);
+                ErrorReporter.Report(eEx);
             }
         }
 
@@ -118,7 +118,7 @@ namespace App.Controls
             get => m_PrimaryTone; set
             {
                 m_PrimaryTone = value;
-                BackTint = ColorMapper.ToColor(value);
+                BackTint = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }

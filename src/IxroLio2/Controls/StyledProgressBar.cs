@@ -20,7 +20,7 @@ namespace App.Controls
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace App.Controls
 				e.Graphics.FillRectangle(brush, 1, 1, rec.Width, rec.Height);
 			}
 			catch (Exception ex)
-			{ ErrorReporter.ays(ex); }
+			{ ErrorReporter.Report(ex); }
 		}
 
 		protected override void OnSizeChanged(EventArgs e)
@@ -47,7 +47,7 @@ namespace App.Controls
 				this.Refresh();
 			}
 			catch (Exception ex)
-			{ ErrorReporter.ays(ex); }
+			{ ErrorReporter.Report(ex); }
 		}
 
 		protected override void OnResize(EventArgs e)
@@ -58,7 +58,7 @@ namespace App.Controls
 				this.Refresh();
 			}
 			catch (Exception ex)
-			{ ErrorReporter.ays(ex); }
+			{ ErrorReporter.Report(ex); }
 		}
 
 		#region Check Property Hidden

@@ -39,7 +39,7 @@ namespace App.Controls {
                 base.OnPaintBackground (e);
                 Rectangle r = ClientRectangle;
                 if (this.DesignMode) r.Inflate(-2, -2);
-                BorderPainter.DrawBorder(e.Graphics, r, ColorMapper.ToColor (this.BorderColorChoice), this.BorderStyle);
+                BorderPainter.DrawBorder(e.Graphics, r, ColorMapper.GetColor(this.BorderColorChoice), this.BorderStyle);
             } catch (Exception err) {
                 ErrorReporter.Report (err);
             }
@@ -52,7 +52,7 @@ namespace App.Controls {
                 Rectangle r = ClientRectangle;
                 r.Offset(0, 2);
                 Font f = new Font(StringTable.GetString292 (), this.FontSize, this.FontStyle);
-                SolidBrush b = ColorMapper.ToBrush(this.ForeColorChoice);
+                SolidBrush b = ColorMapper.GetBrush(this.ForeColorChoice);
                 StringFormat sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Center;
@@ -92,7 +92,7 @@ namespace App.Controls {
             get { return foreColorChoice; }
             set { 
                 foreColorChoice = value;
-                this.ForeColor = ColorMapper.ToColor (value);
+                this.ForeColor = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }
@@ -101,7 +101,7 @@ namespace App.Controls {
             get { return backColorChoice; }
             set { 
                 backColorChoice = value;
-                this.BackgroundColor = ColorMapper.ToColor (value);
+                this.BackgroundColor = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }

@@ -35,7 +35,7 @@ namespace App.Controls {
                 base.OnPaintBackground (pea);
                 Rectangle r = ClientRectangle;
                 if (this.DesignMode) r.Inflate(-2, -2);
-                BorderPainter.DrawBorder(pea.Graphics, r, ColorMapper.ToColor (this.BorderColorChoice), this.BorderStyle);
+                BorderPainter.DrawBorder(pea.Graphics, r, ColorMapper.GetColor(this.BorderColorChoice), this.BorderStyle);
             } catch (Exception err) {
                 ErrorReporter.Report (err);
             }
@@ -55,7 +55,7 @@ namespace App.Controls {
             get { return foreColorChoice; }
             set { 
                 foreColorChoice = value;
-                this.ForeColor = ColorMapper.ToColor (value);
+                this.ForeColor = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }
@@ -64,7 +64,7 @@ namespace App.Controls {
             get { return backColorChoice; }
             set { 
                 backColorChoice = value;
-                this.BackgroundColor = ColorMapper.ToColor (value);
+                this.BackgroundColor = ColorMapper.GetColor(value);
                 this.Refresh();
             }
         }

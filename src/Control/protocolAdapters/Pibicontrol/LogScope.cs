@@ -20,7 +20,7 @@ namespace Allocation
             }
             catch (Exception e)
             {
-                ErrorReporter.Trace(e);
+                ErrorReporter.Report(e);
                 throw;
             }
         }
@@ -36,7 +36,7 @@ namespace Allocation
             }
             catch (Exception e)
             {
-                ErrorReporter.Trace(e);
+                ErrorReporter.Report(e);
             }
         }
     }

@@ -56,7 +56,7 @@ namespace App.Controls
             set
             {
                 fontSize = value;
-                Font = FontFactory.Create(value);
+                Font = FontFactory.GetFont(value);
                 this.Refresh();
             }
         }
@@ -182,7 +182,7 @@ namespace App.Controls
             {
                 base.OnPaintBackground(e);
                 // ７基本インターフェース
-                BorderPainter.Draw(e.Graphics, this.ClientRectangle, ColorMapper.GetColor(BorderColor), BorderKind);
+                BorderPainter.DrawBorder(e.Graphics, this.ClientRectangle, ColorMapper.GetColor(BorderColor), BorderKind);
             }
             catch (Exception exception)
             {
@@ -233,7 +233,7 @@ namespace App.Controls
                 int pad = ItemPadding.Horizontal;
                 int widthInner = width - pad;
 
-                int baseH = FontFactory.Create(FontSize).Height;
+                int baseH = FontFactory.GetFont(FontSize).Height;
                 int heightInner = baseH;
 
                 if (e.Index >= 0 && Items.Count > 0 && itemMeasureHandler != null)
@@ -329,7 +329,7 @@ namespace App.Controls
                 string text = GetItemText(item);
                 var brush = new SolidBrush(fore);
                 e.Graphics.DrawString(text, Font, brush, r, sf);
-                BorderPainter.Draw(e.Graphics, this.ClientRectangle, ColorMapper.GetColor(BorderColor), BorderKind);
+                BorderPainter.DrawBorder(e.Graphics, this.ClientRectangle, ColorMapper.GetColor(BorderColor), BorderKind);
             }
             catch (Exception exception)
             {
