@@ -92,7 +92,7 @@ namespace App.Shell
 
                         comPortList.Add(portDevice);
                     }
-                    catch (Exception e) { ErrorReporter.LogException(e); }
+                    catch (Exception e) { ErrorReporter.Report(e); }
                     finally
                     {
                         portDevice.Disconnect();
@@ -126,14 +126,14 @@ namespace App.Shell
 
                     comPortList.Add(portDevice);
                 }
-                catch (Exception e) { ErrorReporter.LogException(e); }
+                catch (Exception e) { ErrorReporter.Report(e); }
                 finally
                 {
                     if (portDevice != null) { portDevice.Disconnect(); }
                 }
             }
 
-            FramedMessage request = new FramedMessage(how, StringTable.CachedText909);
+            FramedMessage request = new FramedMessage(how, StringTable.CachedText909());
 
             // NOTE: here we now parallelly pre-init and pre-connect PIDS-3 devices before using them.
             Action<SerialTransport> probePort = (commPort) =>
@@ -146,7 +146,7 @@ namespace App.Shell
                 catch (Exception ex)
                 {
                     if (commPort != null) { commPort.Disconnect(); }
-                    ErrorReporter.LogException(ex);
+                    ErrorReporter.Report(ex);
                 }
 
                 Thread.Sleep(100);
@@ -161,7 +161,7 @@ namespace App.Shell
                     commPort.PopulateDeviceAttributes(how, true);
                     concurrentQueue.Enqueue(commPort);
                 }
-                catch (Exception ex) { ErrorReporter.LogException(ex); }
+                catch (Exception ex) { ErrorReporter.Report(ex); }
                 finally
                 {
                     commPort.Disconnect();
@@ -318,14 +318,14 @@ namespace App.Shell
 
             if (sizeActiveBuffer != byteBuffer.Length)
             {
-                ErrorReporter.LogText($"{this.Key}{StringTable.BytesReadOvertime()}");
+                ErrorReporter.Log($"{this.Key}{StringTable.BytesReadOvertime()}");
             }
 
             for (int i = 0; i < sizeActiveBuffer; i++)
             {
                 if (10000000 < ReceiveQueue.Count)
                 {
-                    ErrorReporter.LogText($"{this.Key}{StringTable.BuffOver10Million()}");
+                    ErrorReporter.Log($"{this.Key}{StringTable.BuffOver10Million()}");
                     break;
                 }
 
@@ -410,7 +410,7 @@ namespace App.Shell
             }
             catch (Exception e)
             {
-                ErrorReporter.LogException(e);
+                ErrorReporter.Report(e);
                 Disconnect();
 
                 throw new Exception($"{this.Key}{StringTable.CannotConnect()}", e);
@@ -430,7 +430,7 @@ namespace App.Shell
                     Port.DataReceived -= new SerialDataReceivedEventHandler(SerialPort_DataReceived);
                 }
             }
-            catch (Exception e) { ErrorReporter.LogException(e); }
+            catch (Exception e) { ErrorReporter.Report(e); }
         }
 
         #endregion

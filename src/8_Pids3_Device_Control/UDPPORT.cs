@@ -45,7 +45,7 @@ namespace App.Shell
 
         public static List<UdpTransport> DiscoverPeers(ConnectionOptions options)
         {
-            FramedMessage parameters = new FramedMessage(options, StringTable.CachedText909);
+            FramedMessage parameters = new FramedMessage(options, StringTable.CachedText909());
             byte[] parameterBuff = parameters.ToByteArray();
             List<UdpClient> udpClientList = new List<UdpClient>();
 
@@ -60,9 +60,9 @@ namespace App.Shell
                     IPEndPoint broadcastEndPoint = new IPEndPoint(broadcastIP, PortNumbers.GetPortNumber());
                     IPEndPoint unicastEndPoint = new IPEndPoint(unicastIP, 0);
 
-                    UdpClient udpClient = new UdpClient(unicastEndPoint);
+                    UdpClient udpClient = new UdpClient(unicastEndPoint) { EnableBroadcast = true };
 
-                    string sendingSubjectMessage = string.Format(StringTable.CachedText1132, unicastIP, broadcastEndPoint);
+                    string sendingSubjectMessage = string.Format(StringTable.CachedText1132(), unicastIP, broadcastEndPoint);
 
                     ErrorReporter.LogOutgoing(sendingSubjectMessage, parameters.Kind2.Dictionary, parameters.Pair);
 
@@ -70,7 +70,7 @@ namespace App.Shell
 
                     udpClientList.Add(udpClient);
                 }
-                catch (Exception ex) { ErrorReporter.LogException(ex); }
+                catch (Exception ex) { ErrorReporter.Report(ex); }
             }
 
             System.Threading.Thread.Sleep(1000);
@@ -85,7 +85,7 @@ namespace App.Shell
                     {
                         var recvLocalEndPoint = udpClient.Client.LocalEndPoint;
 
-                        ErrorReporter.LogText(string.Format(StringTable.CachedText1133, recvLocalEndPoint));
+                        ErrorReporter.Log(string.Format(StringTable.CachedText1133(), recvLocalEndPoint));
 
                         continue;
                     }
@@ -113,7 +113,7 @@ namespace App.Shell
 
                     udpClient.Close();
                 }
-                catch (Exception e) { ErrorReporter.LogError(e); }
+                catch (Exception e) { ErrorReporter.Report(e); }
             }
 
             return udpPortList;
@@ -208,7 +208,7 @@ namespace App.Shell
 
                 if (RemoteEndPoint.Equals(recvEndPoint) == false)
                 {
-                    ErrorReporter.LogError(
+                    ErrorReporter.Report(
                         string.Format(StringTable.RemoteQueried(), RemoteEndPoint, recvEndPoint)
                     );
                 }
@@ -239,7 +239,7 @@ namespace App.Shell
             }
             catch (Exception e)
             {
-                ErrorReporter.LogException(e);
+                ErrorReporter.Report(e);
                 Disconnect();
 
                 throw new Exception($"{this.Key}{StringTable.CannotConnect()}", e);
@@ -264,7 +264,7 @@ namespace App.Shell
             }
             catch (Exception e)
             {
-                ErrorReporter.LogException(e);
+                ErrorReporter.Report(e);
             }
             finally
             {

@@ -49,7 +49,7 @@ namespace Allocation
             lock (_sync)
             {
                 if (string.IsNullOrEmpty(prefix)) throw new ConfigurationException(StringTable.EmptyPrefixMessage());
-                IEnumerable<Setting> matches = this.Where(value => value.Name.StartsWith(prefix));
+                IEnumerable<Setting> matches = this.Where(value => value.Name().StartsWith(prefix));
                 return new MeasurementGroup(this.Name + StringTable.GetString767() + prefix + StringTable.GetString750(), matches);
             }
         }
@@ -62,7 +62,7 @@ namespace Allocation
                 foreach (string prefix in namestartswith_list)
                 {
                     if (string.IsNullOrEmpty(prefix)) throw new ConfigurationException(StringTable.EmptyPrefixMessage());
-                    IEnumerable<Setting> matches = this.Where(value => value.Name.StartsWith(prefix));
+                    IEnumerable<Setting> matches = this.Where(value => value.Name().StartsWith(prefix));
                     result.AddRange(matches);
                 }
                 return result;
@@ -73,7 +73,7 @@ namespace Allocation
         {
             lock (_sync)
             {
-                int index = this.Items.FindIndex(item => item.Name == value.Name);
+                int index = this.Items.FindIndex(item => item.Name() == value.Name());
                 if (-1 == index) this.Items.Add(value); else this.Items[index] = value;
             }
         }
@@ -95,7 +95,7 @@ namespace Allocation
         {
             get
             {
-                IEnumerable<string> names = this.Select(value => value.Name.Replace(StringTable.GetString73(), StringTable.GetString40()));
+                IEnumerable<string> names = this.Select(value => value.Name().Replace(StringTable.GetString73(), StringTable.GetString40()));
                 return new ReadOnlyCollection<string>(names.ToList());
             }
         }
@@ -104,7 +104,7 @@ namespace Allocation
         {
             get
             {
-                IEnumerable<string> tags = this.Select(value => value.FormattedValue);
+                IEnumerable<string> tags = this.Select(value => value.FormattedValue());
                 return new ReadOnlyCollection<string>(tags.ToList());
             }
         }
@@ -113,7 +113,7 @@ namespace Allocation
         {
             get
             {
-                IEnumerable<string> labels = this.Select(value => StringTable.GetString64() + value.Unit + StringTable.GetString66());
+                IEnumerable<string> labels = this.Select(value => StringTable.GetString64() + value.Unit() + StringTable.GetString66());
                 return new ReadOnlyCollection<string>(labels.ToList());
             }
         }
@@ -144,7 +144,7 @@ namespace Allocation
             {
                 lock (_sync)
                 {
-                    IEnumerable<Setting> valid = this.Where(value => value.IsNumeric);
+                    IEnumerable<Setting> valid = this.Where(value => value.IsNumeric());
                     return new MeasurementGroup(StringTable.ValidValuesName(), valid);
                 }
             }
@@ -156,7 +156,7 @@ namespace Allocation
             {
                 lock (_sync)
                 {
-                    IEnumerable<Setting> invalid = this.Where(value => !value.IsNumeric);
+                    IEnumerable<Setting> invalid = this.Where(value => !value.IsNumeric());
                     return new MeasurementGroup(StringTable.InvalidValuesName(), invalid);
                 }
             }
@@ -168,7 +168,7 @@ namespace Allocation
             {
                 lock (_sync)
                 {
-                    IEnumerable<string> codes = this.Select(value => value.Name);
+                    IEnumerable<string> codes = this.Select(value => value.Name());
                     return new ReadOnlyCollection<string>(codes.ToList());
                 }
             }
@@ -180,7 +180,7 @@ namespace Allocation
             {
                 lock (_sync)
                 {
-                    IEnumerable<string> descriptions = this.Select(value => value.Unit);
+                    IEnumerable<string> descriptions = this.Select(value => value.Unit());
                     return new ReadOnlyCollection<string>(descriptions.ToList());
                 }
             }
@@ -190,7 +190,7 @@ namespace Allocation
         {
             get
             {
-                IEnumerable<object> rawValues = this.Select(value => value.Value);
+                IEnumerable<object> rawValues = this.Select(value => value.Value());
                 return new ReadOnlyCollection<object>(rawValues.ToList());
             }
         }
@@ -199,7 +199,7 @@ namespace Allocation
         {
             get
             {
-                IEnumerable<string> texts = this.Select(value => value.FormattedValue);
+                IEnumerable<string> texts = this.Select(value => value.FormattedValue());
                 return new ReadOnlyCollection<string>(texts.ToList());
             }
         }
@@ -219,7 +219,7 @@ namespace Allocation
             {
                 foreach (Setting value in this)
                 {
-                    if (!value.HasNoMode) return false;
+                    if (!value.HasNoMode()) return false;
                 }
                 return true;
             }
@@ -231,7 +231,7 @@ namespace Allocation
             {
                 foreach (Setting item in this)
                 {
-                    if (name == item.Name)
+                    if (name == item.Name())
                     {
                         value = item;
                         return true;

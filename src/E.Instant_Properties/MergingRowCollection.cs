@@ -13,8 +13,8 @@ namespace Instruments
             {
                 for (int index = 0; index < Count(); index++)
                 {
-                    bool sameName = GetRows()[index].Name() == item.Name();
-                    bool sameGroup = GetRows()[index].Group() == item.Group();
+                    bool sameName = GetRows()[index].Name == item.Name;
+                    bool sameGroup = GetRows()[index].Group == item.Group;
                     if (sameName & sameGroup)
                     {
                         GetRows()[index] = new Allocation.MeasurementGroup(item);

@@ -30,8 +30,8 @@ namespace Configuration
                 var names = new System.Collections.Specialized.StringCollection();
                 foreach (Allocation.MeasurementGroup row in GetRows())
                 {
-                    if (names.Contains(row.Group())) continue;
-                    names.Add(row.Group());
+                    if (names.Contains(row.Group)) continue;
+                    names.Add(row.Group);
                 }
                 return names;
             }
@@ -41,7 +41,7 @@ namespace Configuration
         {
             foreach (Allocation.MeasurementGroup row in GetRows())
             {
-                if (false == row.AllValid()) return false;
+                if (false == row.AllValid) return false;
             }
             return true;
         }
@@ -54,8 +54,8 @@ namespace Configuration
                 var codes = new System.Collections.Specialized.StringCollection();
                 foreach (Allocation.MeasurementGroup row in GetRows())
                 {
-                    if (codes.Contains(row.Name())) continue;
-                    codes.Add(row.Name());
+                    if (codes.Contains(row.Name)) continue;
+                    codes.Add(row.Name);
                 }
                 return codes;
             }
@@ -107,7 +107,7 @@ namespace Configuration
         public bool RemoveByName(string name)
         {
             var matches = from row in this
-                          where row.Name() == name
+                          where row.Name == name
                           select row;
             return Remove2(matches.First());
         }
@@ -124,7 +124,7 @@ namespace Configuration
                 if (code == null) return new RowCollection(this);
 
                 System.Collections.Generic.IEnumerable<Allocation.MeasurementGroup> matches = from row in this
-                                                                                            where row.Group() == code
+                                                                                            where row.Group == code
                                                                                             select row;
                 return new RowCollection(matches);
             }
@@ -146,7 +146,7 @@ namespace Configuration
             lock (this)
             {
                 var matches = from row in this
-                              where row.Name() == name
+                              where row.Name == name
                               select row;
                 return matches.FirstOrDefault();
             }

@@ -60,9 +60,9 @@ namespace App.Controls
                     throw new Exception(StringTable.CachedText836());
 
                 reply = Connection().ReadTag(string.Format(StringTable.CachedText837(), index), 1);
-                if (StringTable.GetString819() == reply.Value2()) break;
+                if (StringTable.GetString819() == reply.Value2) break;
 
-                fields = reply.StringItems();
+                fields = reply.StringItems;
                 name = fields[0];
                 folder = new MailboxFolder(Connection(), name);
                 folder.Refresh();
@@ -90,14 +90,14 @@ namespace App.Controls
             {
                 MeasurementGroup group = new MeasurementGroup(folder.FolderName());
 
-                group.Group(Path());
+                group.Group = Path();
 
                 for (int position = 0; position < 200; position++)
                 {
                     FramedMessage reply = Connection().ReadTag(string.Format(StringTable.CachedText832(), folder.FolderName(), position), 3);
-                    if (StringTable.GetString819() == reply.Value2()) break;
+                    if (StringTable.GetString819() == reply.Value2) break;
 
-                    Setting setting = Setting.Parse(reply.Value2());
+                    Setting setting = Setting.Parse(reply.Value2);
                     group.AddOrReplace(setting);
                 }
 

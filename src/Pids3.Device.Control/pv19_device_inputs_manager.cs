@@ -79,9 +79,9 @@ namespace App.Controls
                     throw new Exception(StringTable.CachedText845());
 
                 reply = Connection().ReadTag(string.Format(StringTable.CachedText846(), index), 1);
-                if (StringTable.GetString819() == reply.Value2()) break;
+                if (StringTable.GetString819() == reply.Value2) break;
 
-                fields = reply.StringItems();
+                fields = reply.StringItems;
                 name = fields[0];
                 description = fields[1];
                 offset = uint.Parse(fields[2]);

@@ -34,9 +34,9 @@ namespace App.Controls
 
                 if (!Connection().TrySendRequest(request, out reply, 1)) return;
 
-                if (StringTable.GetString819() == reply.Value2()) return;
+                if (StringTable.GetString819() == reply.Value2) return;
 
-                lines.Add(reply.Value2());
+                lines.Add(reply.Value2);
             }
 
             throw new Exception(StringTable.CachedText857());

@@ -70,9 +70,9 @@ namespace App.Controls
         {
             JobInfo job = new JobInfo(controller, jobIndex);
             FramedMessage reply = controller.ReadTag(string.Format(StringTable.CachedText869(), jobIndex), 1);
-            if (StringTable.GetString819() == reply.Value2()) return null;
+            if (StringTable.GetString819() == reply.Value2) return null;
 
-            System.Collections.Generic.IReadOnlyList<string> fields = reply.StringItems();
+            System.Collections.Generic.IReadOnlyList<string> fields = reply.StringItems;
             job.SetMethod(fields[0]);
             job.SetGroup(fields[1]);
             job.SetTag(fields[2]);
@@ -81,9 +81,9 @@ namespace App.Controls
             try
             {
                 FramedMessage details = controller.ReadTag(string.Format(StringTable.CachedText870(), jobIndex), 1);
-                if (StringTable.GetString819() == details.Value2()) return null;
+                if (StringTable.GetString819() == details.Value2) return null;
 
-                string[] parts = details.Value2().Split(new char[] { ';' }, 2);
+                string[] parts = details.Value2.Split(new char[] { ';' }, 2);
                 job.SetAddress(parts[0]);
                 job.SetKind(parts[1]);
             }
@@ -215,12 +215,12 @@ namespace App.Controls
 
         public void WaitForResult(uint timeoutSeconds = 20)
         {
-            SetResult(Connection().ReadTag(StringTable.CachedText862(), 3).Value2());
+            SetResult(Connection().ReadTag(StringTable.CachedText862(), 3).Value2);
             Entries().Clear();
-            Connection().Interval(5000u);
+            Connection().Interval = 5000u;
 
             FramedMessage startReply = Connection().ReadTag(string.Format(StringTable.CachedText863(), Index()), 1);
-            if (StringTable.CachedText864() != startReply.Value2())
+            if (StringTable.CachedText864() != startReply.Value2)
             {
                 string startError = StringTable.CachedText865() + Group() + StringTable.CachedText866();
 
@@ -258,17 +258,17 @@ namespace App.Controls
                 {
                     chunk = Connection().ReadTag(StringTable.CachedText868(), 3);
 
-                    if (string.IsNullOrEmpty(chunk.Value2()))
+                    if (string.IsNullOrEmpty(chunk.Value2))
                     {
                         break;
                     }
 
-                    collected += chunk.Value2();
+                    collected += chunk.Value2;
 
                     System.Threading.Thread.Sleep(100);
                 }
 
-                SetResult(Connection().ReadTag(StringTable.CachedText862(), 3).Value2());
+                SetResult(Connection().ReadTag(StringTable.CachedText862(), 3).Value2);
 
                 if (!IsBusy())
                 {
@@ -293,15 +293,15 @@ namespace App.Controls
             {
                 remaining = Connection().ReadTag(StringTable.CachedText868(), 1);
 
-                if (string.IsNullOrEmpty(remaining.Value2()))
+                if (string.IsNullOrEmpty(remaining.Value2))
                 {
                     break;
                 }
 
-                collected += remaining.Value2();
+                collected += remaining.Value2;
             }
 
-            byte[] bytes = ByteCodec.Decode(collected);
+            byte[] bytes = ByteCodec.FromHex(collected);
             string text = Encoding.UTF8.GetString(bytes);
             List<JobEntry> parsed = ParseEntries(text);
 

@@ -7,8 +7,6 @@ using System.Drawing.Imaging;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using Allocation;
 using App.Strings;

@@ -14,8 +14,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using App.Controls;
 using App.Editor;
@@ -104,13 +102,13 @@ namespace Allocation
 
 				try
 				{
-					this.Identity.Load(1);
+					this.Identity().Load(1);
 				}
 				catch
 				{
 				}
 
-				if (this.Identity.Company == state) return;
+				if (this.Identity().Company == state) return;
 			}
 
 			throw new Exception($"{StringTable.CachedText905()}{state}{StringTable.CachedText906()}");
@@ -358,7 +356,7 @@ namespace Allocation
 		{
 			var jso_request = new FramedMessage(key);
 
-			jso_request.NumberItems = values;
+			jso_request.LongItems = values;
 
 			FramedMessage resp;
 
@@ -371,7 +369,7 @@ namespace Allocation
 		{
 			var jso_request = new FramedMessage(key);
 
-			jso_request.RealItems = values;
+			jso_request.DoubleItems = values;
 
 			FramedMessage resp;
 
@@ -436,10 +434,7 @@ namespace Allocation
 			this.Interval = DefaultInterval;
 		}
 
-		public bool IsConnected
-		{
-			get { return this.Connection?.IsOpen() ?? false; }
-		}
+		public bool IsConnected() => this.Connection?.IsOpen ?? false;
 
 		public bool Enabled
 		{
@@ -453,45 +448,27 @@ namespace Allocation
 			set { isPassive = value; }
 		}
 
-		public ContactRecord Identity
-		{
-			get { return identity; }
-		}
+		public ContactRecord Identity() => identity;
 
-		public PropertyBag Subscribers
-		{
-			get { return subscribers; }
-		}
+		public PropertyBag Subscribers() => subscribers;
 
-		public TagCache Cache
-		{
-			get { return cache; }
-		}
+		public TagCache Cache() => cache;
 
-		public LineReader Sources
-		{
-			get { return sources; }
-		}
+		public LineReader Sources() => sources;
 
 		public ItemCollection Tags
 		{
 			get { return tags; }
 		}
 
-		public RecordCollection Variables
-		{
-			get { return variables; }
-		}
+		public RecordCollection Variables() => variables;
 
 		public ItemList Items
 		{
 			get { return items; }
 		}
 
-		public ResultReader Alarms
-		{
-			get { return alarms; }
-		}
+		public ResultReader Alarms() => alarms;
 
 		public new StatusFlags Events
 		{
@@ -507,7 +484,7 @@ namespace Allocation
 		{
 			if (IsPassive)
 			{
-				if (!this.Connection.IsOpen())
+				if (!this.Connection.IsOpen)
 					throw new NullReferenceException(StringTable.CachedText908());
 
 				return;
@@ -522,9 +499,15 @@ namespace Allocation
 		{
 			this.Prepare();
 
-			this.Identity.Load(1);
+			this.Identity().Load(1);
 
 			this.OnStarted();
+		}
+
+		/// <summary>Starts the session as a search found it; subclasses add their own set-up.</summary>
+		public virtual void ApplyStartup()
+		{
+			this.Start();
 		}
 
 		public bool TryStart()
@@ -609,7 +592,7 @@ namespace Allocation
 
 		public override string ToString()
 		{
-			return $"{this.Identity.Prefix}{StringTable.CachedText838()}{this.Identity.Email}{StringTable.GetString767()}{PortName}{StringTable.GetString750()}";
+			return $"{this.Identity().ProductName()}{StringTable.CachedText838()}{this.Identity().SerialNumber()}{StringTable.GetString767()}{PortName}{StringTable.GetString750()}";
 		}
 
 		public static DeviceCollection<Controller> Create(System.ComponentModel.IContainer container, ConnectionOptions device)

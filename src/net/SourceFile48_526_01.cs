@@ -9,8 +9,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using App.Controls;
 using App.Strings;
@@ -49,7 +47,7 @@ namespace Allocation
 
 		public string DevicePath
 		{
-			get { return this.Owner.Identity.Prefix + StringTable.CachedText838() + this.Owner.Identity.Email; }
+			get { return this.Owner.Identity().ProductName() + StringTable.CachedText838() + this.Owner.Identity().SerialNumber(); }
 		}
 
 		public void Invalidate()
@@ -91,7 +89,7 @@ namespace Allocation
 
 			for (int i = 0; i < values.Count; i++)
 			{
-				if (!Matches(values.ItemAt(i).Name))
+				if (!Matches(values[i].Name()))
 					continue;
 
 				var response = this.Owner.ReadTag(StringTable.CachedText913() + i.ToString(), 3);

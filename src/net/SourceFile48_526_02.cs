@@ -11,8 +11,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using App.Controls;
 using App.Strings;
@@ -67,8 +65,8 @@ namespace Allocation
 
 				foreach (var _nodeInfo in this.Nodes)
 				{
-					if (!list.Contains(_nodeInfo.Method))
-						list.Add(_nodeInfo.Method);
+					if (!list.Contains(_nodeInfo.Method()))
+						list.Add(_nodeInfo.Method());
 				}
 
 				return list;
@@ -83,7 +81,7 @@ namespace Allocation
 
 				foreach (var _nodeInfo in this.Nodes)
 				{
-					list.Add(_nodeInfo.Group);
+					list.Add(_nodeInfo.Group());
 				}
 
 				return list;
@@ -106,7 +104,7 @@ namespace Allocation
 
 			foreach (var _nodeInfo in nodes)
 			{
-				if (_nodeInfo.Method == nodeName)
+				if (_nodeInfo.Method() == nodeName)
 					qu.Add(_nodeInfo);
 			}
 
@@ -119,7 +117,7 @@ namespace Allocation
 
 			foreach (var _nodeInfo in nodes)
 			{
-				if (-1 != _nodeInfo.Group.IndexOf(nodeName, StringComparison.OrdinalIgnoreCase))
+				if (-1 != _nodeInfo.Group().IndexOf(nodeName, StringComparison.OrdinalIgnoreCase))
 					qu.Add(_nodeInfo);
 			}
 

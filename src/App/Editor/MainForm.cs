@@ -16,6 +16,8 @@ namespace App.Editor
         private readonly Panel pageHost = new Panel { Dock = DockStyle.Fill };
         private readonly FlowLayoutPanel sidePanel = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 200, Visible = false, FlowDirection = FlowDirection.TopDown, Padding = new Padding(8) };
         private readonly List<PageControl> pages = new List<PageControl>();
+        private readonly Button settingsButton = new Button { Text = "Settings...", AutoSize = true, FlatStyle = FlatStyle.Flat };
+        private readonly Label statusLabel = new Label { Dock = DockStyle.Bottom, Height = 24, Padding = new Padding(8, 0, 0, 0), TextAlign = ContentAlignment.MiddleLeft };
 
         public MainForm()
         {
@@ -28,17 +30,41 @@ namespace App.Editor
             bar.Height = 41;
             bar.Controller = this;
             bar.Caption = AppHost.AssemblyProduct;
-            var settingsButton = new Button { Text = "Settings...", AutoSize = true, FlatStyle = FlatStyle.Flat };
             settingsButton.Click += (sender, e) => ShowSettings();
             sidePanel.Controls.Add(settingsButton);
             Controls.Add(pageHost);
+            Controls.Add(statusLabel);
             Controls.Add(sidePanel);
             Controls.Add(bar);
+            AddPage(new App.Views.ConsoleForm());
         }
 
         public PageControl ActivePage => pageHost.Controls.Count != 0 ? (PageControl)pageHost.Controls[0] : null;
 
         public bool SidePanelVisible => sidePanel.Visible;
+
+        public string StatusText => statusLabel.Text;
+
+        public void ShowStatus(string text, Color color)
+        {
+            statusLabel.Text = text;
+            statusLabel.ForeColor = color;
+        }
+
+        /// <summary>The side panel: the commands of the active page, then the settings dialog.</summary>
+        private void ShowCommands(PageControl page)
+        {
+            sidePanel.Controls.Clear();
+            var items = new System.Collections.ObjectModel.Collection<ToolbarItem>();
+            page.OnItemsUpdated(items);
+            foreach (var item in items)
+            {
+                var link = new LinkLabel { Text = item.Text, AutoSize = true };
+                link.Click += (sender, e) => item.Click?.Invoke(sender, e);
+                sidePanel.Controls.Add(link);
+            }
+            sidePanel.Controls.Add(settingsButton);
+        }
 
         public void AddPage(PageControl page)
         {
@@ -58,6 +84,7 @@ namespace App.Editor
             page.Dock = DockStyle.Fill;
             pageHost.Controls.Add(page);
             page.ActivatePage();
+            ShowCommands(page);
             bar.SelectItem(page);
         }
 

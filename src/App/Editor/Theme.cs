@@ -111,9 +111,14 @@ namespace App.Editor
         }
     }
 
-    /// <summary>Colours of the theme's progress bars.</summary>
+    /// <summary>The theme's menu font and progress bar colour.</summary>
     public static class Fonts
     {
+        public static class DefaultFonts
+        {
+            public static Font GetMenuFont() => FontFactory.GetFont(ProcessStep.Normal);
+        }
+
         public static class ThemeColors
         {
             public static Color dfs() => ColorMapper.GetColor(ItemKind.Highlight);

@@ -41,11 +41,17 @@ namespace App.Interop
             Write(item.ToLogText());
         }
 
-        public static void Log(string message)
+        public static void Log(object message)
         {
             if (flags.IsVerbose())
-                Write(ToTimestampString(message));
+                Write(ToTimestampString(message?.ToString()));
         }
+
+        /// <summary>Logs a frame that came from a device.</summary>
+        public static void LogIncoming(string source, string kind, string pair) => Log("<< " + source + " [" + kind + "] " + pair);
+
+        /// <summary>Logs a frame that went to a device.</summary>
+        public static void LogOutgoing(string target, string kind, string pair) => Log(">> " + target + " [" + kind + "] " + pair);
 
         public static string ToTimestampString(string message)
         {
@@ -114,9 +120,17 @@ namespace App.Interop
     {
         public static string Format(DateTime time) => time.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
 
+        public static string FormatTimestamp(DateTime time) => time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+
         public static string anx(DateTime time) => time.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 
         public static string any(DateTime time) => time.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Number texts.</summary>
+    public static class NumberFormatter
+    {
+        public static string FormatNumber(uint value) => value.ToString("N0", CultureInfo.InvariantCulture);
     }
 
     /// <summary>Time span texts.</summary>
@@ -137,7 +151,25 @@ namespace App.Interop
 
         public static string CollapseBlanks(string text) => string.Join(" ", text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 
+        public static int GetSize(string text) => System.Text.Encoding.UTF8.GetByteCount(text);
+
         public static string Ellipsis(string text, uint length) => text.Length <= length ? text : text.Substring(0, (int)length - 3) + "...";
+    }
+
+    /// <summary>XML texts in their indented and one-line forms.</summary>
+    public static class XmlFormatter
+    {
+        public static string FormatIndented(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString();
+
+        public static string FormatCompact(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+    }
+
+    /// <summary>Colours named by their text (a known colour name or #RRGGBB).</summary>
+    public static class ColorNames
+    {
+        public static Color ToColor(string text) => text.StartsWith("#") ? ColorTranslator.FromHtml(text) : Color.FromName(text);
+
+        public static string ToLabel(string text) => ToColor(text).IsKnownColor ? ToColor(text).Name : text;
     }
 
     /// <summary>Labels and colours of the trace categories.</summary>

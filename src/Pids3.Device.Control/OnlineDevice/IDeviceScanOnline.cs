@@ -39,7 +39,7 @@ namespace Allocation
         {
             try
             {
-                return this.Connection().ReadTag(StringTable.CachedText934(), attempts).Value2();
+                return this.Connection().ReadTag(StringTable.CachedText934(), attempts).Value2;
             }
             catch
             {
@@ -81,9 +81,9 @@ namespace Allocation
                     return;
                 else
                 {
-                    if (StringTable.GetString819() == cmd.Value2()) return;
+                    if (StringTable.GetString819() == cmd.Value2) return;
                     
-                    this.lines.Add(cmd.Value2());
+                    this.lines.Add(cmd.Value2);
                 }
                      
             }

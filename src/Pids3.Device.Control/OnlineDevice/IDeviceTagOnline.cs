@@ -137,8 +137,8 @@ namespace Allocation
         /// </summary>
         public void Load()
         {
-            uint num = this.GetConnection().Interval();
-            this.GetConnection().Interval(5000U);
+            uint num = this.GetConnection().Interval;
+            this.GetConnection().Interval = 5000U;
             try
             {
                 string str1 = string.Empty;
@@ -147,8 +147,8 @@ namespace Allocation
                 while (true)
                 {
                     response = this.GetConnection().ReadTag(string.Format(StringTable.CachedText923(), (object)this.GetTagName(), (object)num2++), 3);
-                    if (!string.IsNullOrEmpty(response.Value2()))
-                        str1 += response.Value2();
+                    if (!string.IsNullOrEmpty(response.Value2))
+                        str1 += response.Value2;
                     else
                         break;
                 }
@@ -163,7 +163,7 @@ namespace Allocation
             }
             finally
             {
-                this.GetConnection().Interval(num);
+                this.GetConnection().Interval = num;
             }
         }
         /// <summary>
@@ -186,7 +186,7 @@ namespace Allocation
             this.GetConnection().ReadTag(StringTable.CachedText927() + this.GetTagName(), 3);
             string msg1 = StringTable.CachedText928() + this.GetTagName() + StringTable.GetString119();
             int length1 = msg1.Length;
-            int num = Controller.MaxNameLength() + Controller.MaxBufferSize();
+            int num = Controller.MaxNameLength + Controller.MaxBufferSize;
             int length2 = num - length1;
             int count = (length2 - 1) / 2 * 2;
             byte[] bytes = Encoding.UTF8.GetBytes(text);
@@ -215,7 +215,7 @@ namespace Allocation
         public string GetCacheKey()
         {
             string manufacturer = this.GetConnection().Identity().GetManufacturer();
-            string serialNumber = this.GetConnection().Identity().GetSerialNumber();
+            string serialNumber = this.GetConnection().Identity().SerialNumber();
             string timeText = DateFormatter.Format(System.DateTime.Now);
             string name = this.GetTagName();
             return manufacturer + StringTable.GetString135() + serialNumber + StringTable.CachedText932() + name + StringTable.GetString135() + timeText;

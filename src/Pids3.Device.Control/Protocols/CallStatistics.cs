@@ -94,6 +94,7 @@ namespace App.Controls {
             get { return fastest; }
             private set { fastest = value; }
         }
+        public double ElapsedSeconds() => Last2 / 1000;
         public double Average {
             get { return 0 == Attempts2 ? 0 : sum / Attempts2; }
         }

@@ -15,7 +15,7 @@ namespace App.Xml
 	public class ScanDialog : BaseForm
 	{
 		private TableLayoutPanel tlpMain;
-		private ItemListBox plbPorts;
+		private OwnerDrawListBox plbPorts;
 		private TableLayoutPanel tlpOptions;
 		private StyledLabel2 lblBaudRateCaption;
 		private StyledLabel2 lblPortCaption;
@@ -40,7 +40,7 @@ namespace App.Xml
 		public ScanDialog()
 		{
 			InitializeComponent();
-			Text = AppHost.AssemblyTitle();
+			Text = AppHost.AssemblyTitle;
 			Icon = AppHost.ApplicationIcon();
 			BaudRate = 1000000u;
 			Address = ConnectionOptions.GetDefault();
@@ -206,7 +206,7 @@ namespace App.Xml
 			{
 				RenderMode = ToolStripRenderMode.System,
 				ShowImageMargin = false,
-				Font = FontFactory.Create(ProcessStep.Medium)
+				Font = FontFactory.GetFont(ProcessStep.Medium)
 			};
 			uint[] rates = new uint[] { 9600u, 19200u, 57600u, 115200u, 230400u, 460800u, 921600u, 1000000u };
 			foreach (uint rate in rates)
@@ -310,7 +310,7 @@ namespace App.Xml
 			this.tlpMain = new System.Windows.Forms.TableLayoutPanel();
 			this.btnSearch = new App.Controls.ExtendedButton();
 			this.btnConnect = new App.Controls.ExtendedButton();
-			this.plbPorts = new App.Xml.ItemListBox();
+			this.plbPorts = new App.Controls.OwnerDrawListBox();
 			this.tlpOptions = new System.Windows.Forms.TableLayoutPanel();
 			this.lblBaudRateCaption = new App.Controls.StyledLabel2();
 			this.lblPortCaption = new App.Controls.StyledLabel2();
@@ -459,7 +459,7 @@ namespace App.Xml
 			this.txtAddress.TabIndex = 3;
 			this.txtAddress.Text = StringTable.DefaultAddressText();
 			this.txtAddress.FontSize = App.Editor.ProcessStep.Medium;
-			this.txtAddress.AttachHandler(new System.EventHandler(this.OnAddressTextChanged));
+			this.txtAddress.AddTextChangedHandler(new System.EventHandler(this.OnAddressTextChanged));
 			this.txtAddress.AttachHandler(new System.Windows.Forms.KeyPressEventHandler(this.OnAddressKeyPress));
 			// 
 			// txtBaudRate
@@ -481,7 +481,7 @@ namespace App.Xml
 			this.btnBaudRateMenu.Name = "btnBaudRateMenu";
 			this.btnBaudRateMenu.Size = new System.Drawing.Size(25, 25);
 			this.btnBaudRateMenu.TabIndex = 6;
-			this.btnBaudRateMenu.ColorScheme = App.Editor.ItemKind.Plain;
+			this.btnBaudRateMenu.IconColor = App.Editor.ItemKind.Plain;
 			this.btnBaudRateMenu.IconCode = App.Editor.StatusCode.DropDown;
 			this.btnBaudRateMenu.IconSize = 14F;
 			this.btnBaudRateMenu.IconStyle = System.Drawing.FontStyle.Bold;
@@ -552,7 +552,7 @@ namespace App.Xml
 			this.btnDefaultAddress.Name = "btnDefaultAddress";
 			this.btnDefaultAddress.Size = new System.Drawing.Size(25, 25);
 			this.btnDefaultAddress.TabIndex = 18;
-			this.btnDefaultAddress.ColorScheme = App.Editor.ItemKind.Plain;
+			this.btnDefaultAddress.IconColor = App.Editor.ItemKind.Plain;
 			this.btnDefaultAddress.IconCode = App.Editor.StatusCode.Reset;
 			this.btnDefaultAddress.IconSize = 14F;
 			this.btnDefaultAddress.Click += new System.EventHandler(this.OnDefaultAddressClicked);

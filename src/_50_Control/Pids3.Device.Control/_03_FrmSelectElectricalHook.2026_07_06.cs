@@ -2,14 +2,14 @@ namespace App.Xml {
 public class LoadingDialog : App.Editor.BaseForm{
 
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
-		private ItemListBox itemListBox;
+		private App.Controls.OwnerDrawListBox itemListBox;
 		private App.Controls.ExtendedButton okButton;
 		private App.Controls.ExtendedButton refreshButton;
 		private System.Windows.Forms.ProgressBar progressBar;
 
-		protected override void Complete(App.Interop.XmlSettingsStore settings, bool succeeded, string message)
+		protected override void SaveState(App.Interop.XmlSettingsStore settings, bool succeeded, string message)
 		{
-			base.Complete(settings, succeeded, message);
+			base.SaveState(settings, succeeded, message);
 		}
 
 		private void SetBusyState(bool enabled)
@@ -31,14 +31,14 @@ public class LoadingDialog : App.Editor.BaseForm{
 		public LoadingDialog(App.Controls.ArgumentList source)
 		{
 			this.InitializeComponent();
-			this.Text = App.Interop.AppHost.AssemblyTitle();
+			this.Text = App.Interop.AppHost.AssemblyTitle;
 			this.Icon = App.Interop.AppHost.ApplicationIcon();
 			this.Source = source;
 		}
 
-		protected override void StartLoading()
+		protected override void OnStartup()
 		{
-			base.StartLoading();
+			base.OnStartup();
 			System.Threading.Tasks.Task.Run(new System.Action(this.LoadItems));
 		}
 
@@ -80,7 +80,7 @@ public class LoadingDialog : App.Editor.BaseForm{
 		{
 			this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this.okButton = new App.Controls.ExtendedButton();
-			this.itemListBox = new ItemListBox();
+			this.itemListBox = new App.Controls.OwnerDrawListBox();
 			this.progressBar = new System.Windows.Forms.ProgressBar();
 			this.refreshButton = new App.Controls.ExtendedButton();
 			this.tableLayoutPanel.SuspendLayout();
@@ -156,7 +156,7 @@ public class LoadingDialog : App.Editor.BaseForm{
 			base.PerformLayout();
 		}
 
-		protected override void UpdateControls()
+		protected override void UpdateState()
 		{
 			this.okButton.Enabled = this.itemListBox.SelectedItemValue != null;
 		}
@@ -171,7 +171,7 @@ public class LoadingDialog : App.Editor.BaseForm{
 		{
 			try
 			{
-				this.SetStatus(App.Strings.StringTable.GetString67());
+				this.ShowStatus(App.Strings.StringTable.GetString67());
 				this.SetBusyState(false);
 				System.Action action = new System.Action(this.ShowLoadingCaption);
 				if (this.itemListBox.InvokeRequired)
@@ -221,10 +221,10 @@ public class LoadingDialog : App.Editor.BaseForm{
 			this.itemListBox.Refresh();
 			if (this.Items.Count == 0)
 			{
-				this.SetErrorStatus(App.Strings.StringTable.NoItemsFoundMessage());
+				this.ShowError(App.Strings.StringTable.NoItemsFoundMessage());
 				return;
 			}
-			this.SetStatus(string.Format(App.Strings.StringTable.ItemsFoundFormat(), this.Items.Count));
+			this.ShowStatus(string.Format(App.Strings.StringTable.ItemsFoundFormat(), this.Items.Count));
 		}
 
 		private sealed class BusyStateUpdater

@@ -544,7 +544,7 @@ namespace Allocation
         public Setting(string settingName, object newValue, string newUnit, object newLow, object newHigh, ReportFlags newMode = default(ReportFlags)) : this()
         {
             this.SetTimestamp(System.DateTime.Now);
-            this.SetOffset(App.Interop.AppHost.ProcessUptime());
+            this.SetOffset(App.Interop.AppHost.ProcessUptime);
             SetName(settingName);
             SetValue(newValue);
             SetUnit(newUnit);
@@ -611,7 +611,7 @@ namespace Allocation
             }
             catch (System.Exception ex)
             {
-                App.Interop.ErrorReporter.LogException(ex);
+                App.Interop.ErrorReporter.Report(ex);
                 throw;
             }
         }
@@ -625,7 +625,7 @@ namespace Allocation
             }
             catch (System.Exception ex)
             {
-                App.Interop.ErrorReporter.LogException(ex);
+                App.Interop.ErrorReporter.Report(ex);
             }
         }
     }

@@ -70,15 +70,15 @@ namespace App.Xml
 		///   섹션 이름
 		/// </param>
 		/// --------------------------------------------------------------------------
-		protected override void LoadSettings(XmlSettingsStore store, bool reading, string section)
+		protected override void SyncSettings(XmlSettingsStore store, bool reading, string section)
 		{
-			store.TransferString(reading, XmlSettingsStore.SettingsTitle, StringTable.GetServerNameKey(), ref serverName);
-			store.TransferUInt(reading, XmlSettingsStore.SettingsTitle, StringTable.GetTimeoutKey(), ref timeoutMilliseconds);
+			store.TransferString(reading, XmlSettingsStore.SettingsTitle(), StringTable.GetServerNameKey(), ref serverName);
+			store.TransferUInt(reading, XmlSettingsStore.SettingsTitle(), StringTable.GetTimeoutKey(), ref timeoutMilliseconds);
 
 			// 연결 옵션 문자열
 			string s = currentOptions.ToText();
 
-			store.TransferString(reading, XmlSettingsStore.SettingsTitle, StringTable.GetOptionsKey(), ref s);
+			store.TransferString(reading, XmlSettingsStore.SettingsTitle(), StringTable.GetOptionsKey(), ref s);
 			ConnectionOptions.Parse(s, out currentOptions);
 		}
 
@@ -87,7 +87,7 @@ namespace App.Xml
 		/// 정보 카드 업데이트
 		/// </summary>
 		/// --------------------------------------------------------------------------
-		protected override void RefreshLabels()
+		protected override void OnRefresh()
 		{
 			// 기본으로
 			base.OnRefresh();
@@ -99,26 +99,26 @@ namespace App.Xml
 			bool cbLoss = session == null;
 
 			// 장치 정보
-			identityTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetDescription();
+			identityTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetDescription();
 			
 			// 포트 정보
 			portTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : string.Format(StringTable.GetString208(),
 				session.PortName, session.Address);
 			
 			// 값 #1
-			firstValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetPrimaryText();
+			firstValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetPrimaryText();
 			
 			// 소유자 값
-			ownerTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetOwnerText();
+			ownerTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetOwnerText();
 			
 			// 값 #2
-			secondValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetSecondaryText();
+			secondValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetSecondaryText();
 			
 			// 값 #3
-			thirdValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetTertiaryText();
+			thirdValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetTertiaryText();
 			
 			// 상태 값
-			statusTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity.GetStatusText();
+			statusTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetStatusText();
 		}
 		
 		/// --------------------------------------------------------------------------
@@ -130,7 +130,7 @@ namespace App.Xml
 		///   도구 모음 항목 목록
 		/// </param>
 		/// --------------------------------------------------------------------------
-		protected internal override void ConfigureCommands(
+		protected internal override void OnItemsUpdated(
 			Collection<ToolbarItem> items)
 		{
 			// 도구 모음 항목
@@ -188,7 +188,7 @@ namespace App.Xml
 				}
 				
 				// 대화 상자 표시
-				DialogResult result = dialog.ShowDialog(AppHost.MainControl);
+				DialogResult result = dialog.ShowDialog(AppHost.MainControl());
 
 				// 사용자가 취소하면
 				if (DialogResult.OK != result)
@@ -236,7 +236,7 @@ namespace App.Xml
 		/// <summary>
 		/// 연결 상태 변경
 		/// </summary>
-		protected override void SetConnected(bool connected)
+		protected override void OnVisibilityChanged(bool connected)
 		{
 			// 기본으로
 			base.OnVisibilityChanged(connected);
@@ -267,7 +267,7 @@ namespace App.Xml
 		/// <summary>
 		/// 화면 숨김
 		/// </summary>
-		protected override void OnHidden()
+		protected override void OnDeactivate()
 		{
 			// 기본으로
 			base.OnDeactivate();
@@ -279,7 +279,7 @@ namespace App.Xml
 		/// <summary>
 		/// 화면 닫힘
 		/// </summary>
-		protected override void OnClosed()
+		protected override void OnUnload()
 		{
 			// 기본으로
 			base.OnUnload();
@@ -297,7 +297,7 @@ namespace App.Xml
 			try
 			{
 				// 포트가 닫혀 있으면
-				if (false == GetActiveSession().IsConnected)
+				if (false == GetActiveSession().IsConnected())
 					// 포트 개설
 					GetActiveSession().Start();
 
@@ -328,12 +328,12 @@ namespace App.Xml
 			try
 			{
 				// 포트가 닫혀 있으면
-				if (false == GetActiveSession().IsConnected)
+				if (false == GetActiveSession().IsConnected())
 					// 포트 개설
 					GetActiveSession().Start();
 
 				// 모드 설정
-				GetActiveSession().Identity.SetMode(1);
+				GetActiveSession().Identity().SetMode(1);
 
 				// 설정 대화 상자 표시
 				SettingsForm form = new SettingsForm(GetActiveSession()); form.ShowDialog();
@@ -409,8 +409,8 @@ namespace App.Xml
 			identityTextBox.Size = new System.Drawing.Size(190, 24);
 			identityTextBox.TabIndex = 1;
 			identityTextBox.Text = StringTable.GetIdentityTextBoxText();
-			identityTextBox.Kind = ItemKind.Text;
-			identityTextBox.Step = ProcessStep.Display;
+			identityTextBox.ForeColorScheme = ItemKind.Text;
+			identityTextBox.FontSize = ProcessStep.Display;
 			identityTextBox.AlternateKind = ItemKind.Identifier;
 			identityTextBox.IsReadOnly = true;
 
@@ -424,7 +424,7 @@ namespace App.Xml
 			portTextBox.Size = new System.Drawing.Size(190, 22);
 			portTextBox.TabIndex = 1;
 			portTextBox.Text = StringTable.GetPortTextBoxText();
-			portTextBox.Kind = ItemKind.Text;
+			portTextBox.ForeColorScheme = ItemKind.Text;
 			portTextBox.IsReadOnly = true;
 
 			// 
@@ -447,7 +447,7 @@ namespace App.Xml
 			firstValueTextBox.Size = new System.Drawing.Size(140, 22);
 			firstValueTextBox.TabIndex = 1;
 			firstValueTextBox.Text = StringTable.GetFirstValueTextBoxText();
-			firstValueTextBox.Kind = ItemKind.Text;
+			firstValueTextBox.ForeColorScheme = ItemKind.Text;
 			firstValueTextBox.IsReadOnly = true;
 
 			// 
@@ -470,7 +470,7 @@ namespace App.Xml
 			secondValueTextBox.Size = new System.Drawing.Size(100, 22);
 			secondValueTextBox.TabIndex = 1;
 			secondValueTextBox.Text = StringTable.GetSecondValueTextBoxText();
-			secondValueTextBox.Kind = ItemKind.Text;
+			secondValueTextBox.ForeColorScheme = ItemKind.Text;
 			secondValueTextBox.IsReadOnly = true;
 			
 			// 
@@ -504,7 +504,7 @@ namespace App.Xml
 			ownerTextBox.Size = new System.Drawing.Size(140, 22);
 			ownerTextBox.TabIndex = 1;
 			ownerTextBox.Text = StringTable.GetOwnerTextBoxText();
-			ownerTextBox.Kind = ItemKind.Text;
+			ownerTextBox.ForeColorScheme = ItemKind.Text;
 			ownerTextBox.IsReadOnly = true;
 
 			// 
@@ -516,7 +516,7 @@ namespace App.Xml
 			thirdValueTextBox.Size = new System.Drawing.Size(130, 22);
 			thirdValueTextBox.TabIndex = 1;
 			thirdValueTextBox.Text = StringTable.GetThirdValueTextBoxText();
-			thirdValueTextBox.Kind = ItemKind.Text;
+			thirdValueTextBox.ForeColorScheme = ItemKind.Text;
 			thirdValueTextBox.IsReadOnly = true;
 
 			// 
@@ -677,7 +677,7 @@ namespace App.Xml
 			statusTextBox.Size = new System.Drawing.Size(322, 22);
 			statusTextBox.TabIndex = 1;
 			statusTextBox.Text = StringTable.GetStatusTextBoxText();
-			statusTextBox.Kind = ItemKind.Text;
+			statusTextBox.ForeColorScheme = ItemKind.Text;
 			statusTextBox.IsReadOnly = true;
 
 			// 
@@ -704,6 +704,7 @@ namespace App.Xml
 			// 새로고침 타이머
 			// 
 			refreshTimer.Interval = 1000;
+			refreshTimer.Enabled = true;
 			refreshTimer.Tick += new EventHandler(OnTimerTick);
 
 			// 

@@ -67,12 +67,12 @@ namespace App.Views
         /// Переключение на данную закладку
         /// </summary>
         /// <param name="assigned">состояние закладки, true - подключено</param>
-        protected override void SetConnected(bool assigned)
+        protected override void OnVisibilityChanged(bool assigned)
         {
             // Обязательно перед основными действиями закладки
-            base.SetConnected(assigned);
+            base.OnVisibilityChanged(assigned);
 
-            this.commandComboBox.Items = this.CommandHistory.GetItems();
+            this.commandComboBox.Items = this.CommandHistory.toArray();
             if (this.CommandHistory.Count != 0)
                 this.commandComboBox.Text = this.CommandHistory.First();
 
@@ -173,9 +173,9 @@ namespace App.Views
         }
         #endregion
 
-        protected internal override void ConfigureCommands(Collection<ToolbarItem> items)
+        protected internal override void OnItemsUpdated(Collection<ToolbarItem> items)
         {
-            base.ConfigureCommands(items);
+            base.OnItemsUpdated(items);
             ToolbarItem item = new ToolbarItem();
             items.Add(item);
             item.SetText(StringTable.GetClearCacheText());
@@ -207,12 +207,12 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                SessionSettingsForm.GetActiveSession().Interval(5000u);
+                SessionSettingsForm.GetActiveSession().Interval = 5000u;
 
                 // Все лишнее убирается
                 text = text.Trim();
 
-                text = SizeFormatter.Normalize(text);
+                text = SizeFormatter.CollapseBlanks(text);
 
                 FramedMessage samples = new FramedMessage(text);
                 FramedMessage result = new FramedMessage();
@@ -226,7 +226,7 @@ namespace App.Views
                     );
 
                 // Время выполнения команды, с
-                double elapsedTime = SessionSettingsForm.GetActiveSession().Status().ElapsedSeconds();
+                double elapsedTime = SessionSettingsForm.GetActiveSession().Status.ElapsedSeconds();
 
                 // Количество команд
                 int commandsCount = samples.ToByteList().Count;
@@ -239,7 +239,7 @@ namespace App.Views
                 this.statusLabel.Text = string.Format(StringTable.GetSummaryFormat(), totalCount, commandsCount, answersCount, elapsedTime);
 
                 string newLine = System.Environment.NewLine;
-                this.logTextBox.AppendLog(result.Pair() + newLine, false);
+                this.logTextBox.AppendLog(result.Pair + newLine, false);
             }
             catch (Exception e)
             {
@@ -271,7 +271,7 @@ namespace App.Views
                 menu.Font = Fonts.DefaultFonts.GetMenuFont();
 
                 // Имеющиеся команды выводятся в список
-                foreach (string command in Controller.Protocols())
+                foreach (string command in Controller.Protocols)
                 {
                     ToolStripMenuItem menuItem = new ToolStripMenuItem();
                     menu.Items.Add(menuItem);
@@ -315,7 +315,7 @@ namespace App.Views
 
                 if (prev.Contains(StringTable.CachedText904())) System.Threading.Thread.Sleep(5000);
 
-                SessionSettingsForm.GetActiveSession().Identity().Refresh(1);
+                SessionSettingsForm.GetActiveSession().Identity().Load(1);
             }
             catch (Exception ex)
             {
@@ -340,9 +340,9 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                SessionSettingsForm.GetActiveSession().Sources().Reload();
+                SessionSettingsForm.GetActiveSession().Sources().LoadLines();
 
-                this.sourcesListBox.BoundDataSource = SessionSettingsForm.GetActiveSession().Sources().GetNames();
+                this.sourcesListBox.BoundDataSource = SessionSettingsForm.GetActiveSession().Sources().Lines();
             }
             catch (Exception e)
             {
@@ -362,9 +362,9 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                SessionSettingsForm.GetActiveSession().Sources().CurrentSource(open, 1);
+                SessionSettingsForm.GetActiveSession().Sources().WriteCommand(open, 1);
 
-                string port = SessionSettingsForm.GetActiveSession().Sources().CurrentSource(1);
+                string port = SessionSettingsForm.GetActiveSession().Sources().ReadLine(1);
 
                 this.logTextBox.AppendLog(
                     StringTable.GetSourceSelectedText() + port + StringTable.GetString83() + System.Environment.NewLine,
@@ -388,7 +388,7 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                string port = SessionSettingsForm.GetActiveSession().Sources().CurrentSource(1);
+                string port = SessionSettingsForm.GetActiveSession().Sources().ReadLine(1);
 
                 this.logTextBox.AppendLog(
                     StringTable.GetCurrentSourceText() + port + StringTable.GetString83() + System.Environment.NewLine,
@@ -409,7 +409,7 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                SessionSettingsForm.GetActiveSession().Cache().Clear(Array.Empty<string>());
+                SessionSettingsForm.GetActiveSession().Cache().Invalidate();
             }
             catch (Exception e)
             {
@@ -424,11 +424,11 @@ namespace App.Views
 
                 if (!SessionSettingsForm.GetActiveSession().IsConnected()) SessionSettingsForm.GetActiveSession().Start();
 
-                SessionSettingsForm.GetActiveSession().Alarms().Refresh();
+                SessionSettingsForm.GetActiveSession().Alarms().ReadLines();
 
                 int n = 0;
 
-                foreach (string item in SessionSettingsForm.GetActiveSession().Alarms().Items())
+                foreach (string item in SessionSettingsForm.GetActiveSession().Alarms().Lines())
                 {
                     this.logTextBox.AppendLog(string.Format(StringTable.GetAlarmLineFormat(), n, item), false);
                     this.logTextBox.AppendNewLine();
@@ -461,12 +461,12 @@ namespace App.Views
                 // Все лишнее убирается
                 command = command.Trim();
 
-                command = SizeFormatter.Normalize(command);
+                command = SizeFormatter.CollapseBlanks(command);
 
                 this.CommandHistory.Prepend(command);
 
                 this.commandComboBox.Items = null;
-                this.commandComboBox.Items = this.CommandHistory.GetItems();
+                this.commandComboBox.Items = this.CommandHistory.toArray();
                 this.commandComboBox.Text = this.CommandHistory.First();
             }
             catch (Exception e)
@@ -483,13 +483,13 @@ namespace App.Views
         /// <param name="store"></param>
         /// <param name="upper"></param>
         /// <param name="ruName"></param>
-        protected override void LoadSettings(
+        protected override void SyncSettings(
             XmlSettingsStore store,
             bool upper,
             string ruName)
         {
             // Обязательно перед дополнениями
-            base.LoadSettings(store, upper, ruName);
+            base.SyncSettings(store, upper, ruName);
 
             // Тестовые команды
             store.TransferStringList(
