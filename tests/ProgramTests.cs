@@ -37,8 +37,9 @@ namespace Tests
             }
             finally
             {
-                form.Invoke(new Action(form.Close));
-                Assert.True(thread.Join(TimeSpan.FromSeconds(30)), "the program did not end");
+                foreach (var open in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                    open.Invoke(new Action(open.Close));
+                if (!thread.Join(TimeSpan.FromSeconds(30))) throw new TimeoutException("the program did not end");
             }
         }
 
@@ -52,6 +53,18 @@ namespace Tests
             }
             return null;
         }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static void OnUi(Control control, Action action) => control.Invoke(action);
 
         public static void Click(Control control)
         {

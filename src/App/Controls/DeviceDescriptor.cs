@@ -12,6 +12,7 @@ using System.Net.Sockets;
 using System.Threading;
 using App.Interop;
 using App.Shell;
+using App.Strings;
 
 namespace App.Controls
 {
@@ -103,6 +104,13 @@ namespace App.Controls
 
         public void PopulateDeviceAttributes(ConnectionOptions options, bool full) => Describe(options, full);
 
+        /// <summary>The key, and the device's manufacturer and firmware where Describe read them.</summary>
+        public override string ToString()
+        {
+            return Attributes.TryGetValue(StringTable.GetString754(), out var maker) && Attributes.TryGetValue(StringTable.GetString753(), out var firmware)
+                ? Key + " (" + maker + " " + firmware + ")" : Key;
+        }
+
         /// <summary>Sends a request and waits for its answer; throws TimeoutException when none comes in Interval ms.</summary>
         public void Exchange(FramedMessage request, out FramedMessage answer)
         {
@@ -144,7 +152,7 @@ namespace App.Controls
         public static DeviceDescriptor Create(string portName, uint timeout)
         {
             if (IPAddress.TryParse(AddressHelper.GetAddressText(portName), out _))
-                return new UdpTransport(portName);
+                return new UdpTransport(portName) { Timeout = timeout };
             return new SerialTransport(portName, timeout);
         }
 
