@@ -145,6 +145,12 @@ namespace Tests
                     settings.Close();
                 });
                 Assert.Equal("8.25", device.Answer(new FramedMessage("pressure.max")).Value2);
+
+                var cache = GetSession(page).Cache();
+                cache.ReadByPrefix();
+                Assert.Equal(4, cache.Values.Count);
+                Ui.OnUi(form, () => Ui.Click(Ui.Find<LinkLabel>(form, l => l.Text == StringTable.GetClearCacheText())));
+                Assert.Equal(0, cache.Values.Count);
             });
         }
 

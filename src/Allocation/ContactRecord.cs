@@ -149,6 +149,19 @@ namespace App.Controls
                 Add((T)Activator.CreateInstance(typeof(T), container, descriptor));
         }
 
+        /// <summary>Starts every session as its kind does after a search.</summary>
+        public void StartAll()
+        {
+            foreach (var item in this.OfType<Controller>())
+                item.ApplyStartup();
+        }
+
+        /// <summary>Drops the sessions that are not connected.</summary>
+        public void Complete()
+        {
+            RemoveAll(item => item is Controller session && !session.IsConnected());
+        }
+
         /// <summary>Starts every session; the ones that fail stay closed.</summary>
         public void Connect()
         {

@@ -19,7 +19,7 @@ namespace App.Shell
         public static string[] RequiredOptions() => new [] { App.Strings.StringTable.RequiredOptionName() } ;
         public MeasurementGroup QueryOptions()
         {
-            return Cache().Select(RequiredOptions());
+            return Cache().ReadByPrefix(RequiredOptions());
         }
 
         public void Reset()
@@ -44,24 +44,24 @@ namespace App.Shell
 
         public uint ReadStatusWord()
         {
-            string text = ReadTag(App.Strings.StringTable.StatusWordQuery(), 1).GetText();
+            string text = ReadTag(App.Strings.StringTable.StatusWordQuery(), 1).Value2;
             return uint.Parse(text, System.Globalization.NumberStyles.HexNumber);
         }
 
         public uint ReadErrorWord()
         {
-            string text = ReadTag(App.Strings.StringTable.ErrorWordQuery(), 1).GetText();
+            string text = ReadTag(App.Strings.StringTable.ErrorWordQuery(), 1).Value2;
             return uint.Parse(text, System.Globalization.NumberStyles.HexNumber);
         }
 
         public IReadOnlyList<double> FetchWaveform()
         {
-            return ReadTag(App.Strings.StringTable.WaveformQuery(), 1).GetDoubles();
+            return ReadTag(App.Strings.StringTable.WaveformQuery(), 1).DoubleItems;
         }
 
         public IReadOnlyList<double> FetchReference()
         {
-            return ReadTag(App.Strings.StringTable.ReferenceQuery(), 1).GetDoubles();
+            return ReadTag(App.Strings.StringTable.ReferenceQuery(), 1).DoubleItems;
         }
 
         public void Calibrate()
@@ -78,12 +78,12 @@ namespace App.Shell
 
         public Extent GetRangeSettings()
         {
-            return Extent.Parse(ReadTag(App.Strings.StringTable.RangeSettingsQuery(), 1).GetText());
+            return Extent.Parse(ReadTag(App.Strings.StringTable.RangeSettingsQuery(), 1).Value2);
         }
 
         public Extent GetRangeState()
         {
-            return Extent.Parse(ReadTag(App.Strings.StringTable.RangeStateQuery(), 1).GetText());
+            return Extent.Parse(ReadTag(App.Strings.StringTable.RangeStateQuery(), 1).Value2);
         }
 
         public void Lock()
@@ -108,14 +108,14 @@ namespace App.Shell
         public Instrument(IContainer container, string resourceName, uint timeout) :
             base(container, resourceName, timeout)
         {
-            channel = new Channel(container, Connection());
+            channel = new Channel(container, Connection);
             GetChannel().Address(GetDefaultSettings());
         }
 
         public Instrument(IContainer container, string resourceName) :
             base(container, resourceName, GetDefaultTimeout())
         {
-            channel = new Channel(container, Connection());
+            channel = new Channel(container, Connection);
             GetChannel().Address(GetDefaultSettings());
         }
 
@@ -149,13 +149,13 @@ namespace App.Shell
             builder.Add(AccessFlags.Exclusive);
             builder.Add(enabled);
             ArgumentList arguments = builder;
-            List<DeviceDescriptor> descriptors = DeviceDescriptor.Enumerate(arguments);
+            List<DeviceDescriptor> descriptors = DeviceDescriptor.FindAll(arguments);
             DeviceCollection<Instrument> instruments = new DeviceCollection<Instrument>();
             foreach (DeviceDescriptor descriptor in descriptors)
             {
                 Instrument instrument = new Instrument(container, descriptor.GetName(), arguments.GetTimeout());
                 instruments.Add(instrument);
-                instrument.Enabled(arguments.GetEnabled());
+                instrument.Enabled = arguments.GetEnabled();
             }
 
             if (applyDefaults)
@@ -170,8 +170,8 @@ namespace App.Shell
         }
 
         public static DeviceCollection<Instrument> CreateWithDefaultTimeout(IContainer container, ConnectionOptions options, bool enabled = false, bool applyDefaults = false) => CreateAll(container, options, GetDefaultTimeout(), enabled, applyDefaults);
-        public static DeviceCollection<Instrument> CreateWithDefaultSettings(IContainer container, bool enabled = false, bool applyDefaults = false) => CreateWithDefaultTimeout(container, ConnectionOptions.Default(), enabled, applyDefaults);
-        public static DeviceCollection<Instrument> CreateWithTimeout(IContainer container, uint timeout, bool enabled = false, bool applyDefaults = false) => CreateAll(container, ConnectionOptions.Default(), timeout, enabled, applyDefaults);
+        public static DeviceCollection<Instrument> CreateWithDefaultSettings(IContainer container, bool enabled = false, bool applyDefaults = false) => CreateWithDefaultTimeout(container, ConnectionOptions.Default, enabled, applyDefaults);
+        public static DeviceCollection<Instrument> CreateWithTimeout(IContainer container, uint timeout, bool enabled = false, bool applyDefaults = false) => CreateAll(container, ConnectionOptions.Default, timeout, enabled, applyDefaults);
         protected virtual void ConfigureOnLoad()
         {
             ConnectionOptions options = new ConnectionOptions(Address().GetBytes());
@@ -188,7 +188,7 @@ namespace App.Shell
             ArgumentList arguments = new ArgumentList();
             arguments.Add(GetResourceName());
             arguments.Add(GetDefaultTimeout());
-            arguments.Add(ConnectionOptions.Unspecified());
+            arguments.Add(ConnectionOptions.Unspecified);
             arguments.Add(AccessFlags.Exclusive);
             return arguments;
         }
@@ -221,19 +221,19 @@ namespace App.Shell
 
         public uint ReadChannelStatus()
         {
-            string text = ReadTag(App.Strings.StringTable.ChannelStatusQuery(), 1).GetText();
+            string text = ReadTag(App.Strings.StringTable.ChannelStatusQuery(), 1).Value2;
             return uint.Parse(text, System.Globalization.NumberStyles.HexNumber);
         }
 
         public uint ReadChannelErrors()
         {
-            string text = ReadTag(App.Strings.StringTable.ChannelErrorsQuery(), 1).GetText();
+            string text = ReadTag(App.Strings.StringTable.ChannelErrorsQuery(), 1).Value2;
             return uint.Parse(text, System.Globalization.NumberStyles.HexNumber);
         }
 
         public double GetLevel()
         {
-            return ReadTag(App.Strings.StringTable.LevelQuery(), 1).GetDouble();
+            return ReadTag(App.Strings.StringTable.LevelQuery(), 1).Real;
         }
 
         public void SetLevel(double level)
@@ -243,7 +243,7 @@ namespace App.Shell
 
         public double GetLevelSetpoint()
         {
-            return ReadTag(App.Strings.StringTable.LevelQuery(), 3).GetDouble();
+            return ReadTag(App.Strings.StringTable.LevelQuery(), 3).Real;
         }
 
         public void SetLevelSetpoint(double level)
@@ -253,12 +253,12 @@ namespace App.Shell
 
         public double ReadOffset()
         {
-            return ReadTag(App.Strings.StringTable.OffsetQuery(), 1).GetDouble();
+            return ReadTag(App.Strings.StringTable.OffsetQuery(), 1).Real;
         }
 
         public bool IsEnabled()
         {
-            return ReadTag(App.Strings.StringTable.EnabledQuery(), 1).GetBool();
+            return ReadTag(App.Strings.StringTable.EnabledQuery(), 1).Flag;
         }
 
         public void SetEnabled(bool enabled)
@@ -294,7 +294,7 @@ namespace App.Shell
             return channels;
         }
 
-        public static DeviceCollection<Channel> CreateDefaultChannels(IContainer container) => CreateChannels(container, ConnectionOptions.Default());
+        public static DeviceCollection<Channel> CreateDefaultChannels(IContainer container) => CreateChannels(container, ConnectionOptions.Default);
         public static string GetChannelName() => App.Strings.StringTable.ChannelResourceName();
         public static uint GetChannelTimeout() => 1000000u;
         public static ArgumentList GetChannelRequest()
@@ -302,7 +302,7 @@ namespace App.Shell
             ArgumentList arguments = new ArgumentList();
             arguments.Add(GetChannelName());
             arguments.Add(GetChannelTimeout());
-            arguments.Add(ConnectionOptions.Unspecified());
+            arguments.Add(ConnectionOptions.Unspecified);
             arguments.Add(AccessFlags.Exclusive);
             return arguments;
         }

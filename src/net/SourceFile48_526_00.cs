@@ -174,7 +174,7 @@ namespace Allocation
 				try
 				{
 					if (ConnectionOptions.Unspecified == jso_request.Kind2)
-						jso_request.Kind2 = this.Address;
+						jso_request.Kind2 = this.Address();
 
 					this.Connection.Exchange(jso_request, out jso_answer);
 
@@ -403,11 +403,9 @@ namespace Allocation
 			get { return Endpoint?.Port ?? 0; }
 		}
 
-		public ConnectionOptions Address
-		{
-			get { return address; }
-			set { address = value; }
-		}
+		public ConnectionOptions Address() => address;
+
+		public void Address(ConnectionOptions value) => address = value;
 
 		protected DeviceDescriptor Connection
 		{
@@ -622,7 +620,7 @@ namespace Allocation
 
 		public void Dispatch(FramedMessage jsob)
 		{
-			jsob.Kind2 = this.Address;
+			jsob.Kind2 = this.Address();
 			this.Connection.Send(jsob);
 		}
 

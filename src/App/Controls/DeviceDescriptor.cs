@@ -215,6 +215,8 @@ namespace App.Controls
 
         public byte[] GetBytes() => (byte[])parts.Clone();
 
+        public void SetSubAddress(byte value) => parts[3] = value;
+
         public string ToCode() => string.Join(".", parts.Select(p => p.ToString("X1")));
 
         public string ToText() => ToCode();
@@ -361,6 +363,20 @@ namespace App.Controls
     /// <summary>The arguments of a device search.</summary>
     public class ArgumentList
     {
+        public string Resource { get; set; }
+
+        public void Add(string resource) => Resource = resource;
+
+        public void Add(uint timeout) => Timeout = (int)timeout;
+
+        public void Add(ConnectionOptions address) => Address = address;
+
+        public void Add(AccessFlags access) => Access = access;
+
+        public void Add(bool enabled) => Enabled = enabled;
+
+        public bool GetEnabled() => Enabled;
+
         public int Timeout { get; set; }
 
         public ConnectionOptions Address { get; set; } = ConnectionOptions.Default;
@@ -369,6 +385,6 @@ namespace App.Controls
 
         public bool Enabled { get; set; }
 
-        public int GetTimeout() => Timeout;
+        public uint GetTimeout() => (uint)Timeout;
     }
 }

@@ -133,6 +133,18 @@ namespace App.Interop
         public static string FormatNumber(uint value) => value.ToString("N0", CultureInfo.InvariantCulture);
     }
 
+    /// <summary>Numbers as devices read them.</summary>
+    public static class NumberFormatter2
+    {
+        public static string Format(double value) => value.ToString("R", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Flags as devices read them.</summary>
+    public static class BoolFormatter
+    {
+        public static string Format(bool value) => value ? App.Strings.StringTable.GetString31() : App.Strings.StringTable.GetString30();
+    }
+
     /// <summary>Time span texts.</summary>
     public static class Formatter
     {

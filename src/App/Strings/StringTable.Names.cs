@@ -359,5 +359,35 @@ namespace App.Strings
         public static string RefreshButtonText() => Cache[2673] ?? DecodeAndCache(2673, 22685, 7);
         public static string SearchingCaption() => Cache[2674] ?? DecodeAndCache(2674, 22692, 24);
         public static string TableLayoutPanelName() => Cache[2675] ?? DecodeAndCache(2675, 22716, 16);
+        public static string AbortCommand() => Cache[2676] ?? DecodeAndCache(2676, 22732, 5);
+        public static string ArmCommand() => Cache[2677] ?? DecodeAndCache(2677, 22737, 3);
+        public static string CalibrateCommand() => Cache[2678] ?? DecodeAndCache(2678, 22740, 9);
+        public static string ChannelErrorsQuery() => Cache[2679] ?? DecodeAndCache(2679, 22749, 14);
+        public static string ChannelResourceName() => Cache[2680] ?? DecodeAndCache(2680, 22763, 7);
+        public static string ChannelStatusQuery() => Cache[2681] ?? DecodeAndCache(2681, 22770, 14);
+        public static string DisableCommand() => Cache[2682] ?? DecodeAndCache(2682, 22784, 7);
+        public static string DisarmCommand() => Cache[2683] ?? DecodeAndCache(2683, 22791, 6);
+        public static string EnableCommand() => Cache[2684] ?? DecodeAndCache(2684, 22797, 6);
+        public static string EnabledCommandPrefix() => Cache[2685] ?? DecodeAndCache(2685, 22803, 8);
+        public static string EnabledQuery() => Cache[2686] ?? DecodeAndCache(2686, 22811, 7);
+        public static string ErrorWordQuery() => Cache[2687] ?? DecodeAndCache(2687, 22818, 10);
+        public static string InstrumentResourceName() => Cache[2688] ?? DecodeAndCache(2688, 22828, 10);
+        public static string LevelCommandPrefix() => Cache[2689] ?? DecodeAndCache(2689, 22838, 6);
+        public static string LevelQuery() => Cache[2690] ?? DecodeAndCache(2690, 22844, 5);
+        public static string LockCommand() => Cache[2691] ?? DecodeAndCache(2691, 22849, 4);
+        public static string OffsetQuery() => Cache[2692] ?? DecodeAndCache(2692, 22853, 6);
+        public static string RangeCommand() => Cache[2693] ?? DecodeAndCache(2693, 22859, 5);
+        public static string RangeParameterName() => Cache[2694] ?? DecodeAndCache(2694, 22864, 5);
+        public static string RangeSettingsQuery() => Cache[2695] ?? DecodeAndCache(2695, 22869, 14);
+        public static string RangeStateQuery() => Cache[2696] ?? DecodeAndCache(2696, 22883, 11);
+        public static string ReferenceQuery() => Cache[2697] ?? DecodeAndCache(2697, 22894, 9);
+        public static string RequiredOptionName() => Cache[2698] ?? DecodeAndCache(2698, 22903, 7);
+        public static string ResetCommand() => Cache[2699] ?? DecodeAndCache(2699, 22910, 5);
+        public static string ScaleCommand() => Cache[2700] ?? DecodeAndCache(2700, 22915, 5);
+        public static string StartCommand() => Cache[2701] ?? DecodeAndCache(2701, 22920, 5);
+        public static string StatusWordQuery() => Cache[2702] ?? DecodeAndCache(2702, 22925, 11);
+        public static string StopCommand() => Cache[2703] ?? DecodeAndCache(2703, 22936, 4);
+        public static string UnlockCommand() => Cache[2704] ?? DecodeAndCache(2704, 22940, 6);
+        public static string WaveformQuery() => Cache[2705] ?? DecodeAndCache(2705, 22946, 8);
     }
 }

@@ -103,7 +103,7 @@ namespace App.Xml
 			
 			// 포트 정보
 			portTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : string.Format(StringTable.GetString208(),
-				session.PortName, session.Address);
+				session.PortName, session.Address());
 			
 			// 값 #1
 			firstValueTextBox.Text = (cbLoss == true) ? StringTable.GetString67() : session.Identity().GetPrimaryText();
@@ -184,7 +184,7 @@ namespace App.Xml
 					GetActiveSession().Shutdown(); dialog.BaudRate = GetActiveSession().Timeout;
 
 					// 주소 설정
-					dialog.Address = GetActiveSession().Address;
+					dialog.Address = GetActiveSession().Address();
 				}
 				
 				// 대화 상자 표시
@@ -204,7 +204,7 @@ namespace App.Xml
 					serverName, timeoutMilliseconds));
 					
 				// 데이터 통신 매개변수 설정
-				GetActiveSession().Address = currentOptions;
+				GetActiveSession().Address(currentOptions);
 				
 				// 통신 포트 열기
 				GetActiveSession().Start();
@@ -252,7 +252,7 @@ namespace App.Xml
 					// 저장된 매개변수로 포트 구성
 					SetActiveSession(new Controller(null,
 						serverName, timeoutMilliseconds));
-					GetActiveSession().Address = currentOptions;
+					GetActiveSession().Address(currentOptions);
 					GetActiveSession().Start();
 				}
 				catch
