@@ -27,7 +27,7 @@ namespace Tests
 
         public static void RunProgram(Action<MainForm> whileOpen)
         {
-            var thread = new Thread(Program.Main);
+            var thread = new Thread(Program.Main) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             var form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible));
@@ -37,9 +37,10 @@ namespace Tests
             }
             finally
             {
-                foreach (var open in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                    open.Invoke(new Action(open.Close));
-                if (!thread.Join(TimeSpan.FromSeconds(30))) throw new TimeoutException("the program did not end");
+                for (var deadline = DateTime.Now.AddSeconds(30); thread.IsAlive && DateTime.Now < deadline; thread.Join(500))
+                    foreach (var open in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                        open.BeginInvoke(new Action(open.Close));
+                if (thread.IsAlive) throw new TimeoutException("the program did not end");
             }
         }
 

@@ -16,12 +16,13 @@ namespace Allocation
 
     /// <summary>
     /// A device's identity, read from its tags by Load: product name, serial number, manufacturer and firmware (the
-    /// tags that Controller.Protocols and the port's Describe read too), identifier, mode, and the connection state
-    /// (Company, the tag that Controller.Connect and Disconnect write).
+    /// tags that Controller.Protocols and the port's Describe read too), identifier, mode, the connection state
+    /// (Company, the tag that Controller.Connect and Disconnect write), and the owner's contact fields.
     /// </summary>
     public class ContactRecord
     {
-        public const string IdentifierKey = "identifier", ModeKey = "mode";
+        public const string IdentifierKey = "identifier", ModeKey = "mode", PhoneKey = "phone", MobileKey = "mobile", FaxKey = "fax",
+            WebsiteKey = "website", FullNameKey = "fullname", StreetKey = "street", CityKey = "city", RegionKey = "region";
 
         private readonly Controller owner;
         private readonly Dictionary<string, string> fields = new Dictionary<string, string>();
@@ -43,7 +44,7 @@ namespace Allocation
         /// <summary>Reads every field from the device, each with up to the given number of attempts.</summary>
         public void Load(int attempts)
         {
-            foreach (var key in new[] { ProductKey, SerialKey, ManufacturerKey, IdentifierKey, FirmwareKey, ModeKey, StateKey })
+            foreach (var key in new[] { ProductKey, SerialKey, ManufacturerKey, IdentifierKey, FirmwareKey, ModeKey, StateKey, PhoneKey, MobileKey, FaxKey, WebsiteKey, FullNameKey, StreetKey, CityKey, RegionKey })
                 fields[key] = owner.ReadTag(key, attempts).Value2;
         }
 
@@ -56,6 +57,25 @@ namespace Allocation
         public string GetIdentifier() => Field(IdentifierKey);
 
         public string Company => Field(StateKey);
+
+        public string Phone => Field(PhoneKey);
+
+        public string Mobile => Field(MobileKey);
+
+        public string Fax => Field(FaxKey);
+
+        public string Website => Field(WebsiteKey);
+
+        public string FullName => Field(FullNameKey);
+
+        public string Street => Field(StreetKey);
+
+        public string City => Field(CityKey);
+
+        public string Region => Field(RegionKey);
+
+        /// <summary>The session whose device this is, with its port.</summary>
+        public Controller Store => owner;
 
         public void SetMode(int mode)
         {

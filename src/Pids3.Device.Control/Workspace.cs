@@ -31,13 +31,13 @@ namespace Configuration
         /// </summary>
         public void ShowAbortDialog()
         {
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             page.Invoke(new Action(() =>
             {
                 InfoDialog dlg = new InfoDialog();
                 dlg.TopMost = true;
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 if (DialogResult.Abort == sel) abort = true;
                 page.OwnerForm.EnsureVisible();
             }));
@@ -52,7 +52,7 @@ namespace Configuration
             var dic = new Dictionary<string, T>();
 
             foreach (var d in data) {
-                string itemKey = d.Identity.Prefix + StringTable.CachedText838 + d.Identity.Email;
+                string itemKey = d.Identity().ProductName() + StringTable.CachedText838() + d.Identity().SerialNumber();
                 dic[itemKey] = d;
             }
 
@@ -75,7 +75,7 @@ namespace Configuration
         public string PromptWithDefault(string label, string text, string hint, string title)
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             string rtVal = text;
             page.Invoke(new Action(() =>
@@ -89,7 +89,7 @@ namespace Configuration
                 dlg.Input = rtVal;
                 dlg.ValidationPattern = hint;
                 dlg.Delimiters = new char[] { '\r', '\t' };
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 rtVal = dlg.Input;
                 if (DialogResult.Abort == sel) abort = true;
             }));
@@ -137,7 +137,7 @@ namespace Configuration
         /// </summary>
         public Controller OpenDocument(string title = null, string hint = null)
         {
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             if (string.IsNullOrEmpty(title)) title = StringTable.GetSelectControllerTitle();
             bool abort = false;
             string name = null;
@@ -148,21 +148,21 @@ namespace Configuration
                 page.OwnerForm.EnsureVisible();
                 ScanDialog dlg;
                 dlg = new ScanDialog();
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 if (DialogResult.Cancel == sel)
                 {
                     abort = true;
                 }
                 else
                 {
-                    name = dlg.SelectedDevice.Name;
-                    id = dlg.SelectedDevice.Id;
+                    name = dlg.SelectedDevice.GetServerName();
+                    id = dlg.SelectedDevice.GetTimeout();
                     options = dlg.Address;
                 }
             }));
             if (abort) Thread.CurrentThread.Abort();
             Controller controller = new Controller((IContainer)Core, name, id);
-            controller.Address = options;
+            controller.Address(options);
             return controller;
         }
 
@@ -190,7 +190,7 @@ namespace Configuration
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
             if (string.IsNullOrEmpty(message)) throw new ConfigurationException(StringTable.GetMessageRequiredMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             page.Invoke(new Action(() =>
             {
@@ -202,7 +202,7 @@ namespace Configuration
                 dlg.Label = label;
                 dlg.Message = message;
 
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 if (DialogResult.Abort == sel) abort = true;
             }));
             if (abort) Thread.CurrentThread.Abort();
@@ -214,7 +214,7 @@ namespace Configuration
         private string ShowTextDialog(string label, string text, string title, bool multiline)
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             string rtVal = text;
             page.Invoke(new Action(() =>
@@ -226,7 +226,7 @@ namespace Configuration
                 dlg.Hint = title;
                 dlg.Message = label;
                 dlg.Input = rtVal;
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 rtVal = dlg.Input;
                 if (DialogResult.Abort == sel) abort = true;
             }));
@@ -268,7 +268,7 @@ namespace Configuration
         public bool ConfirmWithDefault(string label, string message, string title)
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             bool val = false;
             page.Invoke(new Action(() =>
@@ -281,7 +281,7 @@ namespace Configuration
                 dlg.Label = label;
                 dlg.Message = message;
 
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 if (DialogResult.Abort == sel) abort = true;
                 if (DialogResult.Yes == sel) val = true;
             }));
@@ -303,7 +303,7 @@ namespace Configuration
         public void ShowNumber(string label, string unit, uint defVal, string title)
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             bool abort = false;
             page.Invoke(new Action(() =>
             {
@@ -316,7 +316,7 @@ namespace Configuration
                 dlg.Unit = unit;
                 dlg.Value = defVal;
 
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 if (DialogResult.Abort == sel) abort = true;
             }));
             if (abort) Thread.CurrentThread.Abort();
@@ -330,7 +330,7 @@ namespace Configuration
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
             if (items == null) throw new ArgumentNullException(StringTable.GetItemsParameterName());
             if (items.Count == 0) throw new ArgumentException(StringTable.GetItemsEmptyMessage());
-            PageControl page = Core.ControlFlags.Page;
+            PageControl page = Core.ControlFlags().Page;
             int val = 0;
             bool abort = false;
             page.Invoke(new Action(() =>
@@ -343,7 +343,7 @@ namespace Configuration
                 dlg.Label = label;
 
                 dlg.Items = new List<object>(items);
-                DialogResult sel = dlg.ShowDialog(AppHost.MainControl);
+                DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
                 val = dlg.SelectedIndex;
 
                 if (DialogResult.Abort == sel) abort = true;
@@ -485,7 +485,7 @@ namespace Configuration
         {
             try
             {
-                ScriptRunner taget = Core.ControlFlags;
+                ScriptRunner taget = Core.ControlFlags();
                 taget.Call(StringTable.GetWriteLogCommand(), path);
 
 
@@ -499,7 +499,7 @@ namespace Configuration
         {
             try
             {
-                ScriptRunner target = Core.ControlFlags;
+                ScriptRunner target = Core.ControlFlags();
                 target.Call(StringTable.GetWriteTraceCommand(), path);
 
             }
@@ -516,20 +516,20 @@ namespace Configuration
         /// </summary>
         public void ClearLog()
         {
-            ScriptRunner taget = Core.ControlFlags;
+            ScriptRunner taget = Core.ControlFlags();
             taget.Post(StringTable.GetClearLogCommand(), null);
 
         }
 
         public void SetRange(int ms, int s, int m)
         {
-            ScriptRunner target = Core.ControlFlags;
+            ScriptRunner target = Core.ControlFlags();
             target.Post(StringTable.GetSetRangeCommand(), new int[] { ms, s, m });
         }
 
         public void SetValue(int hrs)
         {
-            ScriptRunner target = Core.ControlFlags;
+            ScriptRunner target = Core.ControlFlags();
             target.Post(StringTable.GetSetRangeCommand(), new int[] { hrs, -1, -1 });
 
         }
@@ -543,19 +543,19 @@ namespace Configuration
 
         public void ResetView()
         {
-            ScriptRunner taget = Core.ControlFlags;
+            ScriptRunner taget = Core.ControlFlags();
             taget.Post(StringTable.GetResetViewCommand(), null);
         }
 
         public void ShowMeasurement(MeasurementGroup st)
         {
-            ScriptRunner target = Core.ControlFlags;
+            ScriptRunner target = Core.ControlFlags();
             target.Post(StringTable.GetShowMeasurementCommand(), st);
         }
 
         public void ClearMeasurements()
         {
-            ScriptRunner taget = Core.ControlFlags;
+            ScriptRunner taget = Core.ControlFlags();
             taget.Post(StringTable.GetClearMeasurementsCommand(), null);
         }
 
@@ -586,7 +586,7 @@ namespace Configuration
         /// </summary>
         public void AddMeasurements(MeasurementGroup[] circarr)
         {
-            ScriptRunner target = Core.ControlFlags;
+            ScriptRunner target = Core.ControlFlags();
             Object marshallobj = circarr.Clone();
             target.Post(StringTable.GetAddMeasurementsCommand(), marshallobj);
 
@@ -622,12 +622,12 @@ namespace Configuration
         public void WriteRunDetails(ContactRecord mes)
         {
             bool isEmulated = mes.Store.PortName.StartsWith(StringTable.GetString757());
-            string deviceAttr = string.Format(StringTable.GetDeviceAttributeFormat(), mes.Store.Address, mes.Store.Timeout);
+            string deviceAttr = string.Format(StringTable.GetDeviceAttributeFormat(), mes.Store.Address(), mes.Store.Timeout);
             string emuAttr = string.Format(StringTable.GetEmulatorAttributeFormat(), mes.Store.Port);
             string attribute = isEmulated ? emuAttr : deviceAttr;
 
-            WriteLine(StringTable.GetPrefixLabel() + mes.Prefix);
-            WriteLine(StringTable.GetEmailLabel() + mes.Email);
+            WriteLine(StringTable.GetPrefixLabel() + mes.ProductName());
+            WriteLine(StringTable.GetEmailLabel() + mes.SerialNumber());
             WriteLine(StringTable.GetPhoneLabel() + mes.Phone);
             WriteLine(StringTable.GetMobileLabel() + mes.Mobile);
             WriteLine(StringTable.GetFaxLabel() + mes.Fax);
@@ -642,7 +642,7 @@ namespace Configuration
 
         public void WriteValues(DeviceDescriptor org)
         {
-            foreach (var kv in org.GetProperties())
+            foreach (var kv in org.Attributes)
             {
                 AppendFormatted(StringTable.GetValuePairFormat(), kv.Key, StringTable.GetValuePrefix() + kv.Value);
             }
@@ -659,7 +659,7 @@ namespace Configuration
         {
             get
             {
-                ScriptRunner target = Core.ControlFlags;
+                ScriptRunner target = Core.ControlFlags();
                 var log = target.Call(StringTable.GetLastPathCommand(), null);
                 if (log == null) return String.Empty;
                 return (string)log;
@@ -674,7 +674,7 @@ namespace Configuration
         {
             get
             {
-                ScriptRunner target = Core.ControlFlags;
+                ScriptRunner target = Core.ControlFlags();
                 var log = target.Call(StringTable.GetLastNameCommand(), null);
                 if (log == null) return String.Empty;
                 return (string)log;
@@ -706,7 +706,7 @@ namespace Configuration
             }
 
             if ((except.InnerException != null) & recursive) {
-                WriteSeparator(DefaultLabels.InfoLabel);
+                WriteSeparator(DefaultLabels().InfoLabel());
                 LogExceptionChain(except.InnerException, recursive);
             }
         }
@@ -732,30 +732,30 @@ namespace Configuration
         /// </summary>
         public void WriteReport(JobInfo mset)
         {
-            string sumBase = mset.IsComplete ? StringTable.GetString235() : StringTable.GetString241();
+            string sumBase = mset.IsComplete() ? StringTable.GetString235() : StringTable.GetString241();
 
-            string str = sumBase + string.Format(StringTable.GetJobSummaryFormat(), mset.Index, mset.Key);
+            string str = sumBase + string.Format(StringTable.GetJobSummaryFormat(), mset.Index(), mset.Key());
             WriteLine(str);
 
-            if (!string.IsNullOrEmpty(mset.Tag))
+            if (!string.IsNullOrEmpty(mset.Tag()))
             {
-                string eachHead = StringTable.GetTagLabel() + mset.Tag + StringTable.GetEndpointSeparator() + mset.Endpoint;
+                string eachHead = StringTable.GetTagLabel() + mset.Tag() + StringTable.GetEndpointSeparator() + mset.Endpoint();
                 WriteLine(eachHead);
             }
-            if (!string.IsNullOrEmpty(mset.Address))
+            if (!string.IsNullOrEmpty(mset.Address()))
             {
-                string measT = StringTable.GetAddressLabel() + mset.Address;
+                string measT = StringTable.GetAddressLabel() + mset.Address();
                 WriteLine(measT);
             }
-            if (!string.IsNullOrEmpty(mset.Kind))
+            if (!string.IsNullOrEmpty(mset.Kind()))
             {
-                string txLen = StringTable.GetKindLabel() + mset.Kind;
+                string txLen = StringTable.GetKindLabel() + mset.Kind();
                 WriteLine(txLen);
             }
 
-            foreach (var measval in mset.Entries)
+            foreach (var measval in mset.Entries())
             {
-                string rst = StringTable.GetEntryPrefix() + measval.ColorLabel + measval.Extra;
+                string rst = StringTable.GetEntryPrefix() + measval.ColorLabel() + measval.Extra();
                 WriteLine(rst);
             }
         }
@@ -768,7 +768,7 @@ namespace Configuration
         {
             try
             {
-                ScriptRunner taget = Core.ControlFlags;
+                ScriptRunner taget = Core.ControlFlags();
                 taget.Call(StringTable.GetWriteInfoCommand(), log);
             }
             catch (Exception e)
@@ -797,7 +797,7 @@ namespace Configuration
         {
             try
             {
-                ScriptRunner taget = Core.ControlFlags;
+                ScriptRunner taget = Core.ControlFlags();
                 taget.Call(StringTable.GetAppendTextCommand(), log);
             }
             catch (Exception e)
@@ -822,7 +822,7 @@ namespace Configuration
         public void WriteLine(string log = "")
         {
             AppendText(log + Environment.NewLine);
-            ScriptRunner taget = Core.ControlFlags;
+            ScriptRunner taget = Core.ControlFlags();
             var msghtml = buffer.TrimEnd('\r', '\n');
             taget.Post(msghtml);
             buffer = String.Empty;
@@ -840,7 +840,7 @@ namespace Configuration
         /// </summary>
         public void WriteSeparator(string msg = "")
         {
-            if (string.IsNullOrEmpty(msg)) msg = DefaultLabels.HintLabel;
+            if (string.IsNullOrEmpty(msg)) msg = DefaultLabels().HintLabel();
             WriteLine(msg + Separator);
         }
 
@@ -878,7 +878,7 @@ namespace Configuration
         /// <summary>
         /// ログ表示用ラベルを返す．
         /// </summary>
-        public static Labels DefaultLabels => new Labels();
+        public static Labels DefaultLabels() => new Labels();
         #endregion
 
 
@@ -970,7 +970,7 @@ namespace Configuration
             /// </summary>
             public void Refresh(bool value)
             {
-                var target = Owner.ControlFlags;
+                var target = Owner.ControlFlags();
                 if (value) target.Post(StringTable.GetShowChannelCommand(), string.Format(StringTable.GetString177(), Index, Name));
 
                 else target.Post(StringTable.GetHideChannelCommand(), string.Format(StringTable.GetHideChannelFormat(), Index));
@@ -1005,23 +1005,23 @@ namespace Configuration
         /// </summary>
         public class Labels
         {
-            public string FileLabel => StringTable.GetString512();
+            public string FileLabel() => StringTable.GetString512();
 
-            public string EditLabel => StringTable.GetString513();
+            public string EditLabel() => StringTable.GetString513();
 
-            public string ViewLabel => StringTable.GetString516();
+            public string ViewLabel() => StringTable.GetString516();
 
-            public string ErrorLabel => StringTable.GetString241();
+            public string ErrorLabel() => StringTable.GetString241();
 
-            public string InfoLabel => StringTable.GetString235();
+            public string InfoLabel() => StringTable.GetString235();
 
-            public string WarningLabel => StringTable.GetString231();
+            public string WarningLabel() => StringTable.GetString231();
 
-            public string HintLabel => StringTable.GetString233();
+            public string HintLabel() => StringTable.GetString233();
 
-            public string ToolLabel => StringTable.GetString517();
+            public string ToolLabel() => StringTable.GetString517();
 
-            public IList<string> Categories => LogTextBox.ColorTags.GetKnownTags();
+            public IList<string> Categories() => LogTextBox.ColorTags.GetKnownTags();
         }
     }
 

@@ -24,9 +24,9 @@ namespace Configuration
         public InfoDialog()
         {
             InitializeComponent();
-            Text = AppHost.AssemblyCustomText();
+            Text = AppHost.AssemblyCustomText;
             Icon = AppHost.ApplicationIcon();
-            Font = Fonts.DefaultFonts.GetFont();
+            Font = Fonts.DefaultFonts.GetDefaultFont();
             ForeColor = Fonts.DefaultFonts.GetForeColor();
             BackColor = Fonts.DefaultFonts.GetBackColor();
             Button[] buttons = new Button[] { okButton, secondButton, thirdButton, abortButton };

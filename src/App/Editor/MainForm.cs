@@ -37,6 +37,7 @@ namespace App.Editor
             Controls.Add(sidePanel);
             Controls.Add(bar);
             AddPage(new App.Views.ConsoleForm());
+            AddPage(new App.Views.ScriptEditorForm());
         }
 
         public PageControl ActivePage => pageHost.Controls.Count != 0 ? (PageControl)pageHost.Controls[0] : null;
@@ -86,6 +87,19 @@ namespace App.Editor
             page.ActivatePage();
             ShowCommands(page);
             bar.SelectItem(page);
+        }
+
+        /// <summary>Brings the window to the user's attention: restored and in front.</summary>
+        public void RequestAttention()
+        {
+            EnsureVisible();
+            Activate();
+        }
+
+        public void EnsureVisible()
+        {
+            if (WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
+            BringToFront();
         }
 
         public void ToggleSidePanel()

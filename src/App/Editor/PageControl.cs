@@ -44,6 +44,11 @@ namespace App.Editor
 
         public void ShowError(string text) => ShowMessage(text, ItemKind.Error);
 
+        public void ShowWarning(string text) => ShowMessage(text, ItemKind.Warning);
+
+        /// <summary>The main window that shows the page.</summary>
+        public MainForm OwnerForm => (MainForm)FindForm();
+
         private void ShowMessage(string text, ItemKind kind)
         {
             ErrorReporter.Log(text);

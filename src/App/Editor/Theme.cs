@@ -111,12 +111,18 @@ namespace App.Editor
         }
     }
 
-    /// <summary>The theme's menu font and progress bar colour.</summary>
+    /// <summary>The theme's menu and dialog fonts and colours, and its progress bar colour.</summary>
     public static class Fonts
     {
         public static class DefaultFonts
         {
             public static Font GetMenuFont() => FontFactory.GetFont(ProcessStep.Normal);
+
+            public static Font GetDefaultFont() => FontFactory.GetFont(ProcessStep.Normal);
+
+            public static Color GetForeColor() => ColorMapper.GetColor(ItemKind.Text);
+
+            public static Color GetBackColor() => ColorMapper.GetColor(ItemKind.PanelBackground);
         }
 
         public static class ThemeColors
@@ -129,6 +135,10 @@ namespace App.Editor
     public static class PaletteDefaults
     {
         public static Color InactiveCaption() => Color.Gray;
+
+        public static Color Text() => ColorMapper.GetColor(ItemKind.Text);
+
+        public static Color MenuHighlight() => Color.SteelBlue;
     }
 
     /// <summary>Lightens or darkens colours.</summary>

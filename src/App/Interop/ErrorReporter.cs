@@ -106,12 +106,85 @@ namespace App.Interop
             return new[] { ex.GetType().FullName + ": " + ex.Message }.Concat(SizeFormatter.SplitLines(ex.StackTrace ?? string.Empty, true)).ToArray();
         }
 
+        /// <summary>The messages of an exception and of its inner exceptions.</summary>
+        public static IEnumerable<string> Messages(Exception ex)
+        {
+            for (var inner = ex; inner != null; inner = inner.InnerException)
+                yield return inner.GetType().Name + ": " + inner.Message;
+        }
+
+        public static string[] StackLines(Exception ex) => SizeFormatter.SplitLines(ex.StackTrace, true);
+
         public static string[] GetInnerExceptionText(Exception ex)
         {
             var lines = new List<string>();
             for (var inner = ex.InnerException; inner != null; inner = inner.InnerException)
                 lines.AddRange(GetExceptionText(inner));
             return lines.ToArray();
+        }
+    }
+
+    /// <summary>Opens files, folders and links with the programs the desktop has for them.</summary>
+    public static class ShellLauncher
+    {
+        public static void OpenFile(string path)
+        {
+            try { OpenFileOrThrow(path); }
+            catch (Exception ex) { ErrorReporter.Report(ex); }
+        }
+
+        public static void OpenDirectory(string path)
+        {
+            try { OpenDirectoryOrThrow(path); }
+            catch (Exception ex) { ErrorReporter.Report(ex); }
+        }
+
+        public static void OpenFileOrThrow(string path)
+        {
+            if (!File.Exists(path)) throw new FileNotFoundException(path);
+            Process.Start(path);
+        }
+
+        public static void OpenDirectoryOrThrow(string path)
+        {
+            if (!Directory.Exists(path)) throw new DirectoryNotFoundException(path);
+            Process.Start(path);
+        }
+
+        public static void StartProcessOrThrow(string path) => Process.Start(path);
+    }
+
+    /// <summary>Checks a script path that a user gave.</summary>
+    public static class PathValidator
+    {
+        public static bool IsValid(string path) => !string.IsNullOrWhiteSpace(path) && path.IndexOfAny(Path.GetInvalidPathChars()) < 0 && File.Exists(path);
+    }
+
+    /// <summary>
+    /// The start options of the program: each command-line argument "key=value" adds the value to the entry of its key
+    /// (e.g. script=/path/job.cs options=close).
+    /// </summary>
+    public class ConfigStore
+    {
+        private static readonly ConfigStore instance = new ConfigStore(Environment.GetCommandLineArgs().Skip(1));
+        private readonly Dictionary<string, App.Editor.PropertyBag> entries = new Dictionary<string, App.Editor.PropertyBag>();
+
+        public ConfigStore(IEnumerable<string> arguments)
+        {
+            int index = 0;
+            foreach (var argument in arguments.Where(a => a.Contains("=")))
+            {
+                var key = argument.Substring(0, argument.IndexOf('='));
+                Entry(key).Add((index++).ToString(), argument.Substring(key.Length + 1));
+            }
+        }
+
+        public static ConfigStore Default() => instance;
+
+        public App.Editor.PropertyBag Entry(string key)
+        {
+            if (!entries.TryGetValue(key, out var bag)) entries[key] = bag = new App.Editor.PropertyBag();
+            return bag;
         }
     }
 
@@ -162,6 +235,8 @@ namespace App.Interop
         }
 
         public static string CollapseBlanks(string text) => string.Join(" ", text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+
+        public static string Strip(string text, string characters) => text.Trim(characters.ToCharArray());
 
         public static int GetSize(string text) => System.Text.Encoding.UTF8.GetByteCount(text);
 

@@ -132,7 +132,7 @@ namespace App.Views
 			try
 			{
 				StringCollection groupNames = Rows.GetDistinctNames();
-				ContextMenuStrip menu = new ContextMenuStrip() {RenderMode = ToolStripRenderMode.System, ShowImageMargin = false, Font = Fonts.DefaultFonts.MenuFont()};
+				ContextMenuStrip menu = new ContextMenuStrip() {RenderMode = ToolStripRenderMode.System, ShowImageMargin = false, Font = Fonts.DefaultFonts.GetMenuFont()};
 				ToolStripMenuItem item;
 				foreach ( string groupName in groupNames )
 				{
@@ -275,12 +275,12 @@ namespace App.Views
 				Label[] nameLabels = NameLabels;
 				Label[] valueLabels = ValueLabels;
 
-				for ( int i = 0; i < group.Count(); i++ )
+				for ( int i = 0; i < group.Count; i++ )
 				{
 					if ( !( i < nameLabels.Length ) ) return;
 					if ( !( i < valueLabels.Length ) ) return;
 
-					Setting setting = group.ItemAt(i);
+					Setting setting = group[i];
 
 					nameLabels[i].Text = setting.Name() + StringTable.UnitOpen() + setting.Unit() + StringTable.GetString66();
 					valueLabels[i].Text = setting.PlainValue();
@@ -426,7 +426,7 @@ namespace App.Views
 			ToolbarItem openTempFolder = new ToolbarItem();
 			items.Add(openTempFolder);
 			openTempFolder.SetText(StringTable.OpenTempFolderText());
-			openTempFolder.SetClickHandler((sender, e) => ShellLauncher.OpenDirectoryOrThrow(AppHost.TempFolder()));
+			openTempFolder.SetClickHandler((sender, e) => ShellLauncher.OpenDirectoryOrThrow(AppHost.TempFolder));
 		}
 
 		protected override void OnRefresh()
@@ -862,7 +862,7 @@ namespace App.Views
 				}
 
 				AppendStatus(errorLabel + StringTable.CompileFailedText());
-				AppendLog(Workspace.Separator() + vocFmt);
+				AppendLog(Workspace.Separator + vocFmt);
 
 				string strFlName = StringTable.FilePrefix() + fileLabel + Path.GetFileName(svScriptPath);
 				AppendLog(strFlName + vocFmt);
@@ -877,7 +877,7 @@ namespace App.Views
 				}
 
 				AppendLog(vocFmt);
-				AppendLog(Workspace.Separator() + vocFmt);
+				AppendLog(Workspace.Separator + vocFmt);
 			}
 			catch ( Exception ss )
 			{
@@ -930,9 +930,9 @@ namespace App.Views
 			if ( !Runner.IsRunning() ) return true;
 
 			ConfirmDialog2 dlgHint = new ConfirmDialog2(true);
-			dlgHint.UpdateHintText(StringTable.RunningMessage());
-			dlgHint.UpdateHintDetails(StringTable.CloseRunningDetails());
-			dlgHint.UpdateHintTitle(StringTable.CloseRunningTitle());
+			dlgHint.Message = StringTable.RunningMessage();
+			dlgHint.Details = StringTable.CloseRunningDetails();
+			dlgHint.Title = StringTable.CloseRunningTitle();
 			dlgHint.SetHintBackColor(Color.Maroon);
 
 			DialogResult dlgResult = dlgHint.ShowDialog();

@@ -23,7 +23,7 @@ namespace Configuration
 		private System.DateTime endTime;
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private ControlFlags controlFlags;
+		private ScriptRunner controlFlags;
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		private readonly Workspace log;
@@ -57,7 +57,7 @@ namespace Configuration
 		{
 			try
 			{ Client().Load2(OutputPath()); }
-			catch (Exception ex) { ErrorReporter.ays(ex); }
+			catch (Exception ex) { ErrorReporter.Report(ex); }
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace Configuration
 				Client().SetDescription(StringTable.mvh());
 				Client().Save(OutputPath());
 			}
-			catch (Exception ex) { ErrorReporter.ays(ex); }
+			catch (Exception ex) { ErrorReporter.Report(ex); }
 		}
 
 		#region Python
@@ -131,7 +131,7 @@ namespace Configuration
 				{
 					try
 					{ component.Dispose(); }
-					catch (Exception ex) { ErrorReporter.ays(ex); }
+					catch (Exception ex) { ErrorReporter.Report(ex); }
 				}
 		}
 
@@ -153,10 +153,10 @@ namespace Configuration
 			private uint pumpSeconds = 2u;
 
 			[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-			private string outputPrefix = Workspace.DefaultLabels().kgh();
+			private string outputPrefix = Workspace.DefaultLabels().InfoLabel();
 
 			[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-			private string errorPrefix = Workspace.DefaultLabels().kgg();
+			private string errorPrefix = Workspace.DefaultLabels().ErrorLabel();
 
 			#endregion //Constructor
 
@@ -246,8 +246,8 @@ namespace Configuration
 		/// </summary>
 		internal void WriteSummaryHeader()
 		{
-			string prefix = Workspace.DefaultLabels().kgi();
-			string projectLabel = Workspace.DefaultLabels().kgj();
+			string prefix = Workspace.DefaultLabels().HintLabel();
+			string projectLabel = Workspace.DefaultLabels().FileLabel();
 			Log().WriteInfo(prefix + StringTable.mvn());
 			Log().WriteSeparator(prefix);
 			Log().WriteLine(prefix + StringTable.mvo());
@@ -273,10 +273,10 @@ namespace Configuration
 			int minutes = elapsed.Minutes;
 			elapsed = Elapsed();
 			int seconds = elapsed.Seconds;
-			string suffix = Workspace.DefaultLabels().kge();
-			string prefix = Workspace.DefaultLabels().kgi();
-			string endLabel = Workspace.DefaultLabels().kgh();
-			string projectLabel = Workspace.DefaultLabels().kgj();
+			string suffix = Workspace.DefaultLabels().ViewLabel();
+			string prefix = Workspace.DefaultLabels().HintLabel();
+			string endLabel = Workspace.DefaultLabels().InfoLabel();
+			string projectLabel = Workspace.DefaultLabels().FileLabel();
 			Log().WriteInfo(endLabel + StringTable.mvt());
 			Log().WriteLine(StringTable.GetString67());
 			Log().WriteSeparator(prefix);
@@ -303,7 +303,7 @@ namespace Configuration
 
 			try
 			{ OnWriteFinalReport(); }
-			catch (Exception ex) { ErrorReporter.ays(ex); }
+			catch (Exception ex) { ErrorReporter.Report(ex); }
 
 			#endregion //매 코드 수행 시작시 한번만 실행되는 함수 호출
 
@@ -313,10 +313,10 @@ namespace Configuration
 			int minutes = elapsed.Minutes;
 			elapsed = Elapsed();
 			int seconds = elapsed.Seconds;
-			string suffix = Workspace.DefaultLabels().kge();
-			string prefix = Workspace.DefaultLabels().kgi();
-			string initLabel = Workspace.DefaultLabels().kgf();
-			string projectLabel = Workspace.DefaultLabels().kgj();
+			string suffix = Workspace.DefaultLabels().ViewLabel();
+			string prefix = Workspace.DefaultLabels().HintLabel();
+			string initLabel = Workspace.DefaultLabels().ToolLabel();
+			string projectLabel = Workspace.DefaultLabels().FileLabel();
 			Log().WriteInfo(initLabel + StringTable.mvx());
 			Log().WriteLine(StringTable.GetString67());
 			Log().WriteSeparator(prefix);
@@ -343,18 +343,18 @@ namespace Configuration
 
 			try
 			{ OnLogException(exception); }
-			catch (Exception ex) { ErrorReporter.ays(ex); }
+			catch (Exception ex) { ErrorReporter.Report(ex); }
 
 			#endregion //코드 수행 중 오류 발생시 사용자에 의해 오류처리를 하기 위한 함수
 
-			string suffix = Workspace.DefaultLabels().kge();
-			string errorLabel = Workspace.DefaultLabels().kgg();
-			string prefix = Workspace.DefaultLabels().kgi();
-			string initLabel = Workspace.DefaultLabels().kgf();
-			string projectLabel = Workspace.DefaultLabels().kgj();
+			string suffix = Workspace.DefaultLabels().ViewLabel();
+			string errorLabel = Workspace.DefaultLabels().ErrorLabel();
+			string prefix = Workspace.DefaultLabels().HintLabel();
+			string initLabel = Workspace.DefaultLabels().ToolLabel();
+			string projectLabel = Workspace.DefaultLabels().FileLabel();
 			Log().WriteInfo(errorLabel + StringTable.mwb());
-			foreach (string line in ExceptionFormatter.aoc(exception)) Log().WriteLine(errorLabel + line);
-			foreach (string line in ExceptionFormatter.aod(exception)) Log().WriteLine(prefix + line);
+			foreach (string line in ExceptionFormatter.Messages(exception)) Log().WriteLine(errorLabel + line);
+			foreach (string line in ExceptionFormatter.StackLines(exception)) Log().WriteLine(prefix + line);
 			Log().WriteLine(StringTable.GetString67());
 			if (exception is FileNotFoundException missing)
 			{
@@ -487,7 +487,7 @@ namespace Configuration
 				}
 				catch (Exception ex) 
 				{ 
-					ErrorReporter.ays(ex);
+					ErrorReporter.Report(ex);
 					Owner().Log().LogException(ex);
 				}
 				finally
@@ -513,11 +513,11 @@ namespace Configuration
 					}
 					catch (ThreadAbortException ex)
 					{
-						ErrorReporter.ays(ex);
+						ErrorReporter.Report(ex);
 					}
 					catch (Exception ex)
 					{
-						ErrorReporter.ays(ex);
+						ErrorReporter.Report(ex);
 						Owner().Log().LogException(ex);
 					}
 				}
@@ -684,7 +684,7 @@ namespace Configuration
 		/// <summary>
 		/// to Project File LastWriteTime
 		/// </summary>
-		public string LastWriteStamp() => DateFormatter.aob(new FileInfo(FilePath()).LastWriteTime);
+		public string LastWriteStamp() => DateFormatter.Format(new FileInfo(FilePath()).LastWriteTime);
 
 		/// <summary>
 		/// ~s47.Project.Loader.Assembler_0000000000000000000000001
@@ -732,7 +732,7 @@ namespace Configuration
 		/// <summary>
 		/// for performance debugging
 		/// </summary>
-		internal ControlFlags ControlFlags()
+		internal ScriptRunner ControlFlags()
 		{
 			return controlFlags;
 		}
@@ -740,7 +740,7 @@ namespace Configuration
 		/// <summary>
 		/// for performance debugging
 		/// </summary>
-		internal void SetControlFlags(ControlFlags flags)
+		internal void SetControlFlags(ScriptRunner flags)
 		{
 			controlFlags = flags;
 		}
@@ -750,7 +750,7 @@ namespace Configuration
 		/// <summary>
 		/// err vcd tag, status vcd tag
 		/// </summary>
-		internal void Begin(ControlFlags flags, string path)
+		internal void Begin(ScriptRunner flags, string path)
 		{
 			SetControlFlags(flags);
 			SetFilePath(path);
@@ -767,7 +767,7 @@ namespace Configuration
 			if (this.pumping)
 			{
 				string message = StringTable.mwe();
-				ErrorReporter.ayt(message);
+				ErrorReporter.Log(message);
 				return;
 			}
 			DateTime now = DateTime.Now;

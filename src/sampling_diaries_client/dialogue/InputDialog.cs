@@ -21,7 +21,7 @@ namespace App.Editor
 		public InputDialog(bool abortInsteadOfCancel = false, bool wide = false)
 		{
 			InitializeComponent();
-			Text = App.Interop.AppHost.AssemblyCustomText();
+			Text = App.Interop.AppHost.AssemblyCustomText;
 			Icon = App.Interop.AppHost.ApplicationIcon();
 			Font = Fonts.DefaultFonts.GetDefaultFont();
 			ForeColor = ColorMapper.GetColor(ItemKind.Foreground);
@@ -241,7 +241,7 @@ namespace App.Editor
 			messageLabel.TabIndex = 2;
 			messageLabel.Text = App.Strings.StringTable.GetString444();
 
-			iconBox.Image = ImageResources.GetDialogImage();
+			iconBox.Image = Configuration.ImageResources.GetBitmap06();
 			iconBox.Location = new System.Drawing.Point(8, 8);
 			iconBox.Margin = new System.Windows.Forms.Padding(8, 8, 12, 0);
 			iconBox.Name = App.Strings.StringTable.GetString322();
