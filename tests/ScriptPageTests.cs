@@ -115,6 +115,92 @@ namespace Tests
             });
         }
 
+        private static T Dialog<T>() where T : Form => Ui.WaitFor(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible));
+
+        private static void Answer(Form dialog, DialogResult result, Action<Form> before = null) =>
+            Ui.OnUi(dialog, () => { before?.Invoke(dialog); dialog.DialogResult = result; dialog.Close(); });
+
+        [Fact]
+        public void TheScriptDialogsReturnTheAnswersAndAResultButtonCallsTheScriptBack()
+        {
+            var script = Path.Combine(Path.GetTempPath(), "Dialogs" + Guid.NewGuid().ToString("N") + ".cs");
+            File.WriteAllText(script, @"public class DialogsJob : Configuration.JobHost {
+    protected override void OnSetup() {
+        var log = Log();
+        bool yes = log.Confirm(""Proceed?"", ""Start the run?"");
+        int index = log.ChooseFromList(""Range"", ""Choose"", new object[] { ""low"", ""high"" });
+        log.ShowNumber(""Samples"", ""pcs"", 10);
+        log.ShowInfo(""Note"", ""Starting now"");
+        bool clicked = false;
+        log.Channels[0].Set(""Again"", ch => clicked = true);
+        for (int i = 0; i < 300 && !clicked; i++) Pump(0.1);
+        log.WriteLine(""Answers: "" + yes + "" "" + index + "" "" + clicked);
+    }
+}");
+            Ui.RunProgram(form =>
+            {
+                var page = OpenScripts(form);
+                SetScript(page, script);
+                Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
+                Answer(Dialog<ConfirmDialog>(), DialogResult.Yes);
+                Answer(Dialog<ListDialog>(), DialogResult.OK, d => ((ListDialog)d).SelectedIndex = 1);
+                var number = Dialog<NumberDialog>();
+                Assert.Equal(10u, number.Value);
+                Answer(number, DialogResult.OK);
+                var info = Dialog<ConfirmDialog2>();
+                Assert.Equal("Starting now", info.Message);
+                Answer(info, DialogResult.OK);
+                var again = Ui.WaitFor(() => Ui.Field<ExtendedButton>(page, "btnResult01") is var b && (bool)b.Invoke(new Func<bool>(() => b.Visible && b.Text == "Again")) ? b : null);
+                Ui.OnUi(page, again.PerformClick);
+                Ui.WaitFor(() => form.StatusText == StringTable.FinishedMessage() ? form : null);
+                Assert.Contains("Answers: True 1 True", Text(Ui.Field<LogTextBox>(page, "txtEvents")));
+            });
+        }
+
+        [Fact]
+        public void StartOptionsRunTheScriptAndCloseTheProgram()
+        {
+            var store = typeof(ConfigStore).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+            var shipped = store.GetValue(null);
+            store.SetValue(null, new ConfigStore(new[] { "script=" + Example, "options=close" }));
+            try
+            {
+                Ui.RunProgram(form =>
+                {
+                    OpenScripts(form);
+                    Answer(Dialog<InputDialog>(), DialogResult.OK, d => ((InputDialog)d).Input = "Bo");
+                    Ui.WaitFor(() => Application.OpenForms.Count == 0 ? form : null);
+                });
+            }
+            finally
+            {
+                store.SetValue(null, shipped);
+            }
+        }
+
+        [Fact]
+        public void ClosingThePageWhileAScriptRunsAsksFirst()
+        {
+            var endless = Path.Combine(Path.GetTempPath(), "Endless" + Guid.NewGuid().ToString("N") + ".cs");
+            File.WriteAllText(endless, "public class Endless : Configuration.JobHost {\n protected override void OnSetup() { while (true) Pump(0.1); }\n}\n");
+            Ui.RunProgram(form =>
+            {
+                var page = OpenScripts(form);
+                SetScript(page, endless);
+                Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
+                Ui.WaitFor(() => GetRunner(page).IsRunning() ? page : null);
+                form.BeginInvoke(new Action(form.Close));
+                var ask = Dialog<ConfirmDialog2>();
+                Assert.Equal(StringTable.RunningMessage(), ask.Message);
+                Answer(ask, DialogResult.OK);
+                Thread.Sleep(500);
+                Assert.True((bool)form.Invoke(new Func<bool>(() => form.Visible)));
+                form.BeginInvoke(new Action(form.Close));
+                Answer(Dialog<ConfirmDialog2>(), DialogResult.Abort);
+                Ui.WaitFor(() => Application.OpenForms.Count == 0 ? form : null);
+            });
+        }
+
         private static ScriptRunner GetRunner(ScriptEditorForm page) => Ui.Field<ScriptRunner>(page, "scriptRunner");
     }
 }
