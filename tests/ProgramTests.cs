@@ -98,7 +98,7 @@ namespace Tests
             Ui.RunProgram(form => Assert.True(ErrorReporter.ayv().IsEnabled()));
         }
 
-        private static Form MessageBox() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is MainForm) && f.Visible);
+        private static Form MessageBox() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
 
         [Fact]
         public void AnExceptionInAUiHandlerIsTracedAndLoggedAndTheProgramGoesOn()
@@ -114,12 +114,14 @@ namespace Tests
                     throw new InvalidOperationException("handler failed");
                 };
                 form.Invoke(new Action(() => form.Controls.Add(panel)));
-                // the message box; Mono reports an exception of a paint handler twice, so each box is closed
+                // the message box; Mono reports an exception of a paint handler twice, so boxes are closed until
+                // none has come for three seconds
                 Form box = Ui.WaitFor(MessageBox);
-                for (int i = 0; box != null && i < 10; i++, box = MessageBox())
+                for (var quiet = DateTime.Now.AddSeconds(3); DateTime.Now < quiet; Thread.Sleep(100), box = MessageBox())
                 {
+                    if (box == null) continue;
                     box.Invoke(new Action(box.Close));
-                    Thread.Sleep(1000);
+                    quiet = DateTime.Now.AddSeconds(3);
                 }
 
                 Assert.Contains(ErrorReporter.Traces, t => t.Message == "handler failed" && t.StackItems.Count > 0);
