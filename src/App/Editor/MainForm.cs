@@ -7,8 +7,8 @@ using App.Interop;
 namespace App.Editor
 {
     /// <summary>
-    /// The program's main window: the page bar on top, the active page below it, and a side panel (the bar's
-    /// right-hand button) with the settings dialog.
+    /// The program's main window: the page bar on top, the active page below it, a status line, and a side panel
+    /// (the bar's right-hand button) with the active page's commands and the settings dialog.
     /// </summary>
     public class MainForm : Form
     {
