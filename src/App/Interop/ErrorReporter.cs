@@ -103,7 +103,7 @@ namespace App.Interop
     {
         public static string[] GetExceptionText(Exception ex)
         {
-            return new[] { ex.GetType().FullName + ": " + ex.Message }.Concat(SizeFormatter.SplitLines(ex.StackTrace ?? string.Empty, true)).ToArray();
+            return new[] { ex.GetType().FullName + ": " + ex.Message }.Concat(StackLines(ex)).ToArray();
         }
 
         /// <summary>The messages of an exception and of its inner exceptions.</summary>
