@@ -133,6 +133,12 @@ namespace Tests
                 Ui.OnUi(form, () => Ui.Click(Ui.Find<LinkLabel>(form, l => l.Text == StringTable.GetCommandText())));
                 Ui.WaitFor(() => form.StatusText == StringTable.GetReconnectedMessage() ? form : null);
 
+                form.BeginInvoke(new Action(() => typeof(SessionSettingsForm).GetMethod("OnHelpLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(page, new object[] { null, null })));
+                var closed = Ui.WaitFor(() => Application.OpenForms.OfType<SettingsForm>().FirstOrDefault(f => f.Visible));
+                Ui.OnUi(closed, closed.Close);
+                Ui.WaitFor(() => Application.OpenForms.OfType<SettingsForm>().Any() ? null : form);
+                Assert.Equal("0", device.Answer(new FramedMessage(ContactRecord.ModeKey)).Value2);
+
                 SettingsForm settings = null;
                 Ui.OnUi(form, () =>
                 {

@@ -60,6 +60,8 @@ namespace Tests
                 Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
 
                 var input = Ui.WaitFor(() => Application.OpenForms.OfType<InputDialog>().FirstOrDefault(f => f.Visible));
+                var box = Ui.Field<TextBox>(input, "inputTextBox");
+                Ui.WaitFor(() => (bool)input.Invoke(new Func<bool>(() => input.ClientRectangle.Contains(input.RectangleToClient(box.RectangleToScreen(box.ClientRectangle))))) ? input : null);
                 Ui.OnUi(input, () => { input.Input = "Ada"; input.DialogResult = DialogResult.OK; input.Close(); });
 
                 Ui.WaitFor(() => form.StatusText == StringTable.FinishedMessage() ? form : null);
@@ -70,6 +72,13 @@ namespace Tests
                 {
                     Assert.Equal(100, Ui.Field<StyledProgressBar>(page, "prgProgress").Value);
                     Assert.Contains("21.5", Text(Ui.Field<Label>(page, "lblValue2")));
+                    var values = Ui.Field<TableLayoutPanel>(page, "tlyValues");
+                    foreach (var i in new[] { 1, 2 })
+                    {
+                        Label name = Ui.Field<Label>(page, "lblName" + i), value = Ui.Field<Label>(page, "lblValue" + i);
+                        Assert.True(name.Height < 2 * name.Font.Height, name.Text + " is on one line");
+                        Assert.Equal(values.GetPositionFromControl(name).Column, values.GetPositionFromControl(value).Column);
+                    }
                 });
             });
 
@@ -85,8 +94,10 @@ namespace Tests
         }
 
         [Fact]
-        public void CompileErrorsAreShownAndStopAbortsARunningScript()
+        public void ErrorsAreReportedAndStopAbortsARunningScript()
         {
+            var throwing = Path.Combine(Path.GetTempPath(), "Throws" + Guid.NewGuid().ToString("N") + ".cs");
+            File.WriteAllText(throwing, "public class Throws : Configuration.JobHost {\n protected override void OnSetup() { var path = Log().LastPath; throw new System.InvalidOperationException(\"bad state\"); }\n}\n");
             var broken = Path.Combine(Path.GetTempPath(), "Broken" + Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(broken, "public class Broken : Configuration.JobHost {\n protected override void OnSetup() { int x = \"text\"; }\n}\n");
             var endless = Path.Combine(Path.GetTempPath(), "Endless" + Guid.NewGuid().ToString("N") + ".cs");
@@ -96,8 +107,22 @@ namespace Tests
             Ui.RunProgram(form =>
             {
                 var page = OpenScripts(form);
+                SetScript(page, throwing);
+                Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
+                Ui.WaitFor(() => form.StatusText == StringTable.FailedMessage() ? form : null);
+                var lines = Text(Ui.Field<LogTextBox>(page, "txtEvents")).Split('\n');
+                Assert.StartsWith("Hint: ---", lines[Array.IndexOf(lines, "Hint: Script started") + 1]);
+                Assert.Contains("Hint: File:    \"" + Path.GetFileName(throwing) + "\"", lines);
+                Assert.Contains("Error: The script stopped with an exception.", lines);
+                Assert.DoesNotContain(lines, line => line.Contains("0001-01-01"));
+                var job = GetRunner(page).CurrentJob();
+                Assert.Equal(job.EndTime() - job.StartTime(), job.Elapsed());
+                Assert.Contains(ErrorReporter.Traces, t => t.StackItems.Count != 0 && t.StackItems[0].Method.StartsWith("App.Views.ScriptEditorForm.OnRunnerStatus"));
+
                 SetScript(page, broken);
                 Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
+                Assert.Equal(StringTable.CompileFailedText(), form.StatusText);
+                Ui.OnUi(page, () => { page.RefreshLayout(); Assert.Equal("", Ui.Field<StyledLabel2>(page, "lblStartTime").Text); });
                 var log = Text(Ui.Field<LogTextBox>(page, "txtEvents"));
                 Assert.Contains(Path.GetFileName(broken), log);
                 Assert.Contains(string.Format(StringTable.LineColumnFormat(), 2, "").TrimEnd(), log);
@@ -167,7 +192,6 @@ namespace Tests
             {
                 Ui.RunProgram(form =>
                 {
-                    OpenScripts(form);
                     Answer(Dialog<InputDialog>(), DialogResult.OK, d => ((InputDialog)d).Input = "Bo");
                     Ui.WaitFor(() => Application.OpenForms.Count == 0 ? form : null);
                 });

@@ -64,6 +64,11 @@ namespace Tests
 
                 var save = Ui.Find<StyledLinkLabel>(dialog);
                 Assert.True(save.Visible);
+                using (var shot = new System.Drawing.Bitmap(save.Width, save.Height))
+                {
+                    save.DrawToBitmap(shot, save.ClientRectangle);
+                    Assert.Contains(Enumerable.Range(0, shot.Width * shot.Height), i => shot.GetPixel(i % shot.Width, i / shot.Width).ToArgb() != save.BackColor.ToArgb());
+                }
                 Ui.Click(save);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.False(dialog.Visible);

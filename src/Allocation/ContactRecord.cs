@@ -77,11 +77,11 @@ namespace Allocation
         /// <summary>The session whose device this is, with its port.</summary>
         public Controller Store => owner;
 
-        public void SetMode(int mode)
-        {
-            owner.WriteLong(ModeKey, mode, 1);
-            fields[ModeKey] = mode.ToString();
-        }
+        /// <summary>The mode the program works with the device in (the settings dialog sets 1); nothing is written to
+        /// the device, whose own mode Load reads (GetTertiaryText).</summary>
+        public int Mode { get; private set; }
+
+        public void SetMode(int mode) => Mode = mode;
 
         public string GetDescription() => ProductName() + " " + SerialNumber();
 

@@ -113,6 +113,14 @@ namespace App.Editor
                 return dialog.ShowDialog(this);
         }
 
+        /// <summary>Started with a script (script=PATH), the window opens on the script page, which runs it.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (ConfigStore.Default().Entry(App.Strings.StringTable.ScriptPathKey()).Values().Count != 0)
+                ShowPage(pages.Find(page => page is App.Views.ScriptEditorForm));
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);

@@ -82,6 +82,7 @@ namespace App.Interop
 
         public CompilerResults Compile(List<string> files, bool inMemory, bool debug)
         {
+            job = null;
             var options = new CompilerParameters
             {
                 GenerateExecutable = false,
@@ -139,6 +140,7 @@ namespace App.Interop
             catch (Exception ex)
             {
                 outcome = StringTable.CommandFailed();
+                job.SetEndTime(DateTime.Now);
                 job.LogException(ex);
             }
             finally

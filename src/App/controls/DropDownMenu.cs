@@ -679,7 +679,7 @@ namespace App.Editor
             saveLink.TabIndex = 5;
             saveLink.TabStop = true;
             saveLink.Text = StringTable.GetString413();
-            saveLink.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            saveLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             saveLink.Visible = false;
             saveLink.Click += OnSaveClick;
             //

@@ -846,6 +846,7 @@ namespace App.Views
 				ResetValues();
 				ResetResultButtons(StringTable.DefaultMinusOne());
 				ResetProgress();
+				lblStartTime.Text = lblElapsed.Text = StringTable.GetString67();
 
 				AppendStatus(infoLabel + StringTable.CompilingText());
 				Application.DoEvents();
@@ -862,6 +863,7 @@ namespace App.Views
 				}
 
 				AppendStatus(errorLabel + StringTable.CompileFailedText());
+				ShowError(StringTable.CompileFailedText());
 				AppendLog(Workspace.Separator + vocFmt);
 
 				string strFlName = StringTable.FilePrefix() + fileLabel + Path.GetFileName(svScriptPath);
@@ -1093,7 +1095,7 @@ namespace App.Views
 				else if ( command == StringTable.CommandLogPrefixed() )
 				{
 					string logText = StringTable.LogPrefix() + (string) argument;
-					AppendLog(logText);
+					AppendLog(logText + Environment.NewLine);
 				}
 				else if ( command == StringTable.CommandAddMeasurements() )
 				{
@@ -1747,18 +1749,18 @@ namespace App.Views
 			tlyValues.ColumnStyles.Add(new ColumnStyle());
 			tlyValues.ColumnStyles.Add(new ColumnStyle());
 			tlyValues.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-			tlyValues.Controls.Add(lblValue4, 0, 1);
-			tlyValues.Controls.Add(lblValue3, 0, 1);
-			tlyValues.Controls.Add(lblValue2, 0, 1);
+			tlyValues.Controls.Add(lblValue4, 3, 1);
+			tlyValues.Controls.Add(lblValue3, 2, 1);
+			tlyValues.Controls.Add(lblValue2, 1, 1);
 			tlyValues.Controls.Add(lblValue1, 0, 1);
 			tlyValues.Controls.Add(lblName1, 0, 0);
 			tlyValues.Controls.Add(lblName2, 1, 0);
 			tlyValues.Controls.Add(lblName3, 2, 0);
 			tlyValues.Controls.Add(lblName4, 3, 0);
-			tlyValues.Controls.Add(lblValue5, 0, 1);
-			tlyValues.Controls.Add(lblValue6, 1, 1);
-			tlyValues.Controls.Add(lblValue7, 2, 1);
-			tlyValues.Controls.Add(lblValue8, 3, 1);
+			tlyValues.Controls.Add(lblValue5, 4, 1);
+			tlyValues.Controls.Add(lblValue6, 5, 1);
+			tlyValues.Controls.Add(lblValue7, 6, 1);
+			tlyValues.Controls.Add(lblValue8, 7, 1);
 			tlyValues.Controls.Add(lblName5, 4, 0);
 			tlyValues.Controls.Add(lblName6, 5, 0);
 			tlyValues.Controls.Add(lblName7, 6, 0);
@@ -1834,7 +1836,7 @@ namespace App.Views
 			lblName1.ForeColor = Color.Gray;
 			lblName1.Location = new Point(2, 0);
 			lblName1.Margin = new Padding(2, 0, 12, 0);
-			lblName1.MinimumSize = new Size(20, 16);
+			lblName1.MinimumSize = new Size(0, 16);
 			lblName1.Name = StringTable.LblName1Name();
 			lblName1.Size = new Size(40, 17);
 			lblName1.TabIndex = 0;
@@ -1846,7 +1848,7 @@ namespace App.Views
 			lblName2.ForeColor = Color.Gray;
 			lblName2.Location = new Point(64, 0);
 			lblName2.Margin = new Padding(2, 0, 12, 0);
-			lblName2.MinimumSize = new Size(20, 16);
+			lblName2.MinimumSize = new Size(0, 16);
 			lblName2.Name = StringTable.LblName2Name();
 			lblName2.Size = new Size(40, 17);
 			lblName2.TabIndex = 0;
@@ -1858,7 +1860,7 @@ namespace App.Views
 			lblName3.ForeColor = Color.Gray;
 			lblName3.Location = new Point(126, 0);
 			lblName3.Margin = new Padding(2, 0, 12, 0);
-			lblName3.MinimumSize = new Size(20, 16);
+			lblName3.MinimumSize = new Size(0, 16);
 			lblName3.Name = StringTable.LblName3Name();
 			lblName3.Size = new Size(40, 17);
 			lblName3.TabIndex = 0;
@@ -1870,7 +1872,7 @@ namespace App.Views
 			lblName4.ForeColor = Color.Gray;
 			lblName4.Location = new Point(188, 0);
 			lblName4.Margin = new Padding(2, 0, 12, 0);
-			lblName4.MinimumSize = new Size(20, 16);
+			lblName4.MinimumSize = new Size(0, 16);
 			lblName4.Name = StringTable.LblName4Name();
 			lblName4.Size = new Size(40, 17);
 			lblName4.TabIndex = 0;
@@ -1938,7 +1940,7 @@ namespace App.Views
 			lblName5.ForeColor = Color.Gray;
 			lblName5.Location = new Point(250, 0);
 			lblName5.Margin = new Padding(2, 0, 12, 0);
-			lblName5.MinimumSize = new Size(20, 16);
+			lblName5.MinimumSize = new Size(0, 16);
 			lblName5.Name = StringTable.LblName5Name();
 			lblName5.Size = new Size(40, 17);
 			lblName5.TabIndex = 5;
@@ -1950,7 +1952,7 @@ namespace App.Views
 			lblName6.ForeColor = Color.Gray;
 			lblName6.Location = new Point(312, 0);
 			lblName6.Margin = new Padding(2, 0, 12, 0);
-			lblName6.MinimumSize = new Size(20, 16);
+			lblName6.MinimumSize = new Size(0, 16);
 			lblName6.Name = StringTable.LblName6Name();
 			lblName6.Size = new Size(40, 17);
 			lblName6.TabIndex = 5;
@@ -1962,7 +1964,7 @@ namespace App.Views
 			lblName7.ForeColor = Color.Gray;
 			lblName7.Location = new Point(374, 0);
 			lblName7.Margin = new Padding(2, 0, 12, 0);
-			lblName7.MinimumSize = new Size(20, 16);
+			lblName7.MinimumSize = new Size(0, 16);
 			lblName7.Name = StringTable.LblName7Name();
 			lblName7.Size = new Size(40, 17);
 			lblName7.TabIndex = 5;
@@ -1974,7 +1976,7 @@ namespace App.Views
 			lblName8.ForeColor = Color.Gray;
 			lblName8.Location = new Point(436, 0);
 			lblName8.Margin = new Padding(2, 0, 12, 0);
-			lblName8.MinimumSize = new Size(20, 16);
+			lblName8.MinimumSize = new Size(0, 16);
 			lblName8.Name = StringTable.LblName8Name();
 			lblName8.Size = new Size(40, 17);
 			lblName8.TabIndex = 5;

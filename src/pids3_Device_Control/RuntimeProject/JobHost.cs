@@ -726,7 +726,7 @@ namespace Configuration
 			if (System.DateTime.MinValue == StartTime())
 				return new System.TimeSpan(0);
 			else
-				return System.DateTime.Now - StartTime();
+				return (EndTime() > StartTime() ? EndTime() : System.DateTime.Now) - StartTime();
 		}
 
 		/// <summary>

@@ -274,7 +274,7 @@ namespace App.Editor
 			lengthLabel.Text = App.Strings.StringTable.GetString465();
 			lengthLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
 
-			AutoSize = true;
+			AutoSize = false;
 			AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			BackColor = System.Drawing.Color.WhiteSmoke;
 			ClientSize = new System.Drawing.Size(484, 261);
