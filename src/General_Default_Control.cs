@@ -242,7 +242,7 @@ namespace App.Editor
             //nothing
             else
                 //notify
-                ErrorReporter.ShowMessage(StringTable.GetString476());
+                ErrorReporter.ToMessageBoxWarning(StringTable.GetString476());
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace App.Editor
                 //nothing
                 else
                     //notify
-                    ErrorReporter.ShowMessage(StringTable.GetString476());
+                    ErrorReporter.ToMessageBoxWarning(StringTable.GetString476());
 
                 //exit of source code is not Json or any
                 return false;
@@ -334,7 +334,7 @@ namespace App.Editor
                 colorScheme = value;
 
                 //convert color
-                BackgroundColor = ColorMapper.ToColor(value);
+                BackgroundColor = ColorMapper.GetColor(value);
 
                 //redraw
                 this.Refresh();
@@ -866,7 +866,12 @@ namespace App.Editor
             /// <summary>
             /// Json language.
             /// </summary>
-            Json = 2
+            Json = 2,
+
+            /// <summary>
+            /// Plain text, the same as None.
+            /// </summary>
+            Text = None
         }
 
         #endregion EditorLanguage

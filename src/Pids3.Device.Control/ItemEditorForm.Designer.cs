@@ -137,8 +137,8 @@ namespace App.Views
 			元サイズ値.Size = new System.Drawing.Size(120, 22);
 			元サイズ値.TabIndex = 3;
 			元サイズ値.Text = "作成日時";
-			元サイズ値.pms = App.Editor.ItemKind.Standard;
-			元サイズ値.pmw = true;
+			元サイズ値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			元サイズ値.IsReadOnly = true;
 			// 
 			// 種別値
 			// 
@@ -147,8 +147,8 @@ namespace App.Views
 			種別値.Size = new System.Drawing.Size(120, 22);
 			種別値.TabIndex = 3;
 			種別値.Text = "種別";
-			種別値.pms = App.Editor.ItemKind.Standard;
-			種別値.pmw = true;
+			種別値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			種別値.IsReadOnly = true;
 			// 
 			// 最大長値
 			// 
@@ -157,8 +157,8 @@ namespace App.Views
 			最大長値.Size = new System.Drawing.Size(120, 22);
 			最大長値.TabIndex = 3;
 			最大長値.Text = "更新日時";
-			最大長値.pms = App.Editor.ItemKind.Standard;
-			最大長値.pmw = true;
+			最大長値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			最大長値.IsReadOnly = true;
 			// 
 			// 名称値
 			// 
@@ -167,9 +167,9 @@ namespace App.Views
 			名称値.Size = new System.Drawing.Size(120, 22);
 			名称値.TabIndex = 3;
 			名称値.Text = "名称";
-			名称値.pms = App.Editor.ItemKind.Standard;
-			名称値.pmt = App.Editor.ItemKind.Accent;
-			名称値.pmw = true;
+			名称値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			名称値.AlternateKind = App.Editor.ItemKind.Accent;
+			名称値.IsReadOnly = true;
 			// 
 			// 内容パネル
 			// 
@@ -378,8 +378,8 @@ namespace App.Views
 			基本名値.Size = new System.Drawing.Size(120, 22);
 			基本名値.TabIndex = 3;
 			基本名値.Text = "登録日時";
-			基本名値.pms = App.Editor.ItemKind.Standard;
-			基本名値.pmw = true;
+			基本名値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			基本名値.IsReadOnly = true;
 			// 
 			// 内容サイズ値
 			// 
@@ -388,8 +388,8 @@ namespace App.Views
 			内容サイズ値.Size = new System.Drawing.Size(120, 22);
 			内容サイズ値.TabIndex = 3;
 			内容サイズ値.Text = App.Strings.StringTable.opl();
-			内容サイズ値.pms = App.Editor.ItemKind.Standard;
-			内容サイズ値.pmw = true;
+			内容サイズ値.ForeColorScheme = App.Editor.ItemKind.Standard;
+			内容サイズ値.IsReadOnly = true;
 			// 
 			// 内容枠
 			// 

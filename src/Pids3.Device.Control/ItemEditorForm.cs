@@ -31,7 +31,7 @@ namespace App.Views
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -43,29 +43,29 @@ namespace App.Views
 				if (GetActiveSession() == null) return;
 
 				var diffDir = AppHost.LogsFolder();
-				var ext = GetActiveSession().grw().gmb();
+				var ext = GetActiveSession().Variables().FileName();
 				string diffPath = System.IO.Path.Combine(diffDir, ext + StringTable.moh());
 
-				System.IO.File.AppendAllText(diffPath, GetActiveSession().grw().gmc());
+				System.IO.File.AppendAllText(diffPath, GetActiveSession().Variables().Digest());
 				ShellLauncher.OpenFile(diffPath);
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 		#endregion
 
 		#region 内部処理
-		protected internal override void ConfigureCommands(System.Collections.ObjectModel.Collection<ToolbarItem> commands)
+		protected internal override void OnItemsUpdated(System.Collections.ObjectModel.Collection<ToolbarItem> commands)
 		{
-			base.ConfigureCommands(commands);
+			base.OnItemsUpdated(commands);
 
 			var command = new ToolbarItem();
 			commands.Add(command);
-			command.dnb(StringTable.onl());
-			command.dnb(new EventHandler<EventArgs>(this.読出しツール_Click));
+			command.SetText(StringTable.onl());
+			command.SetClickHandler(new EventHandler<EventArgs>(this.読出しツール_Click));
 		}
 		#endregion
 
@@ -79,22 +79,22 @@ namespace App.Views
 
 				一覧読込();
 
-				if (GetActiveSession().grw().gly().Count == 0) return;
-				foreach (var item in GetActiveSession().grw().gly())
+				if (GetActiveSession().Variables().Entries().Count == 0) return;
+				foreach (var item in GetActiveSession().Variables().Entries())
 				{
 					item.Load();
 				}
-				this.選択項目 = GetActiveSession().grw().gly()[0];
+				this.選択項目 = GetActiveSession().Variables().Entries()[0];
 
-				一覧.SelectedItem = GetActiveSession().grw().gly()[0];
+				一覧.SelectedItem = GetActiveSession().Variables().Entries()[0];
 				this.内容表示();
 
-				this.ShowHint(string.Format(StringTable.onm(), tick.apu().aqb()));
+				this.ShowInfo(string.Format(StringTable.onm(), tick.Elapsed.ToDisplayString()));
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
@@ -107,19 +107,19 @@ namespace App.Views
 			try
 			{
 				var tick = new ElapsedTimer();
-				if (!GetActiveSession().gro()) GetActiveSession().grb();
+				if (!GetActiveSession().IsConnected()) GetActiveSession().Start();
 
 				this.選択項目 = null;
 				内容エディタ.EditorText = string.Empty;
-				GetActiveSession().grw().gma();
-				一覧.DataSource = GetActiveSession().grw().glz();
+				GetActiveSession().Variables().Load();
+				一覧.DataSource = GetActiveSession().Variables().EntryKeys();
 
-				this.ShowHint(string.Format(StringTable.onn(), tick.apu().aqb()));
+				this.ShowInfo(string.Format(StringTable.onn(), tick.Elapsed.ToDisplayString()));
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -129,17 +129,17 @@ namespace App.Views
 			try
 			{
 				var tick = new ElapsedTimer();
-				if (!GetActiveSession().gro()) GetActiveSession().grb();
+				if (!GetActiveSession().IsConnected()) GetActiveSession().Start();
 
 				this.選択項目.Load();
 				this.内容表示();
 
-				this.ShowHint(string.Format(StringTable.ono(), this.選択項目.GetTagName(), tick.apu().aqb()));
+				this.ShowInfo(string.Format(StringTable.ono(), this.選択項目.GetTagName(), tick.Elapsed.ToDisplayString()));
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -149,25 +149,25 @@ namespace App.Views
 			try
 			{
 				var tick = new ElapsedTimer();
-				if (!GetActiveSession().gro()) GetActiveSession().grb();
-				swapTime = GetActiveSession().grm();
+				if (!GetActiveSession().IsConnected()) GetActiveSession().Start();
+				swapTime = GetActiveSession().Interval;
 
 				this.選択項目.SetTextValue(内容エディタ.EditorText);
-				GetActiveSession().grb(10000);
+				GetActiveSession().Interval = 10000;
 				this.選択項目.Save();
 
 				this.選択項目.Load();
 
-				this.ShowHint(string.Format(StringTable.onp(), this.選択項目.GetTagName(), tick.apu().aqb()));
+				this.ShowInfo(string.Format(StringTable.onp(), this.選択項目.GetTagName(), tick.Elapsed.ToDisplayString()));
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
-				GetActiveSession().grb(swapTime);
+				GetActiveSession().Interval = swapTime;
 			}
 		}
 		#endregion
@@ -180,23 +180,23 @@ namespace App.Views
 			{
 				var tick = new ElapsedTimer();
 				if (this.選択項目 == null) return;
-				if (!GetActiveSession().gro()) GetActiveSession().grb();
+				if (!GetActiveSession().IsConnected()) GetActiveSession().Start();
 
-				GetActiveSession().grb(10000);
+				GetActiveSession().Interval = 10000;
 				this.選択項目.Delete();
 
 				this.内容表示();
 
-				this.ShowHint(string.Format(StringTable.onq(), this.選択項目.GetTagName(), tick.apu().aqb()));
+				this.ShowInfo(string.Format(StringTable.onq(), this.選択項目.GetTagName(), tick.Elapsed.ToDisplayString()));
 			}
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
-				GetActiveSession().grb(swapTime);
+				GetActiveSession().Interval = swapTime;
 			}
 		}
 		#endregion
@@ -227,7 +227,7 @@ namespace App.Views
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace App.Views
 			catch (Exception ex)
 			{
 				this.ShowError(ex.Message);
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 		#endregion
@@ -260,7 +260,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace App.Views
 				if ((e.State & System.Windows.Forms.DrawItemState.Selected) ==
 					System.Windows.Forms.DrawItemState.Selected)
 					e.Graphics.FillRectangle(
-						new System.Drawing.SolidBrush(Fonts.gd.dfx()),
+						new System.Drawing.SolidBrush(ColorMapper.GetColor(ItemKind.SelectedBackground)),
 						e.Bounds);
 				else
 					e.DrawBackground();
@@ -299,19 +299,20 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 		#endregion
 
-		protected override void LoadSettings(XmlSettingsStore settings, bool initial, string key)
+		protected override void SyncSettings(XmlSettingsStore settings, bool initial, string key)
 		{
+			base.SyncSettings(settings, initial, key);
 		}
 
 		/// <summary>選択中の項目に合わせて表示を更新する</summary>
-		protected override void RefreshLabels()
+		protected override void OnRefresh()
 		{
-			base.RefreshLabels();
+			base.OnRefresh();
 			this.全体出力.Enabled = 一覧.DataSource != null;
 
 			if (this.選択項目 == null)
@@ -336,14 +337,14 @@ namespace App.Views
 				var bCanWrite = item.GetCanWrite();
 				var bDeleteItem = item.GetIsSecure();
 				var bLoaded = item.GetIsLoaded();
-				var bWithinLimit = SizeFormatter.aon(item.GetTextValue()) < (long)item.GetMaxLength();
+				var bWithinLimit = SizeFormatter.GetSize(item.GetTextValue()) < (long)item.GetMaxLength();
 
 				名称値.Text = item.GetTagName();
 				種別値.Text = item.GetFieldName();
 				基本名値.Text = item.GetBaseName();
 				最大長値.Text = string.Format(StringTable.ons(), item.GetMaxLength());
-				元サイズ値.Text = string.Format(StringTable.ons(), SizeFormatter.aon(item.GetRawValue()));
-				内容サイズ値.Text = string.Format(StringTable.ons(), SizeFormatter.aon(item.GetTextValue()));
+				元サイズ値.Text = string.Format(StringTable.ons(), SizeFormatter.GetSize(item.GetRawValue()));
+				内容サイズ値.Text = string.Format(StringTable.ons(), SizeFormatter.GetSize(item.GetTextValue()));
 				内容サイズ値.ForeColor = bWithinLimit ?
 					System.Drawing.Color.Black : System.Drawing.Color.Red;
 				最大長値.Visible = bLoaded & bCanWrite;
@@ -376,12 +377,12 @@ namespace App.Views
 			try
 			{
 				var item = (string)一覧.SelectedItem;
-				this.選択項目 = GetActiveSession().grw().glr(item);
+				this.選択項目 = GetActiveSession().Variables()[item];
 				this.内容表示();
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 
@@ -399,7 +400,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
@@ -416,7 +417,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
@@ -435,7 +436,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
@@ -453,7 +454,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 			finally
 			{
@@ -470,7 +471,7 @@ namespace App.Views
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ays(ex);
+				ErrorReporter.Report(ex);
 			}
 		}
 

@@ -16,7 +16,7 @@ using App.Strings;
 
 namespace DeviceStandIn
 {
-    public sealed class Device : IDisposable
+    public sealed partial class Device : IDisposable
     {
         private readonly UdpClient socket;
         private readonly Thread worker;
@@ -69,6 +69,8 @@ namespace DeviceStandIn
         {
             string key = request.Key2, value = request.Value2;
             string text;
+            if (AnswerDataTag(request) is FramedMessage dataTag)
+                return dataTag;
             if (string.IsNullOrEmpty(value))
                 text = Get(key) ?? StringTable.GetString819();
             else if (Get(key + " " + value) is string entry)

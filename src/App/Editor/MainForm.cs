@@ -37,6 +37,7 @@ namespace App.Editor
             Controls.Add(sidePanel);
             Controls.Add(bar);
             AddPage(new App.Views.ConsoleForm());
+            AddPage(new App.Views.ItemEditorForm());
             AddPage(new App.Views.ScriptEditorForm());
         }
 

@@ -243,10 +243,15 @@ namespace App.Interop
         public static string Ellipsis(string text, uint length) => text.Length <= length ? text : text.Substring(0, (int)length - 3) + "...";
     }
 
-    /// <summary>XML texts in their indented and one-line forms.</summary>
+    /// <summary>XML texts in their indented and one-line forms. A text that is not XML (a JSON or plain text tag of a
+    /// device digest) is its own indented form.</summary>
     public static class XmlFormatter
     {
-        public static string FormatIndented(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString();
+        public static string FormatIndented(string xml)
+        {
+            try { return System.Xml.Linq.XElement.Parse(xml).ToString(); }
+            catch (System.Xml.XmlException) { return xml; }
+        }
 
         public static string FormatCompact(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
     }

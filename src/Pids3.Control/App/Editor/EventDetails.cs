@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using App.Strings;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using Scintilla = ScintillaNET.Scintilla;
 using TextBox = System.Windows.Forms.TextBox;
