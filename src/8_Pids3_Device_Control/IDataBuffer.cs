@@ -5,9 +5,13 @@ namespace Configuration
 {
     public interface IDataBuffer
     {
-        bool IsEnabled { get; set; }
+        bool IsEnabled();
 
-        bool IsVerbose { get; set; }
+        void IsEnabled(bool value);
+
+        bool IsVerbose();
+
+        void IsVerbose(bool value);
 
         string GetName(object item);
 

@@ -61,7 +61,7 @@ namespace Allocation {
         public void WriteText( string text ) {
             List<byte> data = new List<byte>(Encoding.UTF8.GetBytes(text));
             if(!Write(data))
-                { string shortText = SizeFormatter.Truncate(text, 50u); string message = StringTable.CachedText960() + PortName() + StringTable.CachedText961() + shortText + StringTable.GetString501() + String.Format(StringTable.CachedText962(), data.Count); throw new Exception(message); }
+                { string shortText = SizeFormatter.Ellipsis(text, 50u); string message = StringTable.CachedText960() + PortName() + StringTable.CachedText961() + shortText + StringTable.GetString501() + String.Format(StringTable.CachedText962(), data.Count); throw new Exception(message); }
         }
         public string ReadText() {
             List<byte> notLinebyte;
