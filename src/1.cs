@@ -1,4 +1,3 @@
-using ScintillaNET;
 using System;
 using System.Windows.Forms;
 using App.Strings;

@@ -216,6 +216,9 @@ namespace App.Interop
     public static class BoolFormatter
     {
         public static string Format(bool value) => value ? App.Strings.StringTable.GetString31() : App.Strings.StringTable.GetString30();
+
+        public static bool Parse(string text) => text == App.Strings.StringTable.GetString31() || (text == App.Strings.StringTable.GetString30() ? false
+            : throw new FormatException(App.Strings.StringTable.GetString47() + text + App.Strings.StringTable.GetString699()));
     }
 
     /// <summary>Time span texts.</summary>

@@ -156,7 +156,7 @@ namespace Instruments
 
         private SheetRow DataSheet()
         {
-            return GetRows().jhh(StringTable.nmx());
+            return GetRows().Row(StringTable.nmx());
         }
 
         public virtual void AppendRow(MeasurementGroup row)
@@ -165,18 +165,18 @@ namespace Instruments
             if (isFirst)
             {
                 rowCell = DataSheet().Cell(StringTable.CachedText1124());
-                rowCell.SetValue((object)row.Names());
+                rowCell.SetValue((object)row.Names);
                 rowCell = rowCell.Right();
-                rowCell.SetValue((object)row.Labels());
+                rowCell.SetValue((object)row.Labels);
                 rowCell = rowCell.Right();
             }
-            rowCell.SetValue((object)row.Tags());
+            rowCell.SetValue((object)row.Tags);
             rowCell = rowCell.Right();
         }
 
         private SheetRow TotalsSheet()
         {
-            return GetRows().jhh(StringTable.nmy());
+            return GetRows().Row(StringTable.nmy());
         }
 
         public virtual void AppendTotalRow(MeasurementGroup lastRow)
@@ -185,16 +185,16 @@ namespace Instruments
             if (isFirst)
             {
                 totalCell = TotalsSheet().Cell(StringTable.CachedText1124());
-                totalCell.SetValue((object)lastRow.Names());
+                totalCell.SetValue((object)lastRow.Names);
                 totalCell = totalCell.Right();
-                totalCell.SetValue((object)lastRow.Labels());
+                totalCell.SetValue((object)lastRow.Labels);
                 totalCell = totalCell.Right();
                 currentCell = totalCell;
                 totalCell = totalCell.Right();
             }
-            totalCell.SetValue((object)lastRow.Tags());
+            totalCell.SetValue((object)lastRow.Tags);
             totalCell = totalCell.Right();
-            currentCell.SetValue((object)lastRow.Tags());
+            currentCell.SetValue((object)lastRow.Tags);
         }
 
         public virtual void AppendRows(params MeasurementGroup[] rows)
@@ -206,35 +206,35 @@ namespace Instruments
                 if (isFirst)
                 {
                     totalCell = TotalsSheet().Cell(StringTable.CachedText1124());
-                    totalCell.SetValue((object)rows[0].Names());
+                    totalCell.SetValue((object)rows[0].Names);
                     totalCell = totalCell.Right();
-                    totalCell.SetValue((object)rows[0].Labels());
+                    totalCell.SetValue((object)rows[0].Labels);
                     totalCell = totalCell.Right();
                     currentCell = totalCell;
                     totalCell = totalCell.Right();
                 }
                 foreach (MeasurementGroup group in rows)
                 {
-                    totalCell.SetValue((object)group.Tags());
+                    totalCell.SetValue((object)group.Tags);
                     totalCell = totalCell.Right();
                 }
-                currentCell.SetValue((object)rows[rows.Length - 1].Tags());
+                currentCell.SetValue((object)rows[rows.Length - 1].Tags);
             }
         }
 
         public SheetRow GetTotalsSection()
         {
-            return GetRows().jhh(StringTable.nmz());
+            return GetRows().Row(StringTable.nmz());
         }
 
         public SheetRow GetSummarySection()
         {
-            return GetRows().jhh(StringTable.nna());
+            return GetRows().Row(StringTable.nna());
         }
 
         public SheetRow GetSignatureSection()
         {
-            return GetRows().jhh(StringTable.nnb());
+            return GetRows().Row(StringTable.nnb());
         }
 
         public virtual void FillHeaderFields(JobHost regBox, Controller uitvalBox)
@@ -242,18 +242,18 @@ namespace Instruments
             SetValue(TitleKey(), Title());
             SetValue(SubtitleKey(), Subtitle());
             this.SetValue(FooterKey(), (object)this.Footer());
-            this.SetValue(DateKey(), (object)DateFormatter.aob(DateTime.Now));
-            this.SetValue(RangeKey(), (object)(AppHost.AssemblyTitle() + StringTable.GetString767() + AppHost.AssemblyVersion() + StringTable.GetString750()));
+            this.SetValue(DateKey(), (object)DateFormatter.Format(DateTime.Now));
+            this.SetValue(RangeKey(), (object)(AppHost.AssemblyTitle + StringTable.GetString767() + AppHost.AssemblyVersion + StringTable.GetString750()));
             bool hasController = uitvalBox != null;
             if (hasController)
             {
-                this.SetValue(ReportNumberKey(), (object)uitvalBox.Identity().ghw());
-                this.SetValue(ReportVersionKey(), (object)uitvalBox.Identity().ghz());
-                this.SetValue(ReportRevisionKey(), (object)uitvalBox.Identity().gia());
-                this.SetValue(ReportCodeKey(), (object)uitvalBox.Identity().ghx());
-                this.SetValue(ReportTypeKey(), (object)uitvalBox.Identity().ghy());
-                this.SetValue(ReportSiteKey(), (object)uitvalBox.Identity().gib());
-                this.SetValue(ReportStatusKey(), (object)uitvalBox.Identity().gik());
+                this.SetValue(ReportNumberKey(), (object)uitvalBox.Identity().ProductName());
+                this.SetValue(ReportVersionKey(), (object)uitvalBox.Identity().GetSecondaryText());
+                this.SetValue(ReportRevisionKey(), (object)uitvalBox.Identity().GetIdentifier());
+                this.SetValue(ReportCodeKey(), (object)uitvalBox.Identity().SerialNumber());
+                this.SetValue(ReportTypeKey(), (object)uitvalBox.Identity().GetManufacturer());
+                this.SetValue(ReportSiteKey(), (object)uitvalBox.Identity().Website);
+                this.SetValue(ReportStatusKey(), (object)uitvalBox.Identity().GetStatusText());
             }
             bool hasHost = regBox != null;
             if (hasHost)
@@ -269,7 +269,7 @@ namespace Instruments
             File.Copy(sqlFileName, name);
             File.SetAttributes(name, FileAttributes.Normal);
             T t = (T)Activator.CreateInstance(typeof(T), container);
-            t.SetStorage(t.Storage().__n52971bcba71a75792dbd36ac(name));
+            t.SetHandle(t.Storage().LookUp(name));
             return t;
         }
 
@@ -287,7 +287,7 @@ namespace Instruments
             }
             File.WriteAllBytes(pathnameXsqlite, array);
             T t = (T)Activator.CreateInstance(typeof(T), container);
-            t.SetStorage(t.Storage().__n52971bcba71a75792dbd36ac(pathnameXsqlite));
+            t.SetHandle(t.Storage().LookUp(pathnameXsqlite));
             return t;
         }
 
@@ -339,16 +339,16 @@ namespace Allocation
 			if (isFirst)
 			{
 				this.cell = this.group.Cell(StringTable.CachedText1124());
-				this.cell.SetValue((object)row.Names());
+				this.cell.SetValue((object)row.Names);
 				this.cell = this.cell.Right();
-				this.cell.SetValue((object)row.Labels());
+				this.cell.SetValue((object)row.Labels);
 				this.cell = this.cell.Right();
 				this.lastCell = this.cell;
 				this.cell = this.cell.Right();
 			}
-			this.cell.SetValue((object)row.Tags());
+			this.cell.SetValue((object)row.Tags);
 			this.cell = this.cell.Right();
-			this.lastCell.SetValue((object)row.Tags());
+			this.lastCell.SetValue((object)row.Tags);
 		}
 
 		public virtual void WriteRows(params MeasurementGroup[] rows)
@@ -360,19 +360,19 @@ namespace Allocation
 				if (isFirst)
 				{
 					this.cell = this.group.Cell(StringTable.CachedText1124());
-					this.cell.SetValue((object)rows[0].Names());
+					this.cell.SetValue((object)rows[0].Names);
 					this.cell = this.cell.Right();
-					this.cell.SetValue((object)rows[0].Labels());
+					this.cell.SetValue((object)rows[0].Labels);
 					this.cell = this.cell.Right();
 					this.lastCell = this.cell;
 					this.cell = this.cell.Right();
 				}
 				foreach (MeasurementGroup row in rows)
 				{
-					this.cell.SetValue((object)row.Tags());
+					this.cell.SetValue((object)row.Tags);
 					this.cell = this.cell.Right();
 				}
-				this.lastCell.SetValue((object)rows[rows.Length - 1].Tags());
+				this.lastCell.SetValue((object)rows[rows.Length - 1].Tags);
 			}
 		}
 	}
@@ -395,7 +395,7 @@ namespace App.Reports
 	{
 		private SheetRow ResultsSheet()
 		{
-			return this.GetRows().jhh(StringTable.otb());
+			return this.GetRows().Row(StringTable.otb());
 		}
 
 		private SheetCell ResultCell()
@@ -411,8 +411,8 @@ namespace App.Reports
 		public static string BuildOutputPath(Controller uitvalBox)
 		{
 			string folder = AppHost.LogsFolder();
-			string stamp = DateFormatter.anw(DateTime.Now);
-			string str = stamp + StringTable.GetString40() + uitvalBox.Identity().ghw() + StringTable.CachedText838() + uitvalBox.Identity().ghx() + StringTable.otd();
+			string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+			string str = stamp + StringTable.GetString40() + uitvalBox.Identity().ProductName() + StringTable.CachedText838() + uitvalBox.Identity().SerialNumber() + StringTable.otd();
 			return System.IO.Path.Combine(folder, str);
 		}
 
@@ -423,7 +423,7 @@ namespace App.Reports
 			SheetCell statusCell = sheet.FindCell(StringTable.nmk());
 			bool flagged = false;
 			Color color = Color.DimGray;
-			var orderedEnumerable = from s in uitvalResults.Nodes()
+			var orderedEnumerable = from s in uitvalResults.Nodes
 									orderby s.Index()
 									select s;
 			foreach (var current in orderedEnumerable)
@@ -540,25 +540,25 @@ namespace Instruments
 
         public SerialDevice(IContainer container, string name, uint baudRate) : base(container, name, baudRate)
         {
-            this.instrument = new Instrument(container, this.Connection());
-            this.Connection2().grb(SerialDevice.DefaultFrame());
+            this.instrument = new Instrument(container, this.Connection);
+            this.Connection2().Address(SerialDevice.DefaultFrame());
         }
 
         public SerialDevice(IContainer container, string name) : base(container, name, SerialDevice.DefaultBaudRate())
         {
-            this.instrument = new Instrument(container, this.Connection());
-            this.Connection2().grb(SerialDevice.DefaultFrame());
+            this.instrument = new Instrument(container, this.Connection);
+            this.Connection2().Address(SerialDevice.DefaultFrame());
         }
 
         public SerialDevice(IContainer container, DeviceDescriptor port) : base(container, port)
         {
-            this.instrument = new Instrument(container, this.Connection());
-            this.Connection2().grb(SerialDevice.DefaultFrame());
+            this.instrument = new Instrument(container, this.Connection);
+            this.Connection2().Address(SerialDevice.DefaultFrame());
         }
 
         public double Amplitude()
         {
-            return this.ReadTag(StringTable.nne(), 1).fzt();
+            return this.ReadTag(StringTable.nne(), 1).Real;
         }
 
         public void Amplitude(double value)
@@ -569,7 +569,7 @@ namespace Instruments
         public void ReadLimits(out double min, out double max)
         {
             string text = StringTable.nng();
-            List<double> list = this.ReadTag(text, 1).fzq();
+            List<double> list = this.ReadTag(text, 1).DoubleItems;
             min = list[0];
             max = list[1];
         }
@@ -592,7 +592,7 @@ namespace Instruments
 
         public double Frequency()
         {
-            return this.ReadTag(StringTable.nnk(), 1).fzt();
+            return this.ReadTag(StringTable.nnk(), 1).Real;
         }
 
         public void Frequency(double nulPunt)
@@ -602,7 +602,7 @@ namespace Instruments
 
         public Extent Limit()
         {
-            return Extent.Parse(this.ReadTag(StringTable.nnm(), 1).gad());
+            return Extent.Parse(this.ReadTag(StringTable.nnm(), 1).Value2);
         }
 
         public void Limit(Extent mode)
@@ -612,7 +612,7 @@ namespace Instruments
 
         public Extent Offset()
         {
-            return Extent.Parse(this.ReadTag(StringTable.nno(), 1).gad());
+            return Extent.Parse(this.ReadTag(StringTable.nno(), 1).Value2);
         }
 
         public static string[] RecordFieldNames() => new string[]
@@ -634,12 +634,12 @@ namespace Instruments
 
         public MeasurementGroup ReadRecord()
         {
-            return this.Cache().gsk(SerialDevice.RecordFieldNames());
+            return this.Cache().ReadByPrefix(SerialDevice.RecordFieldNames());
         }
 
         public MeasurementGroup ReadFullRecord()
         {
-            return this.Cache().gsk(SerialDevice.FullRecordFieldNames());
+            return this.Cache().ReadByPrefix(SerialDevice.FullRecordFieldNames());
         }
 
         public void Calibrate()
@@ -664,24 +664,24 @@ namespace Instruments
 
         public uint ReadStatus2()
         {
-            string s = this.ReadTag(StringTable.nny(), 3).gad();
+            string s = this.ReadTag(StringTable.nny(), 3).Value2;
             return uint.Parse(s, System.Globalization.NumberStyles.HexNumber);
         }
 
         public uint ReadDeviceId()
         {
-            string s = this.ReadTag(StringTable.nnz(), 3).gad();
+            string s = this.ReadTag(StringTable.nnz(), 3).Value2;
             return uint.Parse(s, System.Globalization.NumberStyles.HexNumber);
         }
 
         public IReadOnlyList<double> ReadSamples()
         {
-            return this.ReadTag(StringTable.GetString16(), 3).fzq();
+            return this.ReadTag(StringTable.GetString16(), 3).DoubleItems;
         }
 
         public IReadOnlyList<double> ReadBuffer()
         {
-            return this.ReadTag(StringTable.noa(), 3).fzq();
+            return this.ReadTag(StringTable.noa(), 3).DoubleItems;
         }
 
         public void Clear()
@@ -691,7 +691,7 @@ namespace Instruments
 
         public Extent Target()
         {
-            return Extent.Parse(this.ReadTag(StringTable.noc(), 3).gad());
+            return Extent.Parse(this.ReadTag(StringTable.noc(), 3).Value2);
         }
 
         public void Target(Extent mode)
@@ -701,12 +701,12 @@ namespace Instruments
 
         public Extent Rate()
         {
-            return Extent.Parse(this.ReadTag(StringTable.noe(), 3).gad());
+            return Extent.Parse(this.ReadTag(StringTable.noe(), 3).Value2);
         }
 
         public string Name()
         {
-            return this.ReadTag(StringTable.nof(), 1).gad();
+            return this.ReadTag(StringTable.nof(), 1).Value2;
         }
 
         public void Name(string sn)
@@ -716,13 +716,13 @@ namespace Instruments
 
         public string Identifier()
         {
-            return this.ReadTag(StringTable.noh(), 3).gad();
+            return this.ReadTag(StringTable.noh(), 3).Value2;
         }
 
         public void ReadHeader(out string productMain, out string productSub, out byte range, out uint intSecs, out bool natEthOn)
         {
             string text = StringTable.noi();
-            IReadOnlyList<string> list = this.ReadTag(text, 3).fzm();
+            IReadOnlyList<string> list = this.ReadTag(text, 3).StringItems;
             productSub = ModeExtensions.ToText(SerialDevice.DefaultParity());
             int index = 0;
             productMain = list[index++];
@@ -733,12 +733,12 @@ namespace Instruments
             }
             range = byte.Parse(list[index++]);
             intSecs = uint.Parse(list[index++]);
-            natEthOn = BoolFormatter.ana(list[index++]);
+            natEthOn = BoolFormatter.Parse(list[index++]);
         }
 
         public void WriteHeader(string productMain, string productSub, byte range, uint intSecs, bool natEthOn)
         {
-            string arg = BoolFormatter.ana(natEthOn);
+            string arg = BoolFormatter.Format(natEthOn);
             string cmdLong = string.Format(StringTable.noj(), new object[]{
                 productMain,
                 productSub,
@@ -758,7 +758,7 @@ namespace Instruments
 
         public bool Enabled2()
         {
-            return this.ReadTag(StringTable.nol(), 3).fzr();
+            return this.ReadTag(StringTable.nol(), 3).Flag;
         }
 
         public void Enabled3(bool ch4On)
@@ -768,7 +768,7 @@ namespace Instruments
 
         public string Label()
         {
-            return this.ReadTag(StringTable.non(), 1).gad();
+            return this.ReadTag(StringTable.non(), 1).Value2;
         }
 
         public void Label(string name)
@@ -778,7 +778,7 @@ namespace Instruments
 
         public bool Locked()
         {
-            return this.ReadTag(StringTable.nop(), 1).fzr();
+            return this.ReadTag(StringTable.nop(), 1).Flag;
         }
 
         public void Locked(bool ch4On)
@@ -788,7 +788,7 @@ namespace Instruments
 
         public double Delay()
         {
-            return this.ReadTag(StringTable.nor(), 1).fzt();
+            return this.ReadTag(StringTable.nor(), 1).Real;
         }
 
         public void Delay(double reflowSetPoint)
@@ -798,7 +798,7 @@ namespace Instruments
 
         public Extent Scale()
         {
-            return Extent.Parse(this.ReadTag(StringTable.nou(), 1).gad());
+            return Extent.Parse(this.ReadTag(StringTable.nou(), 1).Value2);
         }
 
         public void Scale(Extent mode)
@@ -808,7 +808,7 @@ namespace Instruments
 
         public double Drift()
         {
-            return this.ReadTag(StringTable.now(), 3).fzt();
+            return this.ReadTag(StringTable.now(), 3).Real;
         }
 
         public static string DefaultPort() => StringTable.noy();
@@ -820,10 +820,10 @@ namespace Instruments
         public static ArgumentList CreateDefaultSettings()
         {
             ArgumentList result = new ArgumentList();
-            result.ggc(DefaultPort());
-            result.ggc(DefaultBaudRate());
-            result.ggc(ConnectionOptions.gfn());
-            result.ggc(AccessFlags.Write);
+            result.Add(DefaultPort());
+            result.Add(DefaultBaudRate());
+            result.Add(ConnectionOptions.Unspecified);
+            result.Add(AccessFlags.Write);
             return result;
         }
 
@@ -838,26 +838,26 @@ namespace Instruments
             base.Start();
             ConnectionOptions options;
             options = SerialDevice.DefaultFrame();
-            options.gfg(this.Address().gfh());
-            this.Connection2().grb(options);
-            this.Connection2().grb();
+            options.SetSubAddress(this.Address().GetBytes()[3]);
+            this.Connection2().Address(options);
+            this.Connection2().Start();
         }
 
         public static DeviceCollection<SerialDevice> CreateDevices(IContainer container, ConnectionOptions ext, bool checkApplication = false, bool doPing125k = false)
         {
             ArgumentList args = new ArgumentList();
-            args.ggc(SerialDevice.DefaultPort());
-            args.ggc(SerialDevice.DefaultBaudRate());
-            args.ggc(ext);
-            args.ggc(AccessFlags.Write);
-            args.ggc(checkApplication);
-            List<DeviceDescriptor> list = DeviceDescriptor.gel(args);
+            args.Add(SerialDevice.DefaultPort());
+            args.Add(SerialDevice.DefaultBaudRate());
+            args.Add(ext);
+            args.Add(AccessFlags.Write);
+            args.Add(checkApplication);
+            List<DeviceDescriptor> list = DeviceDescriptor.FindAll(args);
             DeviceCollection<SerialDevice> devices = new DeviceCollection<SerialDevice>();
             foreach (DeviceDescriptor descriptor in list)
             {
-                SerialDevice device = new SerialDevice(container, descriptor.gep(), args.ggd());
+                SerialDevice device = new SerialDevice(container, descriptor.GetServerName(), args.GetTimeout());
                 devices.Add(device);
-                device.Address(args.gge());
+                device.Address(args.Address);
             }
             bool ping = doPing125k;
             if (ping)
@@ -869,15 +869,15 @@ namespace Instruments
             }
             else
             {
-                devices.ggm();
+                devices.StartAll();
             }
-            devices.ggn();
+            devices.Complete();
             return devices;
         }
 
         public static DeviceCollection<SerialDevice> CreateDevices(IContainer container, bool checkApplication = false, bool doPing125k = false)
         {
-            return SerialDevice.CreateDevices(container, ConnectionOptions.gfm(), checkApplication, doPing125k);
+            return SerialDevice.CreateDevices(container, ConnectionOptions.Default, checkApplication, doPing125k);
         }
 
         public static Version MinFirmwareVersion() => new Version(StringTable.nox());
@@ -885,7 +885,7 @@ namespace Instruments
         public bool HasNewFirmware()
         {
             bool result;
-            Version version = new Version(this.Identity().ghz());
+            Version version = new Version(this.Identity().GetSecondaryText());
             Version minimum = SerialDevice.MinFirmwareVersion();
             result = (version >= minimum);
             return result;
@@ -945,7 +945,7 @@ namespace Allocation
 
         internal void Note(string value) => this.note = value;
 
-        public string BuildKey() => StringTable.CachedText1125() + this.Context().Settings().imx() + StringTable.GetString769() + this.Context().ConnectionName();
+        public string BuildKey() => StringTable.CachedText1125() + this.Context().Settings.Code() + StringTable.GetString769() + this.Context().ConnectionName;
 
         public MeasurementGroup BuildRow()
         {
@@ -959,7 +959,7 @@ namespace Allocation
             array[1] = labelSetting;
             array[2] = unitSetting;
             array[3] = noteSetting;
-            array[4] = new Setting(StringTable.CachedText1127(), this.Context().ConnectionName(), ReportFlags.None);
+            array[4] = new Setting(StringTable.CachedText1127(), this.Context().ConnectionName, ReportFlags.None);
             return new MeasurementGroup(key, array);
         }
     }

@@ -153,7 +153,7 @@ namespace Allocation
             catch (Exception e)
             {
                 System.GC.WaitForPendingFinalizers();
-                ErrorReporter.Trace(e);
+                ErrorReporter.Report(e);
                 throw;
             }
         }
@@ -189,7 +189,7 @@ namespace Allocation
             }
             catch (Exception e)
             {
-                ErrorReporter.Trace(e);
+                ErrorReporter.Report(e);
             }
             finally
             {
