@@ -38,6 +38,9 @@ namespace App.Editor
             Controls.Add(bar);
             AddPage(new App.Views.ConsoleForm());
             AddPage(new App.Views.ScriptEditorForm());
+            AddPage(new App.Views.LoggerForm());
+            AddPage(new App.Views.SamplingForm());
+            AddPage(new App.Views.DocumentEditorForm());
         }
 
         public PageControl ActivePage => pageHost.Controls.Count != 0 ? (PageControl)pageHost.Controls[0] : null;

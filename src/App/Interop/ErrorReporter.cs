@@ -210,6 +210,8 @@ namespace App.Interop
     public static class NumberFormatter2
     {
         public static string Format(double value) => value.ToString("R", CultureInfo.InvariantCulture);
+
+        public static string Format(double value, string format) => value.ToString(format, CultureInfo.InvariantCulture);
     }
 
     /// <summary>Flags as devices read them.</summary>
@@ -244,6 +246,9 @@ namespace App.Interop
         public static int GetSize(string text) => System.Text.Encoding.UTF8.GetByteCount(text);
 
         public static string Ellipsis(string text, uint length) => text.Length <= length ? text : text.Substring(0, (int)length - 3) + "...";
+
+        /// <summary>Whether a text has only printable ASCII characters (what a device shows).</summary>
+        public static bool IsValidText(string text) => text.All(c => c >= ' ' && c <= '~');
     }
 
     /// <summary>XML texts in their indented and one-line forms.</summary>

@@ -60,8 +60,8 @@ namespace App.Views
                     if (string.IsNullOrEmpty(fileName))
                     {
                         string flfoo = StringTable.oiy();
-                        string nam = GetActiveSession().Identity().ghx();
-                        string flnam = string.Format(flfoo, nam, DateFormatter.anw(dt));
+                        string nam = GetActiveSession().Identity().SerialNumber();
+                        string flnam = string.Format(flfoo, nam, DateFormatter.FormatTimestamp(dt));
 
                         fileName = Path.Combine(LogFolder, flnam);
                     }
@@ -83,18 +83,18 @@ namespace App.Views
                             oMessage = string.Format(Message_H(),
                                 new object[]
                                 {
-                                    DateFormatter.aob(dt),
-                                    CalibrationDefaults.FormattedScale(),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Zero(), StringTable.GetString32()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Minimum(), StringTable.oin()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Maximum(), StringTable.oin()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Tolerance(), StringTable.oin()),
-                                    CalibrationDefaults.Samples().ToString(StringTable.GetString586()),
-                                    CalibrationDefaults.Interval().ToString(StringTable.GetString586()),
+                                    DateFormatter.Format(dt),
+                                    CalibrationDefaults.FormattedScale,
+                                    NumberFormatter2.Format(CalibrationDefaults.Zero, StringTable.GetString32()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Minimum, StringTable.oin()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Maximum, StringTable.oin()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Tolerance, StringTable.oin()),
+                                    CalibrationDefaults.Samples.ToString(StringTable.GetString586()),
+                                    CalibrationDefaults.Interval.ToString(StringTable.GetString586()),
 
-                                    CalibrationDefaults.Alpha().ToString(StringTable.GetString32()),
-                                    CalibrationDefaults.Beta().ToString(StringTable.oin()),
-                                    CalibrationDefaults.Gamma().ToString(StringTable.oin())
+                                    CalibrationDefaults.Alpha.ToString(StringTable.GetString32()),
+                                    CalibrationDefaults.Beta.ToString(StringTable.oin()),
+                                    CalibrationDefaults.Gamma.ToString(StringTable.oin())
                                 }
                             );
                         }
@@ -103,14 +103,14 @@ namespace App.Views
                             oMessage = string.Format(Message(),
                                 new object[]
                                 {
-                                    DateFormatter.aob(dt),
-                                    CalibrationDefaults.FormattedScale(),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Zero(), StringTable.GetString32()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Minimum(), StringTable.oin()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Maximum(), StringTable.oin()),
-                                    NumberFormatter2.aoe(CalibrationDefaults.Tolerance(), StringTable.oin()),
-                                    CalibrationDefaults.Samples().ToString(StringTable.GetString586()),
-                                    CalibrationDefaults.Interval().ToString(StringTable.GetString586())
+                                    DateFormatter.Format(dt),
+                                    CalibrationDefaults.FormattedScale,
+                                    NumberFormatter2.Format(CalibrationDefaults.Zero, StringTable.GetString32()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Minimum, StringTable.oin()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Maximum, StringTable.oin()),
+                                    NumberFormatter2.Format(CalibrationDefaults.Tolerance, StringTable.oin()),
+                                    CalibrationDefaults.Samples.ToString(StringTable.GetString586()),
+                                    CalibrationDefaults.Interval.ToString(StringTable.GetString586())
                                 }
                             );
                         }
@@ -124,7 +124,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
                 ShowError(StringTable.oiz());
             }
 
@@ -224,18 +224,18 @@ namespace App.Views
 
             if (Enable)
             {
-                string oaa = string.Format(StringTable.oim(), CalibrationDefaults.Samples(), CalibrationDefaults.Interval());
+                string oaa = string.Format(StringTable.oim(), CalibrationDefaults.Samples, CalibrationDefaults.Interval);
                 ShowInfo(oaa);
 
                 dcpCurve.SetSecondSeriesEnabled(_chkC1.Checked);
                 dcpCurve.SetThirdSeriesEnabled(false);
             }
 
-            label5.Text = CalibrationDefaults.FormattedScale();
-            label21.Text = NumberFormatter2.aoe(CalibrationDefaults.Zero(), StringTable.GetString32());
-            label22.Text = NumberFormatter2.aoe(CalibrationDefaults.Minimum(), StringTable.oin());
-            label23.Text = NumberFormatter2.aoe(CalibrationDefaults.Maximum(), StringTable.oin());
-            label24.Text = NumberFormatter2.aoe(CalibrationDefaults.Tolerance(), StringTable.oin());
+            label5.Text = CalibrationDefaults.FormattedScale;
+            label21.Text = NumberFormatter2.Format(CalibrationDefaults.Zero, StringTable.GetString32());
+            label22.Text = NumberFormatter2.Format(CalibrationDefaults.Minimum, StringTable.oin());
+            label23.Text = NumberFormatter2.Format(CalibrationDefaults.Maximum, StringTable.oin());
+            label24.Text = NumberFormatter2.Format(CalibrationDefaults.Tolerance, StringTable.oin());
 
             _chkC2.Enabled = !Enable;
             _chkC4.Enabled = _chkC2.Enabled && _chkC2.Checked;
@@ -257,7 +257,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
                 ShowError(StringTable.oiu());
             }
         }
@@ -276,7 +276,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
                 ShowError(StringTable.ojn());
             }
         }
@@ -288,11 +288,11 @@ namespace App.Views
             if (!GetActiveSession().IsConnected()) return;
 
             DateTime dNow = DateTime.Now;
-            double ifloat = CalibrationDefaults.Scale();
-            double speed = CalibrationDefaults.Zero();
-            double dis = CalibrationDefaults.Minimum();
-            double power = CalibrationDefaults.Maximum();
-            double eng_t = CalibrationDefaults.Tolerance();
+            double ifloat = CalibrationDefaults.Scale;
+            double speed = CalibrationDefaults.Zero;
+            double dis = CalibrationDefaults.Minimum;
+            double power = CalibrationDefaults.Maximum;
+            double eng_t = CalibrationDefaults.Tolerance;
 
             //Add Data on Graph
             dcpCurve.AddPoint(dNow, ifloat, speed, 0d, dis, power, eng_t);
@@ -310,7 +310,7 @@ namespace App.Views
                 {
                     dcpCurve.ClearPoints();
 
-                    ArgumentList max = CalibrationDefaults.DefaultOptions();
+                    ArgumentList max = CalibrationDefaults.DefaultOptions;
                     // Show Dialog
                     LoadingDialog dialog = new LoadingDialog(max);
                     if (GetActiveSession() != null)
@@ -322,9 +322,9 @@ namespace App.Views
                     result = dialog.ShowDialog(AppHost.MainControl());
                     if (result != DialogResult.OK) return;
 
-                    serverName = dialog.SelectedItem().gep();
-                    timeoutMilliseconds = dialog.SelectedItem().geq();
-                    currentOptions = max.gge();
+                    serverName = dialog.SelectedItem.GetServerName();
+                    timeoutMilliseconds = dialog.SelectedItem.GetTimeout();
+                    currentOptions = max.Address;
 
                     // Create instance
                     SetActiveSession(new SerialDevice(null, serverName, timeoutMilliseconds));
@@ -339,7 +339,7 @@ namespace App.Views
                 }
                 catch (Exception ex)
                 {
-                    ErrorReporter.ays(ex);
+                    ErrorReporter.Report(ex);
                     ShowError(ex.Message);
                 }
             }
@@ -392,7 +392,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
                 ShowError(StringTable.ojo());
             }
         }
@@ -417,9 +417,9 @@ namespace App.Views
             GetActiveSession().Shutdown();
         }
 
-        protected override void LoadSettings(XmlSettingsStore qkom, bool isRead, string arg_comServ)
+        protected override void SyncSettings(XmlSettingsStore qkom, bool isRead, string arg_comServ)
         {
-            base.LoadSettings(qkom, isRead, arg_comServ);
+            base.SyncSettings(qkom, isRead, arg_comServ);
 
             qkom.TransferString(isRead, XmlSettingsStore.SettingsTitle(), StringTable.ojp(), ref LogFolder);
             qkom.TransferProperty(isRead, XmlSettingsStore.SettingsTitle(), StringTable.ojq(), _chkC1, StringTable.ojr());
@@ -433,9 +433,9 @@ namespace App.Views
         private string _Data_FileName() => fileName;
         private void _Data_FileName(string arg) => fileName = arg;
 
-        protected override void RefreshLabels()
+        protected override void OnRefresh()
         {
-            base.RefreshLabels();
+            base.OnRefresh();
 
             _Data_Enable(tmInfo.Enabled);
             _State();
@@ -458,8 +458,9 @@ namespace App.Views
             mAutoStop = true;
         }
 
-        protected internal override void ConfigureCommands(System.Collections.ObjectModel.Collection<ToolbarItem> qfuncDatas)
+        protected internal override void OnItemsUpdated(System.Collections.ObjectModel.Collection<ToolbarItem> qfuncDatas)
         {
+            base.OnItemsUpdated(qfuncDatas);
         }
 
         private void _Guaranteed_Tick(object sender, EventArgs e)
@@ -469,7 +470,7 @@ namespace App.Views
             _Record();
         }
 
-        protected override void SetConnected(bool isLinert)
+        protected override void OnVisibilityChanged(bool isLinert)
         {
             if (isLinert)
             {
@@ -498,12 +499,12 @@ namespace App.Views
             _Data_Enable(tmInfo.Enabled);
         }
 
-        protected override bool ConfirmClose()
+        protected override bool CanCloseCore()
         {
             if (!GetIsRunning()) return true;
             ConfirmDialog2 wait = new ConfirmDialog2(true);
-            wait.dyv(StringTable.oju());
-            wait.dyw(StringTable.ojv());
+            wait.Title = StringTable.oju();
+            wait.Message = StringTable.ojv();
             DialogResult result = wait.ShowDialog();
             if (DialogResult.Abort == result)
             {

@@ -157,12 +157,12 @@ public class DocumentEditorForm : SessionSettingsForm
 		{
 			ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem
 			{
-				Text = ConnectionTypeExtensions.ToText(tag).ToUpper(),
+				Text = ConnectionTypeExtensions.ToDisplayString(tag).ToUpper(),
 				Tag = tag
 			};
 			toolStripMenuItem.Click += delegate(object sender, EventArgs e)
 			{
-				this.settings.FlowControl((ExportMode)((ToolStripMenuItem)sender).Tag);
+				this.settings.FlowControl = (ExportMode)((ToolStripMenuItem)sender).Tag;
 			};
 			contextMenuStrip.Items.Add(toolStripMenuItem);
 		}
@@ -187,7 +187,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			};
 			toolStripMenuItem.Click += delegate(object sender, EventArgs e)
 			{
-				this.settings.Parity((OutputMode)((ToolStripMenuItem)sender).Tag);
+				this.settings.Parity = (OutputMode)((ToolStripMenuItem)sender).Tag;
 			};
 			contextMenuStrip.Items.Add(toolStripMenuItem);
 		}
@@ -197,7 +197,7 @@ public class DocumentEditorForm : SessionSettingsForm
 	private void ShowBaudRateMenu()
 	{
 		ContextMenuStrip contextMenuStrip = this.CreateMenu();
-		List<uint> list = SerialSettings.SupportedBaudRates();
+		List<uint> list = SerialSettings.SupportedBaudRates;
 		foreach (uint tag in list)
 		{
 			ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem
@@ -251,7 +251,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			};
 			toolStripMenuItem.Click += delegate(object sender, EventArgs e)
 			{
-				this.settings.PortConfig().SetMode((DisplayMode)((ToolStripMenuItem)sender).Tag);
+				this.settings.PortConfig.Mode = (DisplayMode)((ToolStripMenuItem)sender).Tag;
 			};
 			contextMenuStrip.Items.Add(toolStripMenuItem);
 		}
@@ -351,7 +351,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			flag &= SizeFormatter.IsValidText(s);
 			flag &= this.settings.IsValidLabel(s);
 			this.idError.Visible = !flag;
-			this.settings.PortConfig().SetLabel(flag ? s : null);
+			this.settings.PortConfig.Label = flag ? s : null;
 		}
 		catch (Exception ex)
 		{
@@ -370,7 +370,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			flag &= this.TryParseDouble(s, out result);
 			flag &= this.settings.IsValidScale(result);
 			this.scaleError.Visible = !flag;
-			this.settings.PortConfig().SetScale(flag ? result : (-1.0));
+			this.settings.PortConfig.Level = flag ? result : (-1.0);
 		}
 		catch (Exception ex)
 		{
@@ -392,7 +392,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			};
 			toolStripMenuItem.Click += delegate(object sender, EventArgs e)
 			{
-				this.settings.PortConfig().SetEnabled((bool)((ToolStripMenuItem)sender).Tag);
+				this.settings.PortConfig.Enabled = (bool)((ToolStripMenuItem)sender).Tag;
 			};
 			contextMenuStrip.Items.Add(toolStripMenuItem);
 		}
@@ -406,7 +406,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		{
 			RenderMode = ToolStripRenderMode.System,
 			ShowImageMargin = false,
-			Font = FontFactory.Create(ProcessStep.Regular)
+			Font = FontFactory.GetFont(ProcessStep.Regular)
 		};
 	}
 
@@ -465,7 +465,7 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			string text = StringTable.SettingsFilePrefix() + GetActiveSession()?.Identity().DisplayName() + StringTable.SettingsFileExtension();
+			string text = StringTable.SettingsFilePrefix() + GetActiveSession()?.Identity().SerialNumber() + StringTable.SettingsFileExtension();
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.AddExtension = false;
 			string filter = StringTable.SettingsFileFilter();
@@ -503,15 +503,15 @@ public class DocumentEditorForm : SessionSettingsForm
 		}
 	}
 
-	protected override void LoadSettings(XmlSettingsStore store, bool load, string section)
+	protected override void SyncSettings(XmlSettingsStore store, bool load, string section)
 	{
-		base.LoadSettings(store, load, section);
+		base.SyncSettings(store, load, section);
 		store.TransferString(load, XmlSettingsStore.SettingsTitle(), StringTable.StoragePathKey(), ref StoragePath);
 	}
 
-	protected override void RefreshLabels()
+	protected override void OnRefresh()
 	{
-		base.RefreshLabels();
+		base.OnRefresh();
 		this.UpdateControls();
 	}
 
@@ -529,17 +529,17 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.settingsLayout.Enabled = flag3;
 		if (flag3)
 		{
-			this.fontBox.Text = ConnectionTypeExtensions.ToText(this.settings.FlowControl()).ToUpper();
-			this.modeBox.Text = ModeExtensions.ToText(this.settings.Parity()).ToUpper();
+			this.fontBox.Text = ConnectionTypeExtensions.ToDisplayString(this.settings.FlowControl).ToUpper();
+			this.modeBox.Text = ModeExtensions.ToText(this.settings.Parity).ToUpper();
 			this.modeBox.Enabled = this.CanChangeMode();
 			this.modeLabel.Enabled = this.CanChangeMode();
 			this.modeButton.Visible = this.CanChangeMode();
 			this.firmwareHint.Visible = !this.CanChangeMode();
 			this.baudRateBox.Text = string.Format(StringTable.BaudRateFormat(), this.settings.BaudRate);
 			this.reportBox.Text = (this.settings.ReportEnabled ? StringTable.OnText() : StringTable.OffText());
-			this.displayModeBox.Text = ModeConverter.ToModeName(this.settings.PortConfig().GetMode()).ToUpper();
+			this.displayModeBox.Text = ModeConverter.ToModeName(this.settings.PortConfig.Mode).ToUpper();
 			this.logBox.Text = (this.settings.LogEnabled ? StringTable.OnText() : StringTable.OffText());
-			this.enabledBox.Text = (this.settings.PortConfig().IsEnabled() ? StringTable.OnText() : StringTable.OffText());
+			this.enabledBox.Text = (this.settings.PortConfig.Enabled ? StringTable.OnText() : StringTable.OffText());
 		}
 	}
 
@@ -548,8 +548,8 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.addressBox.Text = this.settings.SlaveAddress.ToString();
 		this.offsetBox.Text = this.settings.Offset.ToString(StringTable.GetString13());
 		this.spanBox.Text = this.settings.Span.ToString(StringTable.GetString13());
-		this.idBox.Text = this.settings.PortConfig().GetLabel();
-		this.scaleBox.Text = this.settings.PortConfig().GetScale().ToString(StringTable.GetString13());
+		this.idBox.Text = this.settings.PortConfig.Label;
+		this.scaleBox.Text = this.settings.PortConfig.Level.ToString(StringTable.GetString13());
 	}
 
 	private bool HasChanges()
@@ -584,7 +584,7 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			ArgumentList options = CalibrationDefaults.DefaultOptions();
+			ArgumentList options = CalibrationDefaults.DefaultOptions;
 			LoadingDialog dialog = new LoadingDialog(options);
 			if (GetActiveSession() != null)
 			{
@@ -595,9 +595,9 @@ public class DocumentEditorForm : SessionSettingsForm
 			{
 				return;
 			}
-			this.serverName = dialog.SelectedItem().GetServerName();
-			this.timeoutMilliseconds = dialog.SelectedItem().GetTimeout();
-			this.currentOptions = options.ToOptions();
+			this.serverName = dialog.SelectedItem.GetServerName();
+			this.timeoutMilliseconds = dialog.SelectedItem.GetTimeout();
+			this.currentOptions = options.Address;
 			SetActiveSession(new SerialDevice(null, this.serverName, this.timeoutMilliseconds));
 			GetActiveSession().Address(this.currentOptions);
 			GetActiveSession().Start();
@@ -692,11 +692,12 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.scaleError.Visible = false;
 	}
 
-	protected internal override void ConfigureCommands(Collection<ToolbarItem> items)
+	protected internal override void OnItemsUpdated(Collection<ToolbarItem> items)
 	{
+		base.OnItemsUpdated(items);
 	}
 
-	protected override void SetConnected(bool active)
+	protected override void OnVisibilityChanged(bool active)
 	{
 		if (active)
 		{
@@ -731,8 +732,8 @@ public class DocumentEditorForm : SessionSettingsForm
 		if (this.HasChanges())
 		{
 			ConfirmDialog2 dialog = new ConfirmDialog2(true);
-			dialog.SetTitle(StringTable.DiscardChangesTitle());
-			dialog.SetMessage(StringTable.DiscardChangesMessage());
+			dialog.Title = StringTable.DiscardChangesTitle();
+			dialog.Message = StringTable.DiscardChangesMessage();
 			DialogResult dialogResult = dialog.ShowDialog();
 			if (DialogResult.OK == dialogResult)
 			{
@@ -1144,7 +1145,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.fontBox.Name = StringTable.FontBoxName();
 		this.fontBox.Size = new Size(128, 24);
 		this.fontBox.TabIndex = 2;
-		this.fontBox.ColorScheme = ItemKind.Accent;
+		this.fontBox.ForeColorScheme = ItemKind.Accent;
 		this.fontBox.FontSize = ProcessStep.Regular;
 		this.fontBox.LayoutOptions = LayoutFlags.All;
 		this.fontBox.IsReadOnly = true;
@@ -1152,7 +1153,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.fontButton.Name = StringTable.FontButtonName();
 		this.fontButton.Size = new Size(32, 26);
 		this.fontButton.TabIndex = 3;
-		this.fontButton.Icon = StatusCode.ChevronDown;
+		this.fontButton.IconCode = StatusCode.ChevronDown;
 		this.fontButton.IconSize = 14F;
 		this.fontButton.IconStyle = FontStyle.Bold;
 		this.fontButton.Click += new EventHandler(this.OnFontButtonClick);
@@ -1161,7 +1162,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.baudRateBox.Name = StringTable.BaudRateBoxName();
 		this.baudRateBox.Size = new Size(128, 24);
 		this.baudRateBox.TabIndex = 2;
-		this.baudRateBox.ColorScheme = ItemKind.Accent;
+		this.baudRateBox.ForeColorScheme = ItemKind.Accent;
 		this.baudRateBox.FontSize = ProcessStep.Regular;
 		this.baudRateBox.LayoutOptions = LayoutFlags.All;
 		this.baudRateBox.IsReadOnly = true;
@@ -1169,7 +1170,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.baudRateButton.Name = StringTable.BaudRateButtonName();
 		this.baudRateButton.Size = new Size(32, 26);
 		this.baudRateButton.TabIndex = 3;
-		this.baudRateButton.Icon = StatusCode.ChevronDown;
+		this.baudRateButton.IconCode = StatusCode.ChevronDown;
 		this.baudRateButton.IconSize = 14F;
 		this.baudRateButton.IconStyle = FontStyle.Bold;
 		this.baudRateButton.Click += new EventHandler(this.OnBaudRateButtonClick);
@@ -1178,7 +1179,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.reportBox.Name = StringTable.ReportBoxName();
 		this.reportBox.Size = new Size(128, 24);
 		this.reportBox.TabIndex = 2;
-		this.reportBox.ColorScheme = ItemKind.Accent;
+		this.reportBox.ForeColorScheme = ItemKind.Accent;
 		this.reportBox.FontSize = ProcessStep.Regular;
 		this.reportBox.LayoutOptions = LayoutFlags.All;
 		this.reportBox.IsReadOnly = true;
@@ -1186,7 +1187,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.reportButton.Name = StringTable.ReportButtonName();
 		this.reportButton.Size = new Size(32, 26);
 		this.reportButton.TabIndex = 3;
-		this.reportButton.Icon = StatusCode.ChevronDown;
+		this.reportButton.IconCode = StatusCode.ChevronDown;
 		this.reportButton.IconSize = 14F;
 		this.reportButton.IconStyle = FontStyle.Bold;
 		this.reportButton.Click += new EventHandler(this.OnReportButtonClick);
@@ -1195,7 +1196,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.addressError.Size = new Size(32, 26);
 		this.addressError.TabIndex = 3;
 		this.addressError.IconColor = ItemKind.Error;
-		this.addressError.Icon = StatusCode.Warning;
+		this.addressError.IconCode = StatusCode.Warning;
 		this.addressError.IconSize = 14F;
 		this.addressError.IconStyle = FontStyle.Bold;
 		this.modeLabel.AutoSize = true;
@@ -1212,7 +1213,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.modeBox.Name = StringTable.ModeBoxName();
 		this.modeBox.Size = new Size(128, 24);
 		this.modeBox.TabIndex = 2;
-		this.modeBox.ColorScheme = ItemKind.Accent;
+		this.modeBox.ForeColorScheme = ItemKind.Accent;
 		this.modeBox.FontSize = ProcessStep.Regular;
 		this.modeBox.LayoutOptions = LayoutFlags.All;
 		this.modeBox.IsReadOnly = true;
@@ -1220,7 +1221,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.modeButton.Name = StringTable.ModeButtonName();
 		this.modeButton.Size = new Size(32, 26);
 		this.modeButton.TabIndex = 3;
-		this.modeButton.Icon = StatusCode.ChevronDown;
+		this.modeButton.IconCode = StatusCode.ChevronDown;
 		this.modeButton.IconSize = 14F;
 		this.modeButton.IconStyle = FontStyle.Bold;
 		this.modeButton.Click += new EventHandler(this.OnModeButtonClick);
@@ -1313,7 +1314,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.offsetError.Size = new Size(32, 26);
 		this.offsetError.TabIndex = 3;
 		this.offsetError.IconColor = ItemKind.Error;
-		this.offsetError.Icon = StatusCode.Warning;
+		this.offsetError.IconCode = StatusCode.Warning;
 		this.offsetError.IconSize = 14F;
 		this.offsetError.IconStyle = FontStyle.Bold;
 		this.spanError.Location = new Point(297, 31);
@@ -1321,7 +1322,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.spanError.Size = new Size(32, 26);
 		this.spanError.TabIndex = 3;
 		this.spanError.IconColor = ItemKind.Error;
-		this.spanError.Icon = StatusCode.Warning;
+		this.spanError.IconCode = StatusCode.Warning;
 		this.spanError.IconSize = 14F;
 		this.spanError.IconStyle = FontStyle.Bold;
 		this.outputGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -1437,7 +1438,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.idError.Size = new Size(32, 26);
 		this.idError.TabIndex = 3;
 		this.idError.IconColor = ItemKind.Error;
-		this.idError.Icon = StatusCode.Warning;
+		this.idError.IconCode = StatusCode.Warning;
 		this.idError.IconSize = 14F;
 		this.idError.IconStyle = FontStyle.Bold;
 		this.idHint.AutoSize = true;
@@ -1472,7 +1473,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.displayModeBox.Name = StringTable.DisplayModeBoxName();
 		this.displayModeBox.Size = new Size(128, 24);
 		this.displayModeBox.TabIndex = 2;
-		this.displayModeBox.ColorScheme = ItemKind.Accent;
+		this.displayModeBox.ForeColorScheme = ItemKind.Accent;
 		this.displayModeBox.FontSize = ProcessStep.Regular;
 		this.displayModeBox.LayoutOptions = LayoutFlags.All;
 		this.displayModeBox.IsReadOnly = true;
@@ -1480,7 +1481,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.displayModeButton.Name = StringTable.DisplayModeButtonName();
 		this.displayModeButton.Size = new Size(32, 26);
 		this.displayModeButton.TabIndex = 3;
-		this.displayModeButton.Icon = StatusCode.ChevronDown;
+		this.displayModeButton.IconCode = StatusCode.ChevronDown;
 		this.displayModeButton.IconSize = 14F;
 		this.displayModeButton.IconStyle = FontStyle.Bold;
 		this.displayModeButton.Click += new EventHandler(this.OnDisplayModeButtonClick);
@@ -1489,7 +1490,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.logBox.Name = StringTable.LogBoxName();
 		this.logBox.Size = new Size(128, 24);
 		this.logBox.TabIndex = 2;
-		this.logBox.ColorScheme = ItemKind.Accent;
+		this.logBox.ForeColorScheme = ItemKind.Accent;
 		this.logBox.FontSize = ProcessStep.Regular;
 		this.logBox.LayoutOptions = LayoutFlags.All;
 		this.logBox.IsReadOnly = true;
@@ -1497,7 +1498,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.logButton.Name = StringTable.LogButtonName();
 		this.logButton.Size = new Size(32, 26);
 		this.logButton.TabIndex = 3;
-		this.logButton.Icon = StatusCode.ChevronDown;
+		this.logButton.IconCode = StatusCode.ChevronDown;
 		this.logButton.IconSize = 14F;
 		this.logButton.IconStyle = FontStyle.Bold;
 		this.logButton.Click += new EventHandler(this.OnLogButtonClick);
@@ -1506,7 +1507,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.scaleError.Size = new Size(32, 26);
 		this.scaleError.TabIndex = 3;
 		this.scaleError.IconColor = ItemKind.Error;
-		this.scaleError.Icon = StatusCode.Warning;
+		this.scaleError.IconCode = StatusCode.Warning;
 		this.scaleError.IconSize = 14F;
 		this.scaleError.IconStyle = FontStyle.Bold;
 		this.enabledBox.Location = new Point(163, 93);
@@ -1514,7 +1515,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.enabledBox.Name = StringTable.EnabledBoxName();
 		this.enabledBox.Size = new Size(128, 24);
 		this.enabledBox.TabIndex = 2;
-		this.enabledBox.ColorScheme = ItemKind.Accent;
+		this.enabledBox.ForeColorScheme = ItemKind.Accent;
 		this.enabledBox.FontSize = ProcessStep.Regular;
 		this.enabledBox.LayoutOptions = LayoutFlags.All;
 		this.enabledBox.IsReadOnly = true;
@@ -1522,7 +1523,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.enabledButton.Name = StringTable.EnabledButtonName();
 		this.enabledButton.Size = new Size(32, 26);
 		this.enabledButton.TabIndex = 3;
-		this.enabledButton.Icon = StatusCode.ChevronDown;
+		this.enabledButton.IconCode = StatusCode.ChevronDown;
 		this.enabledButton.IconSize = 14F;
 		this.enabledButton.IconStyle = FontStyle.Bold;
 		this.enabledButton.Click += new EventHandler(this.OnEnabledButtonClick);

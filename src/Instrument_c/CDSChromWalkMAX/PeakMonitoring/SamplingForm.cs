@@ -117,13 +117,13 @@ namespace App.Views
         private Extent SavedExtent { get; set; }
 
         /// <inheritdoc/>
-        protected internal override void ConfigureCommands(Collection<ToolbarItem> commands)
+        protected internal override void OnItemsUpdated(Collection<ToolbarItem> commands)
         {
-
+            base.OnItemsUpdated(commands);
         }
 
         /// <inheritdoc/>
-        protected override void SetConnected(bool connected)
+        protected override void OnVisibilityChanged(bool connected)
         {
             CurrentPhase = Phase.Idle;
             if (GetActiveSession() == null)
@@ -131,7 +131,7 @@ namespace App.Views
                 try
                 {
                     SetActiveSession(new SerialDevice(null, serverName, timeoutMilliseconds));
-                    GetActiveSession().Address = currentOptions;
+                    GetActiveSession().Address(currentOptions);
                     GetActiveSession().Start();
                 }
                 catch
@@ -156,7 +156,7 @@ namespace App.Views
         }
 
         /// <inheritdoc/>
-        protected override bool ConfirmClose()
+        protected override bool CanCloseCore()
         {
             if (!IsRunning())
             {
@@ -164,7 +164,7 @@ namespace App.Views
             }
 
             var message = new ConfirmDialog2(true);
-            message.Caption = StringTable.CloseCaption();
+            message.Title = StringTable.CloseCaption();
             message.Message = StringTable.CloseMessage();
 
             DialogResult dialogResult = message.ShowDialog();
@@ -211,7 +211,7 @@ namespace App.Views
                             input.Hint = StringTable.TargetHint();
                             input.Message = StringTable.TargetMessage();
                             input.Input = NumberFormatter2.Format(TargetValue, StringTable.GetString13());
-                            if (DialogResult.Abort == input.ShowDialog(AppHost.MainControl))
+                            if (DialogResult.Abort == input.ShowDialog(AppHost.MainControl()))
                             {
                                 CurrentPhase = Phase.Cancelled;
                                 break;
@@ -241,9 +241,9 @@ namespace App.Views
                             var message = new ConfirmDialog2(true);
                             message.TopMost = true;
                             message.Details = null;
-                            message.Caption = StringTable.PhaseCaption();
+                            message.Title = StringTable.PhaseCaption();
                             message.Message = StringTable.FirstPhaseMessage();
-                            if (DialogResult.Abort == message.ShowDialog(AppHost.MainControl))
+                            if (DialogResult.Abort == message.ShowDialog(AppHost.MainControl()))
                             {
                                 CurrentPhase = Phase.Cancelled;
                                 break;
@@ -270,9 +270,9 @@ namespace App.Views
                             var message = new ConfirmDialog2(true);
                             message.TopMost = true;
                             message.Details = null;
-                            message.Caption = StringTable.PhaseCaption();
+                            message.Title = StringTable.PhaseCaption();
                             message.Message = StringTable.SecondPhaseMessage();
-                            if (DialogResult.Abort == message.ShowDialog(AppHost.MainControl))
+                            if (DialogResult.Abort == message.ShowDialog(AppHost.MainControl()))
                             {
                                 CurrentPhase = Phase.Cancelled;
                                 break;
@@ -294,8 +294,8 @@ namespace App.Views
                         break;
 
                     case Phase.Cancelled:
-                        device.Target = SavedExtent;
-                        CurrentExtent = device.Target;
+                        device.Target(SavedExtent);
+                        CurrentExtent = device.Target();
                         Stop();
                         break;
 
@@ -304,8 +304,8 @@ namespace App.Views
                         break;
 
                     case Phase.Failed:
-                        device.Target = SavedExtent;
-                        CurrentExtent = device.Target;
+                        device.Target(SavedExtent);
+                        CurrentExtent = device.Target();
                         Stop();
                         break;
 
@@ -383,7 +383,7 @@ namespace App.Views
                             CurrentExtent.MinX = sample;
                             try
                             {
-                                device.Target = CurrentExtent;
+                                device.Target(CurrentExtent);
                             }
                             catch
                             {
@@ -391,7 +391,7 @@ namespace App.Views
                             }
                             finally
                             {
-                                CurrentExtent = device.Target;
+                                CurrentExtent = device.Target();
                             }
 
                             break;
@@ -423,7 +423,7 @@ namespace App.Views
                             CurrentExtent.MaxX = sample;
                             try
                             {
-                                device.Target = CurrentExtent;
+                                device.Target(CurrentExtent);
                                 device.Trigger();
                                 CurrentPhase = Phase.Finished;
                             }
@@ -433,7 +433,7 @@ namespace App.Views
                             }
                             finally
                             {
-                                CurrentExtent = device.Target;
+                                CurrentExtent = device.Target();
                             }
 
                             break;
@@ -532,7 +532,7 @@ namespace App.Views
                     return;
                 }
 
-                if (!GetActiveSession().IsConnected)
+                if (!GetActiveSession().IsConnected())
                 {
                     return;
                 }
@@ -567,17 +567,17 @@ namespace App.Views
                         GetActiveSession().Shutdown();
                     }
 
-                    DialogResult dialogResult = dialog.ShowDialog(AppHost.MainControl);
+                    DialogResult dialogResult = dialog.ShowDialog(AppHost.MainControl());
                     if (DialogResult.OK != dialogResult)
                     {
                         return;
                     }
 
-                    serverName = dialog.SelectedItem.ServerName;
-                    timeoutMilliseconds = dialog.SelectedItem.TimeoutMilliseconds;
-                    currentOptions = options.CreateAddress();
+                    serverName = dialog.SelectedItem.GetServerName();
+                    timeoutMilliseconds = dialog.SelectedItem.GetTimeout();
+                    currentOptions = options.Address;
                     SetActiveSession(new SerialDevice(null, serverName, timeoutMilliseconds));
-                    GetActiveSession().Address = currentOptions;
+                    GetActiveSession().Address(currentOptions);
                     GetActiveSession().Start();
                     ShowInfo(StringTable.ConnectedInfo());
                     OnSettingsSaved();
@@ -594,7 +594,7 @@ namespace App.Views
         protected override void OnSettingsSaved()
         {
             SerialDevice device = GetActiveSession() as SerialDevice;
-            CurrentExtent = device.Target;
+            CurrentExtent = device.Target();
             SavedExtent = new Extent(CurrentExtent);
             device.Calibrate();
             ShowInfo(StringTable.StartedInfo());
@@ -627,9 +627,9 @@ namespace App.Views
         }
 
         /// <inheritdoc/>
-        protected override void RefreshLabels()
+        protected override void OnRefresh()
         {
-            base.RefreshLabels();
+            base.OnRefresh();
             StatusLabels();
             CheckState();
         }

@@ -15,7 +15,7 @@ namespace App.Interop {
         public static string FormattedScale {
             get {
                 string format = string.Format(StringTable.GetString15(), DecimalPlaces);
-                return NumberFormatter2.aoe(Scale, format);
+                return NumberFormatter2.Format(Scale, format);
             }
         }
 
@@ -45,7 +45,7 @@ namespace App.Interop {
 
         public static void LoadCalibration(SerialDevice device) {
             try {
-                IReadOnlyList<string> texts = device.ReadTag(StringTable.GetString16(), 1).fzm();
+                IReadOnlyList<string> texts = device.ReadTag(StringTable.GetString16(), 1).StringItems;
                 List<double> values = new List<double>();
                 foreach (string text in texts) {
                     NumberStyles style = NumberStyles.Float;
@@ -67,7 +67,7 @@ namespace App.Interop {
                 Samples = device.ReadStatus2();
                 Interval = device.ReadDeviceId();
             } catch (Exception ex) {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -80,7 +80,7 @@ namespace App.Interop {
                 Beta = values[3];
                 Gamma = values[4];
             } catch (Exception ex) {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -93,9 +93,9 @@ namespace App.Interop {
         public static ArgumentList DefaultOptions {
             get {
                 ArgumentList result = SerialDevice.CreateDefaultSettings();
-                result.gge(true);
-                result.ggd(true);
-                result.ggc(true);
+                result.Add(true);
+                result.Add(true);
+                result.Add(true);
                 return result;
             }
         }

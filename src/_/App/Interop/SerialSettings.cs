@@ -24,7 +24,7 @@ namespace App.Interop {
         public bool LogEnabled;
 
         public bool IsValidAddress(byte address) {
-            return MathUtil.bes(address, 1, 247);
+            return MathUtil.IsInRange(address, 1, 247);
         }
 
         public bool IsNonNegative(double value) {
@@ -41,7 +41,7 @@ namespace App.Interop {
         }
 
         public bool IsValidScale(double value) {
-            return MathUtil.bes(value, 0.01, 100);
+            return MathUtil.IsInRange(value, 0.01, 100);
         }
 
         public bool IsValid() {
@@ -62,15 +62,15 @@ namespace App.Interop {
             NumberFormatInfo format = NumberFormatInfo.InvariantInfo;
             SlaveAddress = byte.Parse(port.Element(StringTable.GetString3()).Value);
             BaudRate = uint.Parse(port.Element(StringTable.GetString4()).Value);
-            FlowControl = ConnectionTypeExtensions.gxx(port.Element(StringTable.GetString5()).Value);
+            FlowControl = ConnectionTypeExtensions.FromDisplayString(port.Element(StringTable.GetString5()).Value);
             Parity = SerialDevice.DefaultParity();
             XElement parity = port.Element(StringTable.GetString6());
             if (parity != null) Parity = ModeExtensions.ParseMode(parity.Value);
-            BoolText.amw(ref ReportEnabled, port.Element(StringTable.GetString7()).Value);
+            ReportEnabled = BoolFormatter.Parse(port.Element(StringTable.GetString7()).Value);
             Offset = double.Parse(range.Element(StringTable.GetString8()).Value, format);
             Span = double.Parse(range.Element(StringTable.GetString9()).Value, format);
             ChannelSettingsText.ParseSettings(PortConfig, channel.Element(StringTable.GetString10()).Value);
-            BoolText.amw(ref LogEnabled, channel.Element(StringTable.GetString11()).Value);
+            LogEnabled = BoolFormatter.Parse(channel.Element(StringTable.GetString11()).Value);
         }
 
         public XDocument ToXml() {
@@ -79,17 +79,17 @@ namespace App.Interop {
                     new XElement(StringTable.GetString0(),
                         new XElement(StringTable.GetString3(), SlaveAddress.ToString()),
                         new XElement(StringTable.GetString4(), BaudRate.ToString()),
-                        new XElement(StringTable.GetString5(), ConnectionTypeExtensions.gxx(FlowControl)),
+                        new XElement(StringTable.GetString5(), ConnectionTypeExtensions.ToDisplayString(FlowControl)),
                         new XElement(StringTable.GetString6(), ModeExtensions.ToText(Parity)),
-                        new XElement(StringTable.GetString7(), BoolText.amw(ReportEnabled))
+                        new XElement(StringTable.GetString7(), BoolFormatter.Format(ReportEnabled))
                     ),
                     new XElement(StringTable.GetString1(),
-                        new XElement(StringTable.GetString8(), NumberFormatter2.aoe(Offset, StringTable.GetString13())),
-                        new XElement(StringTable.GetString9(), NumberFormatter2.aoe(Span, StringTable.GetString13()))
+                        new XElement(StringTable.GetString8(), NumberFormatter2.Format(Offset, StringTable.GetString13())),
+                        new XElement(StringTable.GetString9(), NumberFormatter2.Format(Span, StringTable.GetString13()))
                     ),
                     new XElement(StringTable.GetString2(),
                         new XElement(StringTable.GetString10(), ChannelSettingsText.FormatSettings(PortConfig)),
-                        new XElement(StringTable.GetString11(), BoolText.amw(LogEnabled))
+                        new XElement(StringTable.GetString11(), BoolFormatter.Format(LogEnabled))
                     )
                 )
             );
@@ -124,21 +124,21 @@ namespace App.Interop {
 
         public void LoadFromStore(SerialDevice device) {
             device.ReadHeader(out string flowText, out string parityText, out SlaveAddress, out BaudRate, out ReportEnabled);
-            FlowControl = ConnectionTypeExtensions.gxx(flowText);
+            FlowControl = ConnectionTypeExtensions.FromDisplayString(flowText);
             Parity = ModeExtensions.ParseMode(parityText);
             device.ReadLimits(out Offset, out Span);
             LogEnabled = device.Enabled2();
-            string label = device.Label;
+            string label = device.Label();
             ChannelSettingsText.ParseSettings(PortConfig, label);
         }
 
         public void SaveToStore(SerialDevice device) {
-            string flowText = ConnectionTypeExtensions.gxx(FlowControl);
+            string flowText = ConnectionTypeExtensions.ToDisplayString(FlowControl);
             string parityText = ModeExtensions.ToText(Parity);
             device.WriteHeader(flowText, parityText, SlaveAddress, BaudRate, ReportEnabled);
             device.SetLimits(Offset, Span);
             device.Enabled3(LogEnabled);
-            device.Label = ChannelSettingsText.FormatSettings(PortConfig);
+            device.Label(ChannelSettingsText.FormatSettings(PortConfig));
             device.Trigger();
         }
 

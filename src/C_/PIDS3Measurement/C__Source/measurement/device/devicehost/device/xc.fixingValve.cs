@@ -11,7 +11,7 @@ using App.Shell;
 using App.Strings;
 using Configuration;
 
-namespace App.Views
+namespace App.Views.Valves
 {
     [ToolboxItem(false)]
     public class ChartPanel : Instrument
