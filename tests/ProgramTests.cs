@@ -14,15 +14,22 @@ namespace Tests
     /// <summary>Runs the program as its start does, on a UI thread of its own, while a test looks at its windows.</summary>
     internal static class Ui
     {
-        public static T WaitFor<T>(Func<T> find) where T : class
+        public static T WaitFor<T>(Func<T> find, int seconds = 30) where T : class
         {
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < seconds * 10; i++)
             {
                 var found = find();
                 if (found != null) return found;
                 Thread.Sleep(100);
             }
-            throw new TimeoutException("nothing came up in 30 s");
+            throw new TimeoutException("nothing came up in " + seconds + " s");
+        }
+
+        /// <summary>Shows a page of the main window as a click on its button of the bar does.</summary>
+        public static T OpenPage<T>(MainForm form) where T : PageControl
+        {
+            OnUi(form, () => Find<Button>(Find<ItemSelectorBar>(form), b => b.Tag is T).PerformClick());
+            return (T)form.Invoke(new Func<PageControl>(() => form.ActivePage));
         }
 
         public static void RunProgram(Action<MainForm> whileOpen)
@@ -31,6 +38,9 @@ namespace Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             var form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible));
+            // Mono sends what WinForms' SynchronizationContext posts (a BackgroundWorker's completion, for one) to the thread
+            // of the first program run of the process; as in a process of its own, this run's thread gets it
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, form);
             try
             {
                 whileOpen(form);

@@ -41,7 +41,7 @@ namespace Tests
             return page;
         }
 
-        private static void SetScript(ScriptEditorForm page, string path) => Ui.OnUi(page, () =>
+        internal static void SetScript(ScriptEditorForm page, string path) => Ui.OnUi(page, () =>
         {
             Ui.Field<TextBox>(page, "txtFileName").Text = path;
             typeof(ScriptEditorForm).GetMethod("lblFilePaths_Validating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);

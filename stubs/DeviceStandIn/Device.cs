@@ -16,7 +16,7 @@ using App.Strings;
 
 namespace DeviceStandIn
 {
-    public sealed class Device : IDisposable
+    public sealed partial class Device : IDisposable
     {
         private readonly UdpClient socket;
         private readonly Thread worker;
@@ -68,6 +68,7 @@ namespace DeviceStandIn
         public FramedMessage Answer(FramedMessage request)
         {
             string key = request.Key2, value = request.Value2;
+            if (AnswerSerial(key, value) is string reply) return new FramedMessage(request.Kind2, key, reply);
             string text;
             if (string.IsNullOrEmpty(value))
                 text = Get(key) ?? StringTable.GetString819();

@@ -111,8 +111,16 @@ namespace App.Controls
                 ? Key + " (" + maker + " " + firmware + ")" : Key;
         }
 
-        /// <summary>Sends a request and waits for its answer; throws TimeoutException when none comes in Interval ms.</summary>
+        /// <summary>
+        /// Sends a request and waits for its answer; throws TimeoutException when none comes in Interval ms. One exchange
+        /// runs at a time, so that threads that share the port (a page's timer and its worker) each get their own answer.
+        /// </summary>
         public void Exchange(FramedMessage request, out FramedMessage answer)
+        {
+            lock (this) ExchangeOne(request, out answer);
+        }
+
+        private void ExchangeOne(FramedMessage request, out FramedMessage answer)
         {
             var watch = Stopwatch.StartNew();
             Status.Total2++;
