@@ -68,6 +68,7 @@ namespace DeviceStandIn
         public FramedMessage Answer(FramedMessage request)
         {
             string key = request.Key2, value = request.Value2;
+            if (AnswerSerial(key, value) is string reply) return new FramedMessage(request.Kind2, key, reply);
             string text;
             if (AnswerDataTag(request) is FramedMessage dataTag)
                 return dataTag;
