@@ -1033,7 +1033,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.settingsLayout.RowStyles.Add(new RowStyle());
 		this.settingsLayout.Size = new Size(771, 468);
 		this.settingsLayout.TabIndex = 1;
-		this.displayGroup.AutoSize = true;
+		this.displayGroup.AutoSize = false;
 		this.displayGroup.Controls.Add(this.displayLayout);
 		this.displayGroup.Dock = DockStyle.Top;
 		this.displayGroup.Location = new Point(3, 3);
@@ -1226,7 +1226,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.modeButton.IconStyle = FontStyle.Bold;
 		this.modeButton.Click += new EventHandler(this.OnModeButtonClick);
 		this.rangeGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		this.rangeGroup.AutoSize = true;
+		this.rangeGroup.AutoSize = false;
 		this.rangeGroup.Controls.Add(this.rangeLayout);
 		this.rangeGroup.Location = new Point(3, 193);
 		this.rangeGroup.Name = StringTable.RangeGroupName();
@@ -1326,7 +1326,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.spanError.IconSize = 14F;
 		this.spanError.IconStyle = FontStyle.Bold;
 		this.outputGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		this.outputGroup.AutoSize = true;
+		this.outputGroup.AutoSize = false;
 		this.outputGroup.Controls.Add(this.outputLayout);
 		this.outputGroup.Location = new Point(3, 293);
 		this.outputGroup.Name = StringTable.OutputGroupName();
