@@ -70,7 +70,7 @@ namespace Tests
             Ui.RunProgram(form =>
             {
                 var page = ReadAll(form);
-                Ui.OnUi(page, () => Assert.Equal(new[] { "calibration", "config", "limits", "notes" }, List(page).Items.Cast<string>()));
+                Ui.OnUi(page, () => Assert.Equal(new[] { "calibration", "config", "limits", "main", "notes", "status", "trace.first.one", "trace.second.two" }, List(page).Items.Cast<string>()));
                 Assert.Contains("<date>2024-03-01</date>", Text(page));
 
                 Choose(page, "limits");

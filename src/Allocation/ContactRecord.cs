@@ -96,6 +96,19 @@ namespace Allocation
         public string GetStatusText() => Company;
 
         public XElement ToXml() => new XElement("identity", fields.Select(f => new XElement(f.Key, f.Value)));
+
+        /// <summary>The device's name as the records and the settings read from it name it: its product name.</summary>
+        public string GetName() => ProductName();
+
+        /// <summary>The name that a name list (NameRegistry) keeps for the device: its identifier.</summary>
+        public string GetSourceName() => GetIdentifier();
+
+        /// <summary>The hardware, variant and accident that a settings document gives the device, kept with its identity.</summary>
+        public void SetHardware(string value) => fields["hardware"] = value;
+
+        public void SetVariant(string value) => fields["variant"] = value;
+
+        public void SetAccident(string value) => fields["accident"] = value;
     }
 
     /// <summary>The device's event flags (Controller.Events).</summary>

@@ -58,6 +58,18 @@ namespace App.Controls
             }
         }
 
+        /// <summary>The device's main tag: the XML of its settings.</summary>
+        public DataTag GetMainTag() => this[StringTable.MainTagName()];
+
+        /// <summary>The device's status tag (XML).</summary>
+        public DataTag GetStatusTag() => this[StringTable.StatusTagName()];
+
+        /// <summary>The device's configuration tag (XML).</summary>
+        public DataTag GetConfigTag() => this[StringTable.ConfigTagName()];
+
+        /// <summary>Reads the list of tags again, so that nothing an earlier read left stays in it.</summary>
+        public void ClearErrors() => Load();
+
         public bool HasEntry(string key)
         {
             return Entries().Any((DataTag tag) => tag.GetTagName() == key);

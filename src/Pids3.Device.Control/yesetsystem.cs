@@ -35,7 +35,7 @@ namespace App.Controls
     {
         public static void ClearErrors(this App.Shell.Channel channel)
         {
-            channel.Sources().SetValue(App.Strings.StringTable.GetString526(), 1);
+            channel.Sources().WriteCommand(App.Strings.StringTable.GetString526(), 1);
         }
     }
     public static class ChannelCacheExtensions
@@ -43,21 +43,21 @@ namespace App.Controls
         public static MergingRowCollection GetChannelCache(this App.Shell.Channel channel)
         {
             var key = App.Strings.StringTable.GetString527();
-            if (channel.Subscribers().GetItem(key) == null)
-                channel.Subscribers().SetItem(key, new MergingRowCollection());
-            return (MergingRowCollection)channel.Subscribers().GetItem(key);
+            if (channel.Subscribers().Lookup(key) == null)
+                channel.Subscribers().Store(key, new MergingRowCollection());
+            return (MergingRowCollection)channel.Subscribers().Lookup(key);
         }
     }
     public static class TraceExtensions
     {
         public static DataTag GetTraceOne(this App.Shell.Channel channel)
         {
-            return channel.Variables().GetTag(App.Strings.StringTable.GetString528());
+            return channel.Variables()[App.Strings.StringTable.GetString528()];
         }
 
         public static DataTag GetTraceTwo(this App.Shell.Channel channel)
         {
-            return channel.Variables().GetTag(App.Strings.StringTable.GetString529());
+            return channel.Variables()[App.Strings.StringTable.GetString529()];
         }
     }
     public static class ModeTable
@@ -144,7 +144,7 @@ namespace App.Controls
         public static string GetDataDirectory() => App.Strings.StringTable.GetString543();
         public static System.Xml.Linq.XDocument ToXmlDocument(this App.Shell.Channel channel)
         {
-            channel.Variables().Refresh();
+            channel.Variables().Load();
             var document = new System.Xml.Linq.XDocument();
             document.Add(new System.Xml.Linq.XElement(App.Strings.StringTable.GetString12(), new System.Xml.Linq.XElement(App.Strings.StringTable.GetString544(), channel.Identity().GetIdentifier()), GetConfigXml(channel), GetMainXml(channel), GetTraceOneXml(channel), GetTraceTwoXml(channel), GetStatusXml(channel)));
             return document;
@@ -152,7 +152,7 @@ namespace App.Controls
 
         public static System.Xml.Linq.XElement ToXmlFragment(this App.Shell.Channel channel)
         {
-            channel.Variables().Refresh();
+            channel.Variables().Load();
             var element = new System.Xml.Linq.XElement(App.Strings.StringTable.GetString545(), channel.Identity().ToXml(), GetMainXml(channel), GetTraceOneXml(channel), GetTraceTwoXml(channel), GetStatusXml(channel));
             return element;
         }
@@ -205,18 +205,18 @@ namespace App.Controls
         public static double ReadMeasuredValue(App.Shell.Instrument instrument)
         {
             string prefix = App.Strings.StringTable.GetString546();
-            MeasurementGroup matches = instrument.Cache().SelectAll().FilterByPrefix(prefix);
+            MeasurementGroup matches = instrument.Cache().ReadByPrefix().FilterByPrefix(prefix);
             if (!(1 == matches.Count()))
                 throw new System.Exception(App.Strings.StringTable.GetString547());
-            return matches.GetItem(0).ValueAsDouble();
+            return matches[0].ValueAsDouble();
         }
 
         public static bool TrySetValue(App.Shell.Instrument instrument, double value, bool stop)
         {
             var range = instrument.GetRangeSettings();
             var measured = ReadMeasuredValue(instrument);
-            range.MinX(measured);
-            range.MinY(value);
+            range.MinX = measured;
+            range.MinY = value;
             try
             {
                 instrument.SetRange(range);
@@ -234,8 +234,8 @@ namespace App.Controls
         {
             var range = instrument.GetRangeSettings();
             var measured = ReadMeasuredValue(instrument);
-            range.MaxX(measured);
-            range.MaxY(value);
+            range.MaxX = measured;
+            range.MaxY = value;
             try
             {
                 instrument.SetRange(range);
@@ -253,19 +253,19 @@ namespace App.Controls
     {
         public static void ResetInstrument(this App.Shell.Instrument instrument)
         {
-            instrument.Sources().SetValue(App.Strings.StringTable.GetString526(), 1);
+            instrument.Sources().WriteCommand(App.Strings.StringTable.GetString526(), 1);
         }
 
         public static void StartIfStopped(this App.Shell.Instrument instrument)
         {
-            if (App.Strings.StringTable.GetString548() == instrument.Sources().GetValue(1))
+            if (App.Strings.StringTable.GetString548() == instrument.Sources().ReadLine(1))
                 return;
             instrument.Start2();
         }
 
         public static Extent ReadRangeValue(this App.Shell.Instrument instrument)
         {
-            return Extent.Parse(instrument.ReadTag(App.Strings.StringTable.GetString549(), 1).GetText());
+            return Extent.Parse(instrument.ReadTag(App.Strings.StringTable.GetString549(), 1).Value2);
         }
 
         public static void ApplySetpoint(this App.Shell.Instrument instrument, Extent range, bool clear = false)
@@ -285,27 +285,27 @@ namespace App.Controls
         public static MergingRowCollection GetInstrumentCache(this App.Shell.Instrument instrument)
         {
             var key = App.Strings.StringTable.GetString527();
-            if (instrument.Subscribers().GetItem(key) == null)
-                instrument.Subscribers().SetItem(key, new MergingRowCollection());
-            return (MergingRowCollection)instrument.Subscribers().GetItem(key);
+            if (instrument.Subscribers().Lookup(key) == null)
+                instrument.Subscribers().Store(key, new MergingRowCollection());
+            return (MergingRowCollection)instrument.Subscribers().Lookup(key);
         }
     }
     public static class ConfigurationExtensions
     {
         public static DataTag GetFirstBuffer(this App.Shell.Instrument instrument)
         {
-            return instrument.Variables().GetTag(App.Strings.StringTable.GetString552());
+            return instrument.Variables()[App.Strings.StringTable.GetString552()];
         }
 
         public static DataTag GetSecondBuffer(this App.Shell.Instrument instrument)
         {
-            return instrument.Variables().GetTag(App.Strings.StringTable.GetString553());
+            return instrument.Variables()[App.Strings.StringTable.GetString553()];
         }
 
         public static MeasurementGroup ReadConfiguration(this App.Shell.Instrument instrument)
         {
             if (instrument.Variables().GetMainTag() == null)
-                instrument.Variables().Refresh();
+                instrument.Variables().Load();
             DataTag tag = instrument.Variables().GetMainTag();
             tag.Load ();
             var format = System.Globalization.NumberFormatInfo.InvariantInfo;
@@ -320,7 +320,7 @@ namespace App.Controls
             var valueH = int.Parse(root.Element(App.Strings.StringTable.GetString561()).Value);
             var valueI = int.Parse(root.Element(App.Strings.StringTable.GetString562()).Value);
             var seconds = valueC / 1000d;
-            MeasurementGroup group = new MeasurementGroup(App.Strings.StringTable.GetString563() + instrument.Identity().GetName() + App.Strings.StringTable.GetString564() + instrument.PortName());
+            MeasurementGroup group = new MeasurementGroup(App.Strings.StringTable.GetString563() + instrument.Identity().GetName() + App.Strings.StringTable.GetString564() + instrument.PortName);
             group.AddOrReplace(new Setting(App.Strings.StringTable.GetString565(), valueA, App.Strings.StringTable.GetString566()));
             group.AddOrReplace(new Setting(App.Strings.StringTable.GetString567(), valueB));
             group.AddOrReplace(new Setting(App.Strings.StringTable.GetString568(), seconds, App.Strings.StringTable.GetString569()));

@@ -42,6 +42,7 @@ namespace App.Editor
             AddPage(new App.Views.LoggerForm());
             AddPage(new App.Views.SamplingForm());
             AddPage(new App.Views.DocumentEditorForm());
+            AddPage(new App.Views.SpecEditorForm());
         }
 
         public PageControl ActivePage => pageHost.Controls.Count != 0 ? (PageControl)pageHost.Controls[0] : null;

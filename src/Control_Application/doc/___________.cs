@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -382,7 +383,7 @@ namespace Configuration
 				return;
 			}
 
-			string category = current.Category;
+			string category = current.Category();
 			string expected = state + StringTable.GetString1335();
 			string replacement = state + StringTable.GetString1336();
 
@@ -396,11 +397,11 @@ namespace Configuration
 			}
 
 			DocumentRecord updated = new DocumentRecord();
-			updated.Status = current.Status;
-			updated.Subject = current.Subject;
-			updated.Category = replacement;
-			updated.Owner = current.Owner;
-			updated.Remarks = current.Remarks;
+			updated.Status(current.Status());
+			updated.Subject(current.Subject());
+			updated.Category(replacement);
+			updated.Owner(current.Owner());
+			updated.Remarks(current.Remarks());
 
 			StatusStore store = ServiceLocator.Repository.GetStatusStore();
 			store.Save(updated);
@@ -463,7 +464,7 @@ namespace Configuration
 					throw new Exception(StringTable.GetString1340());
 			}
 
-			Uri requestUri = new Uri(StringTable.GetString1341() + path + StringTable.GetString1342() + value);
+			Uri requestUri = new Uri(ConfigurationManager.AppSettings[StringTable.GetString1341()] + path + StringTable.GetString1342() + value);
 
 			WebRequest webRequest = WebRequest.Create(requestUri);
 
@@ -506,8 +507,8 @@ namespace Configuration
 			XElement xElement = new XElement(StringTable.GetString1345());
 
 			string value = WebUtility.UrlEncode(exception.Source);
-			string value2 = WebUtility.UrlEncode(string.Join(StringTable.GetString501(), ExceptionFormatter.GetMessages(exception)));
-			string value3 = WebUtility.UrlEncode(string.Join(StringTable.GetString501(), ExceptionFormatter.GetStackTraces(exception)));
+			string value2 = WebUtility.UrlEncode(string.Join(StringTable.GetString501(), ExceptionFormatter.Messages(exception)));
+			string value3 = WebUtility.UrlEncode(string.Join(StringTable.GetString501(), ExceptionFormatter.StackLines(exception)));
 
 			xElement.Add(new XElement(StringTable.GetString1346(), value));
 			xElement.Add(new XElement(StringTable.GetString1347(), value2));
@@ -764,7 +765,7 @@ namespace Configuration
 				throw new Exception(StringTable.GetString1330() + serial);
 			}
 
-			return record.Category;
+			return record.Category();
 		}
 
 		public static bool TryGetValue(string serial, ref string value)
@@ -775,7 +776,7 @@ namespace Configuration
 				return false;
 			}
 
-			value = record.Category;
+			value = record.Category();
 			return true;
 		}
 
@@ -785,9 +786,9 @@ namespace Configuration
 
 			string text = GetShortCode(serial);
 
-			record.Status = serial;
-			record.Subject = text;
-			record.Category = state + StringTable.GetString1335();
+			record.Status(serial);
+			record.Subject(text);
+			record.Category(state + StringTable.GetString1335());
 
 			return record;
 		}

@@ -49,6 +49,9 @@ namespace App.Views
         {
             InitializeComponent();
             CreateTreeContextMenu();
+            var refreshTimer = new Timer(components) { Interval = 1000 };
+            refreshTimer.Tick += (sender, e) => RefreshLayout();
+            refreshTimer.Start();
         }
 
         #endregion Constructors
@@ -234,9 +237,9 @@ namespace App.Views
             //
             this.fileComboBox.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.devicesLayout.SetColumnSpan(this.fileComboBox, 2);
-            this.fileComboBox.Combo_Selected_Text = StringTable.GetString67();
+            this.fileComboBox.Text = StringTable.GetString67();
             this.fileComboBox.Dock = DockStyle.Fill;
-            this.fileComboBox.DrawMode = DrawMode.OwnerDrawVariable;
+            this.fileComboBox.ItemDrawMode = DrawMode.OwnerDrawVariable;
             this.fileComboBox.DropDownWidth = 300;
             this.fileComboBox.DropDownStyle = ComboBoxStyle.DropDown;
             this.fileComboBox.Location = new System.Drawing.Point(123, 3);
@@ -244,7 +247,7 @@ namespace App.Views
             this.fileComboBox.Padding = new Padding(8, 4, 4, 4);
             this.fileComboBox.Size = new System.Drawing.Size(200, 36);
             this.fileComboBox.TabIndex = 3;
-            this.fileComboBox.Values = StringTable.GetString67();
+            this.fileComboBox.ValueMember = StringTable.GetString67();
             this.fileComboBox.BaseColor = ItemKind.Highlight;
             //
             // stopButton
@@ -343,7 +346,7 @@ namespace App.Views
             this.editor.SetEditorReadOnly(false);
             this.editor.Size = new System.Drawing.Size(408, 282);
             this.editor.TabIndex = 4;
-            this.editor.Language = CodeEditor.EditorLanguage.Json;
+            this.editor.Language = CodeEditor.EditorLanguage.Xml;
             //
             // exportLink
             //
@@ -413,12 +416,12 @@ namespace App.Views
                 if (deep) travelDevicesAndConfigs();
 
                 // Show complete message
-                ShowHint(string.Format(StringTable.QueryDoneFormat(), timer.Elapsed().ToDisplayString()));
+                ShowInfo(string.Format(StringTable.QueryDoneFormat(), timer.Elapsed.ToDisplayString()));
             }
             catch (Exception ex)
             {
                 ShowError(StringTable.QueryFailedPrefix() + ex.Message);
-                ErrorReporter.ReportException(ex);
+                ErrorReporter.Report(ex);
             }
             finally
             {
@@ -455,8 +458,8 @@ namespace App.Views
                 else if (item == StringTable.TestSpecNode())
                 {
                     SettingsDocument spec = selectedDefinition.SourceConfig();
-                    editor.EditorText = spec?.ContentText()?.ToString() ?? StringTable.GetString67();
-                    pathBox.Text = spec?.SourcePath() ?? StringTable.GetString67();
+                    editor.EditorText = spec?.Document?.ToString() ?? StringTable.GetString67();
+                    pathBox.Text = spec?.Code ?? StringTable.GetString67();
                 }
                 else if (item == StringTable.DeviceConfigNode())
                 {
@@ -496,12 +499,12 @@ namespace App.Views
                 {
                     throw new NotSupportedException(StringTable.DeviceConfigSaveUnsupported());
                 }
-                ShowHint(item + StringTable.SavedMessageMiddle() + path + StringTable.SavedMessageSuffix());
+                ShowInfo(item + StringTable.SavedMessageMiddle() + path + StringTable.SavedMessageSuffix());
             }
             catch (Exception ex)
             {
                 ShowError(StringTable.SaveFailedPrefix() + ex.Message);
-                ErrorReporter.ReportException(ex);
+                ErrorReporter.Report(ex);
             }
             finally
             {
@@ -528,7 +531,7 @@ namespace App.Views
                 else if (item == StringTable.TestSpecNode())
                 {
                     SettingsDocument spec = selectedDefinition.SourceConfig();
-                    editor.EditorText = spec?.ContentText()?.ToString() ?? StringTable.GetString67();
+                    editor.EditorText = spec?.Document?.ToString() ?? StringTable.GetString67();
                 }
                 else if (item == StringTable.DeviceConfigNode())
                 {
@@ -566,7 +569,7 @@ namespace App.Views
             }
             catch (Exception ex)
             {
-                ErrorReporter.ReportException(ex);
+                ErrorReporter.Report(ex);
                 ShowError(ex.Message);
             }
         }
@@ -575,8 +578,8 @@ namespace App.Views
         {
             RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
             List<EventDetails> events = new List<EventDetails>();
-            if (string.IsNullOrEmpty(id)) events.AddRange(query.FindAll(null, null, ProjectDefinition.DefaultFeed(), null, null, null, null, null, null, false));
-            else events.AddRange(query.FindByFile(id, null, ProjectDefinition.DefaultFeed(), null, null, null, null, null, null, false));
+            if (string.IsNullOrEmpty(id)) events.AddRange(query.Find(null, null, ProjectDefinition.DefaultFeed(), null, null, null, null, null, null, false));
+            else events.AddRange(query.Find(id, null, ProjectDefinition.DefaultFeed(), null, null, null, null, null, null, false));
 
             List<string> labels = new List<string>();
             foreach (EventDetails details in events)
@@ -589,7 +592,7 @@ namespace App.Views
                 // Add a definition for the device label
                 ProjectDefinition definition = new ProjectDefinition(lbl);
                 Definitions.Add(definition);
-                ErrorReporter.WriteTrace(StringTable.TraceAddedPrefix() + definition.PackageId());
+                ErrorReporter.Log(StringTable.TraceAddedPrefix() + definition.PackageId());
             }
         }
 
@@ -610,13 +613,14 @@ namespace App.Views
                         return;
                     }
                     ShowInfo(string.Format(StringTable.TravelProgressFormat(), definition.PackageId(), index + 1, Definitions.Count));
+                    Application.DoEvents();
                     definition.Resolve();
-                    ErrorReporter.WriteTrace(StringTable.TraceResolvedPrefix() + definition.PackageId());
+                    ErrorReporter.Log(StringTable.TraceResolvedPrefix() + definition.PackageId());
                 }
                 catch (Exception ex)
                 {
                     ShowError(StringTable.ResolveFailedPrefix() + definition.PackageId() + StringTable.ResolveFailedSeparator() + ex.Message);
-                    ErrorReporter.ReportException(ex);
+                    ErrorReporter.Report(ex);
                 }
             }
         }
@@ -680,8 +684,8 @@ namespace App.Views
             collapseAllItem.Click += OnCollapseAllNodes;
 
             ContextMenuStrip menu = new ContextMenuStrip();
-            menu.Font = Fonts.DefaultFonts.MenuFont();
-            menu.ForeColor = Fonts.DefaultFonts.MenuForeColor();
+            menu.Font = Fonts.DefaultFonts.GetMenuFont();
+            menu.ForeColor = Fonts.DefaultFonts.GetForeColor();
             menu.Items.Add(expandItem);
             menu.Items.Add(expandAllItem);
             menu.Items.Add(collapseItem);

@@ -21,7 +21,7 @@ namespace Configuration
 
 		internal object ControlInstance { get; private set; }
 
-		internal object ControlObject { get; private set; }
+		internal dynamic ControlObject { get; private set; }
 
 		private ComControl(IContainer container = null)
 		{

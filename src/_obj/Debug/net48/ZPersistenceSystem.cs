@@ -15,9 +15,9 @@ namespace Configuration
     {
         public static string ResolveCode(string code)
         {
-            RecordQuery query = ServiceLocator.Repository.CreateQuery();
+            RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
             string location = StringTable.GetSettingsLocation();
-            IReadOnlyList<EventDetails> records = query.Select(code, null, null,
+            IReadOnlyList<EventDetails> records = query.Find(code, null, null,
                 null, null, null, location, null, null, false);
             string message;
             if (records.Count == 0)
@@ -39,7 +39,7 @@ namespace Configuration
         public void CheckCode(string code, string expectedName)
         {
             DocumentRecord record = LicenseClient.FindRecord(code, DefaultOrigin, null, null, null);
-            string category = record.Category;
+            string category = record.Category();
             this.SelectCode(category);
             if (expectedName != Name) throw new System.Exception(StringTable.GetNameMismatchText() + Name + StringTable.GetNameMismatchJoinText() + expectedName + StringTable.GetString83());
         }
@@ -48,7 +48,7 @@ namespace Configuration
         {
             Code = code;
             if (string.IsNullOrEmpty(Code)) throw new System.Exception(StringTable.GetMissingCodeText());
-            RecordQuery query = ServiceLocator.Repository.CreateQuery();
+            RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
             EventDetails details = new EventDetails();
             details.EventName = Code;
             details.EventSource = DefaultOrigin;
@@ -58,7 +58,7 @@ namespace Configuration
             string text = Document.ToString();
             text = text.Replace(StringTable.GetString142(), StringTable.GetReplacementText());
             details.Remarks = text;
-            query.Insert(details);
+            query.Add(details);
         }
 
         public XElement FindEntry(string name)
@@ -87,7 +87,7 @@ namespace Configuration
         public List<string> ProcessEntries(Controller controller, IReadOnlyList<string> names, bool throwIfMissing = true)
         {
             // when throwIfMissing is set, a missing entry or variable throws an exception
-            controller.Variables.ClearErrors();
+            controller.Variables().ClearErrors();
             List<string> changed = new List<string>();
             foreach (string name in names)
             {
@@ -98,7 +98,7 @@ namespace Configuration
                     continue;
                 }
 
-                DataTag tag = controller.Variables.Find(name);
+                DataTag tag = controller.Variables()[name];
                 if (tag == null)
                 {
                     if (throwIfMissing) throw new System.Exception(StringTable.CachedText924() + name + StringTable.GetNotInVariablesSuffix());
@@ -159,7 +159,7 @@ namespace Configuration
             XElement element = Summary.Element(elementName);
             if (element == null) throw new System.Exception(StringTable.GetMissingElementText() + elementName + StringTable.GetMissingElementSuffix());
             string value = element.Value;
-            controller.Identity.SetHardware(value);
+            controller.Identity().SetHardware(value);
             return value;
         }
 
@@ -171,7 +171,7 @@ namespace Configuration
             if (element == null) throw new System.Exception(StringTable.GetMissingElementText() + elementName + StringTable.GetMissingElementSuffix());
 
             string value = element.Value;
-            controller.Identity.SetVariant(value);
+            controller.Identity().SetVariant(value);
 
             return value;
         }
@@ -184,7 +184,7 @@ namespace Configuration
             if (element == null) throw new System.Exception(StringTable.GetMissingElementText() + elementName + StringTable.GetMissingElementSuffix());
 
             string value = element.Value;
-            controller.Identity.SetAccident(value);
+            controller.Identity().SetAccident(value);
 
             return value;
         }
@@ -201,10 +201,10 @@ namespace Configuration
         {
             MeasurementGroup group = Rows.FindByName(groupName);
             Setting current = group.FilterByPrefix(settingName).First();
-            long low = long.Parse(current.LowAsString);
-            long high = long.Parse(current.HighAsString);
+            long low = long.Parse(current.LowAsString());
+            long high = long.Parse(current.HighAsString());
             ReportFlags flags = MathUtil.IsInRange(value, low, high) ? ReportFlags.ReadWrite : ReportFlags.Read;
-            Setting setting = new Setting(current.Name, value, current.Unit, low, high, flags);
+            Setting setting = new Setting(current.Name(), value, current.Unit(), low, high, flags);
             group.AddOrReplace(setting);
             return setting;
         }
@@ -213,10 +213,10 @@ namespace Configuration
         {
             MeasurementGroup group = Rows.FindByName(groupName);
             Setting current = group.FilterByPrefix(settingName).First();
-            double low = double.Parse(current.LowAsString);
-            double high = double.Parse(current.HighAsString);
+            double low = double.Parse(current.LowAsString());
+            double high = double.Parse(current.HighAsString());
             ReportFlags flags = MathUtil.IsInRange(value, low, high) ? ReportFlags.ReadWrite : ReportFlags.Read;
-            Setting setting = new Setting(current.Name, value, current.Unit, low, high, flags);
+            Setting setting = new Setting(current.Name(), value, current.Unit(), low, high, flags);
             group.AddOrReplace(setting);
             return setting;
         }
@@ -225,13 +225,13 @@ namespace Configuration
         {
             MeasurementGroup group = Rows.FindByName(groupName);
             Setting current = group.FilterByPrefix(settingName).First();
-            bool low = BoolFormatter.Parse(current.LowAsString);
-            bool high = BoolFormatter.Parse(current.HighAsString);
+            bool low = BoolFormatter.Parse(current.LowAsString());
+            bool high = BoolFormatter.Parse(current.HighAsString());
             bool inRange = true;
             inRange &= value == low;
             inRange &= value == high;
             ReportFlags flags = inRange ? ReportFlags.ReadWrite : ReportFlags.Read;
-            Setting setting = new Setting(current.Name, value, current.Unit, low, high, flags);
+            Setting setting = new Setting(current.Name(), value, current.Unit(), low, high, flags);
             group.AddOrReplace(setting);
             return setting;
         }
@@ -241,7 +241,7 @@ namespace Configuration
             MeasurementGroup group = Rows.FindByName(groupName);
             Setting current = group.FilterByPrefix(settingName).First();
             ReportFlags flags = writable ? ReportFlags.ReadWrite : ReportFlags.Read;
-            Setting setting = new Setting(current.Name, value, current.Unit, flags);
+            Setting setting = new Setting(current.Name(), value, current.Unit(), flags);
             group.AddOrReplace(setting);
             return setting;
         }
@@ -454,8 +454,8 @@ namespace Configuration
             if (string.IsNullOrEmpty(projectDirectory)) throw new System.Exception(StringTable.GetMissingPathText());
             if (!names.Any()) throw new System.Exception(StringTable.GetNoNamesText());
             EventDetails record = LicenseClient.BuildListRecord(projectDirectory, names, subsystemId, version);
-            RecordQuery query = ServiceLocator.Repository.CreateQuery();
-            query.Insert(record);
+            RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
+            query.Add(record);
             string value = LicenseClient.GetRecordValue(record);
 
             key = LicenseClient.WithPrefix(value);
@@ -475,21 +475,21 @@ namespace Configuration
             string[] parts = this.GetType().Namespace.Split('.');
             string subsystem = parts[parts.Length - 1];
 
-            host.Log.WriteLine(StringTable.GetValidationStartText());
-            EventDetails record = LicenseClient.BuildListRecord(projectDirectory, names, host.TypeName, subsystem);
-            RecordQuery query = ServiceLocator.Repository.CreateQuery();
-            query.Insert(record);
+            host.Log().WriteLine(StringTable.GetValidationStartText());
+            EventDetails record = LicenseClient.BuildListRecord(projectDirectory, names, host.TypeName(), subsystem);
+            RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
+            query.Add(record);
             string value = LicenseClient.GetRecordValue(record);
             string key = LicenseClient.WithPrefix(value);
-            host.Log.WriteLine(StringTable.GetString67());
+            host.Log().WriteLine(StringTable.GetString67());
 
-            host.Log.WriteLine(StringTable.GetString55() + key);
+            host.Log().WriteLine(StringTable.GetString55() + key);
 
             string details;
             bool passed = LicenseClient.TryQueryDefault(value, out details);
 
             string format = (passed) ? StringTable.GetCheckPassedText() : StringTable.GetCheckFailedText();
-            host.Log.WriteFormat(format, details);
+            host.Log().WriteFormatted(format, details);
             return passed;
         }
 
@@ -524,7 +524,7 @@ namespace Configuration
 
         public bool AddSourceNames(Controller controller)
         {
-            return AddName(controller.Identity.GetSourceName());
+            return AddName(controller.Identity().GetSourceName());
         }
 
         public void AddNames(IEnumerable<Controller> controllers)
