@@ -80,7 +80,7 @@ namespace App.Controls
                         }
                         if (j < width - 1)
                         {
-                            paraS[i * width + j, (i + 1) * width + j + 1] = -1.1667;
+                            paraS[i * width + j, (i + 1) * width + j + 1] = -0.1667;
                             paraS[i * width + j + 1, (i + 1) * width + j] = -0.1667;
                         }
                     }
