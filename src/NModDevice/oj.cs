@@ -1,4 +1,5 @@
 using App.Interop;
+using App.Controls;
 using System.Collections.Generic;
 using System.Diagnostics;
 

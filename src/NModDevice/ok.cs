@@ -1,5 +1,6 @@
 using App.Strings;
 using App.Interop;
+using App.Controls;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;

@@ -66,7 +66,7 @@ namespace Allocation
                 this.ExchangeRtu(RequestMessage, out ResponseMessage);
 				return;
 			default:
-				throw new Exception(string.Format(StringTable.CachedText941(), this.GetPort().GetPortName(), this.GetTransport()));
+				throw new Exception(string.Format(StringTable.CachedText941(), this.GetPort().GetName(), this.GetTransport()));
 			}
 		}
 
@@ -75,10 +75,11 @@ namespace Allocation
 			byte[] buffer = RequestMessage.ToTcpFrame().ToArray();
 			DateTime now = DateTime.Now;
 			DateTime dateTime = now.AddMilliseconds(this.GetPort().GetTimeout());
-            this.GetPort().Write(buffer);
+            this.GetPort().Send(buffer);
 			while (DateTime.Now < dateTime)
 			{
-				List<byte> list = this.GetPort().ReadBytes().ToList();
+				List<byte> list = this.GetPort().ReceiveBytes().ToList();
+				if (list.Count == 0) { System.Threading.Thread.Sleep(1); continue; }
                 ResponseMessage = ModbusMessage.FromTcpFrame(list);
 				return;
 			}
@@ -88,8 +89,8 @@ namespace Allocation
 		public void ExchangeRtu(ModbusMessage RequestMessage, out ModbusMessage ResponseMessage)
 		{
 			byte[] buffer = RequestMessage.ToRtuFrame().ToArray();
-            this.GetPort().Write(buffer);
-			List<byte> list = this.GetPort().ReadBytes().ToList();
+            this.GetPort().Send(buffer);
+			List<byte> list = this.GetPort().ReceiveBytes().ToList();
             ResponseMessage = ModbusMessage.FromRtuFrame(list);
 		}
 
@@ -152,9 +153,9 @@ namespace Allocation
 
 		public void SetTransport(ExportMode value)
 		{
-			if (this.GetPort().IsConnected())
+			if (this.GetPort().IsOpen)
 			{
-				string str = this.GetPort().GetPortName() + StringTable.CachedText943();
+				string str = this.GetPort().GetName() + StringTable.CachedText943();
 				throw new InvalidOperationException(str);
 			}
 			this.transport = value;
@@ -169,9 +170,9 @@ namespace Allocation
 
 		public void SetMode(OutputMode value)
 		{
-			if (this.GetPort().IsConnected())
+			if (this.GetPort().IsOpen)
 			{
-				string str = this.GetPort().GetPortName() + StringTable.CachedText943();
+				string str = this.GetPort().GetName() + StringTable.CachedText943();
 				throw new InvalidOperationException(str);
 			}
 			this.mode = value;

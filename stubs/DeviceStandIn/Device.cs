@@ -113,7 +113,7 @@ namespace DeviceStandIn
                     IPEndPoint peer = null;
                     var bytes = socket.Receive(ref peer);
                     if (!IPAddress.IsLoopback(peer.Address)) continue;
-                    var answer = Answer(FramedMessage.FromByteArray(bytes)).ToByteArray();
+                    var answer = AnswerModbus(bytes) ?? Answer(FramedMessage.FromByteArray(bytes)).ToByteArray();
                     Requests++;
                     socket.Send(answer, answer.Length, peer);
                 }

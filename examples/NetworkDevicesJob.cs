@@ -1,0 +1,33 @@
+using Allocation;
+using Configuration;
+
+// Reads the network and bus devices: start the device stand-in first (README, "Stand-ins").
+public class NetworkDevicesJob : JobHost
+{
+    protected override void OnSetup()
+    {
+        Workspace log = Log();
+
+        // Modbus TCP through the device's UDP port; register numbers count from 1 (ModbusMessage.AddressOffset)
+        var modbus = new PortComponent(this, "127.0.0.1", 1000);
+        modbus.Open();
+        log.WriteLine("Modbus status: " + modbus.ReadRegisters(1, 1, 2).GetUInt16(1));
+        log.WriteLine("Modbus requests: " + modbus.ReadUInt32(1, 2));
+        log.WriteLine("Modbus reading: " + modbus.ReadFloat(1, 4).ToString("F3"));
+        log.WriteLine("Modbus name: " + modbus.ReadString(1, 6, 16));
+        var write = new ModbusMessage(1, 6);
+        write.SetWord(0, 16);
+        write.SetWord(2, 1234);
+        modbus.Exchange(write);
+        log.WriteLine("Modbus register 17: " + modbus.ReadRegisters(1, 17, 2).GetUInt16(1));
+        try
+        {
+            modbus.ReadUInt32(1, 40);
+        }
+        catch (System.InvalidOperationException ex)
+        {
+            log.WriteLine(ex.Message);
+        }
+        modbus.Close();
+    }
+}

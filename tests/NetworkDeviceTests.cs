@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Allocation;
+using App.Controls;
+using App.Editor;
+using App.Interop;
+using App.Strings;
+using DeviceStandIn;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The network and bus devices as a script on the script page reads them, against the device stand-in.</summary>
+    public class NetworkDeviceTests : IDisposable
+    {
+        private readonly Device device = new Device(PortNumbers.GetPortNumber());
+
+        public NetworkDeviceTests()
+        {
+            AppHost.RootFolderName = "Tests-" + Guid.NewGuid().ToString("N");
+        }
+
+        public void Dispose() => device.Dispose();
+
+        private static string RunExample()
+        {
+            string log = null;
+            Ui.RunProgram(form =>
+            {
+                var page = ScriptPageTests.OpenScripts(form);
+                ScriptPageTests.SetScript(page, Path.Combine(ScriptPageTests.FindRoot(), "examples", "NetworkDevicesJob.cs"));
+                Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());
+                Ui.WaitFor(() => form.StatusText == StringTable.FinishedMessage() ? form : null, 60);
+                log = (string)page.Invoke(new Func<string>(() => Ui.Field<LogTextBox>(page, "txtEvents").Text));
+            });
+            return log;
+        }
+
+        [Fact]
+        public void TheExampleScriptReadsTheDevicesAndShowsTheirValues()
+        {
+            var log = RunExample();
+            Assert.Contains("Modbus status: 1", log);
+            Assert.Matches(@"Modbus requests: [1-9]", log);
+            Assert.Matches(@"Modbus reading: (4\d|5\d|60)\.\d{3}", log);
+            Assert.Contains("Modbus name: DC-100 SN0001", log);
+            Assert.Contains("Modbus register 17: 1234", log);
+            Assert.Contains("refused function 4 with exception code 2", log);
+        }
+
+        [Fact]
+        public void ABadModbusFrameIsRefused()
+        {
+            var request = new ModbusMessage(1, 4);
+            request.SetWord(0, 3);
+            request.SetWord(2, 2);
+            var tcp = request.ToTcpFrame();
+            Assert.Equal(3, ModbusMessage.FromTcpFrame(tcp).GetUInt16(0));
+            Assert.Throws<FormatException>(() => ModbusMessage.FromTcpFrame(tcp.Take(tcp.Count - 1).ToList()));
+            var rtu = request.ToRtuFrame();
+            Assert.Equal(2, ModbusMessage.FromRtuFrame(rtu).GetUInt16(2));
+            rtu[3] ^= 1;
+            Assert.Throws<FormatException>(() => ModbusMessage.FromRtuFrame(rtu));
+        }
+    }
+}
