@@ -8,6 +8,26 @@ public class NetworkDevicesJob : JobHost
     {
         Workspace log = Log();
 
+        // the serial-to-Ethernet server: found by its reply to the search, then a query line over TCP
+        var client = new DeviceClient(this);
+        client.Connect();
+        string reply;
+        client.SendAndReceive("identifier\r\n", out reply);
+        log.WriteLine("Server " + client.Status.DeviceName + " (MAC " + client.Status.MacAddress + ") answers: " + reply.Trim());
+        client.Timeout = 500;
+        try
+        {
+            client.SendAndReceive("identifier", out reply);   // no line end: the device does not answer
+        }
+        catch (System.TimeoutException ex)
+        {
+            log.WriteLine(ex.Message);
+        }
+        var calls = client.Statistics;
+        log.WriteLine("Queries: " + calls.Total2 + ", answered: " + calls.Attempts2 + ", timed out: " + calls.ErrorCount2);
+        log.ShowMeasurement(client.Status.BuildRecord);
+        client.Dispose();
+
         // Modbus TCP through the device's UDP port; register numbers count from 1 (ModbusMessage.AddressOffset)
         var modbus = new PortComponent(this, "127.0.0.1", 1000);
         modbus.Open();

@@ -43,12 +43,23 @@ namespace Tests
         public void TheExampleScriptReadsTheDevicesAndShowsTheirValues()
         {
             var log = RunExample();
+            Assert.Contains("Server ZL-Loopback (MAC 02005A4C0001) answers: dc100-0001", log);
+            Assert.Contains("Timeout from 127.0.0.1:4196 - query: identifier; got back: ", log);
+            Assert.Contains("Queries: 2, answered: 1, timed out: 1", log);
             Assert.Contains("Modbus status: 1", log);
             Assert.Matches(@"Modbus requests: [1-9]", log);
             Assert.Matches(@"Modbus reading: (4\d|5\d|60)\.\d{3}", log);
             Assert.Contains("Modbus name: DC-100 SN0001", log);
             Assert.Contains("Modbus register 17: 1234", log);
             Assert.Contains("refused function 4 with exception code 2", log);
+        }
+
+        [Fact]
+        public void WithoutAReplyToTheSearchTheNetworkClientSaysSo()
+        {
+            device.Dispose();
+            var error = Assert.Throws<Exception>(() => new DeviceClient().Connect());
+            Assert.Equal(StringTable.CachedText1129(), error.Message);
         }
 
         [Fact]

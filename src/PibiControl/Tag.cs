@@ -82,7 +82,7 @@ namespace Allocation
             if (this.Client.socket == null)
             {
                 this.DeviceName = StringTable.GetString819();
-                this.MacAddress = StringTable.CachedText1148;
+                this.MacAddress = StringTable.CachedText1148();
                 this.IpAddress = StringTable.GetString819();
             }
             else
@@ -96,7 +96,7 @@ namespace Allocation
         /// <summary>
         ///     Gets the identity of the device.
         /// </summary>
-        public string Identity => this.Client.selectedDevice.EndPoint.ToString() + StringTable.CachedText1149;
+        public string Identity => this.Client.selectedDevice.EndPoint.ToString() + StringTable.CachedText1149();
 
         /// <summary>
         ///     Gets a record with the status values.
@@ -106,8 +106,8 @@ namespace Allocation
             get
             {
                 Setting nameSetting = new Setting(StringTable.GetString481(), this.DeviceName, ReportFlags.None);
-                Setting macSetting = new Setting(StringTable.CachedText1150, this.MacAddress, ReportFlags.None);
-                Setting ipSetting = new Setting(StringTable.CachedText1151, this.IpAddress, ReportFlags.None);
+                Setting macSetting = new Setting(StringTable.CachedText1150(), this.MacAddress, ReportFlags.None);
+                Setting ipSetting = new Setting(StringTable.CachedText1151(), this.IpAddress, ReportFlags.None);
                 MeasurementGroup record = new MeasurementGroup(this.Identity, new Setting[] { nameSetting, macSetting, ipSetting });
                 return record;
             }

@@ -30,6 +30,7 @@ namespace DeviceStandIn
             Load();
             worker = new Thread(Serve) { IsBackground = true, Name = "device stand-in" };
             worker.Start();
+            StartNetworkServer();
         }
 
         public int Requests { get; private set; }
@@ -130,6 +131,7 @@ namespace DeviceStandIn
         public void Dispose()
         {
             running = false;
+            StopNetworkServer();
             worker.Join();
             socket.Close();
         }

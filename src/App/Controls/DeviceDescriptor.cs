@@ -293,11 +293,12 @@ namespace App.Controls
 
         public static byte[] FromHex(string hex) => Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
 
+        /// <summary>Where the bytes after each match of the pattern start: a device reply's field follows its marker.</summary>
         public static List<int> IndexesOf(byte[] bytes, byte[] pattern)
         {
             var found = new List<int>();
             for (int i = 0; i + pattern.Length <= bytes.Length; i++)
-                if (!pattern.Where((b, k) => bytes[i + k] != b).Any()) found.Add(i);
+                if (!pattern.Where((b, k) => bytes[i + k] != b).Any()) found.Add(i + pattern.Length);
             return found;
         }
     }

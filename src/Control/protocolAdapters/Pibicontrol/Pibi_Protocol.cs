@@ -85,7 +85,7 @@ namespace Allocation
         public DeviceClient() : this(null)
         {
             this._Status = new StatusReporter(this);
-            this._Statistics = new CallStatistics(StringTable.CachedText1128);
+            this._Statistics = new CallStatistics(StringTable.CachedText1128());
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Allocation
                 container.Add(this);
             }
             this._Status = new StatusReporter(this);
-            this._Statistics = new CallStatistics(StringTable.CachedText1128);
+            this._Statistics = new CallStatistics(StringTable.CachedText1128());
         }
 
         /// <summary>
@@ -132,18 +132,18 @@ namespace Allocation
         /// </exception>
         public void Connect()
         {
-            if (!this.Discover()) throw new Exception(StringTable.CachedText1129);
+            if (!this.Discover()) throw new Exception(StringTable.CachedText1129());
             DiscoveryInfo found = this.devices.First();
             this.selectedDevice = found;
             this.remoteEndPoint = found.EndPoint;
             if (!(this.receivePort == this.remoteEndPoint.Port))
             {
-                ErrorReporter.Warn(string.Format(StringTable.CachedText1130, this.remoteEndPoint, this.receivePort));
+                ErrorReporter.Report(string.Format(StringTable.CachedText1130(), this.remoteEndPoint, this.receivePort));
             }
             this.socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             this.socket.Connect(this.remoteEndPoint);
             this.Status.Refresh();
-            this.Statistics.Label2 = this.selectedDevice.EndPoint.ToString();
+            this.Statistics.SetLabel(this.selectedDevice.EndPoint.ToString());
         }
 
         /// <summary>
@@ -154,11 +154,11 @@ namespace Allocation
         /// </returns>
         private bool Discover()
         {
-            string probe = StringTable.CachedText1131;
+            string probe = StringTable.CachedText1131();
             byte[] probeData = Encoding.ASCII.GetBytes(probe);
 
             List<UdpClient> udpClients = new List<UdpClient>();
-            foreach (UnicastIPAddressInformation unicast in Adapters.ForFamily(AddressFamily.InterNetwork))
+            foreach (UnicastIPAddressInformation unicast in Adapters.GetUnicastAddresses(AddressFamily.InterNetwork))
             {
                 try
                 {
@@ -170,10 +170,10 @@ namespace Allocation
                     //  Sending from the interface IP address at port 0
                     IPEndPoint localEndPoint = new IPEndPoint(interfaceAddr, 0);
 
-                    UdpClient udpClient = new UdpClient(localEndPoint);
+                    UdpClient udpClient = new UdpClient(localEndPoint) { EnableBroadcast = true };
 
-                    string message2Log = string.Format(StringTable.CachedText1132, interfaceAddr, targetEndPoint);
-                    ErrorReporter.Info(message2Log, 0u, probe);
+                    string message2Log = string.Format(StringTable.CachedText1132(), interfaceAddr, targetEndPoint);
+                    ErrorReporter.Log(message2Log);
 
                     udpClient.Send(probeData, probeData.Length, targetEndPoint);
 
@@ -181,7 +181,7 @@ namespace Allocation
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.Trace(e);
+                    ErrorReporter.Report(e);
                 }
             }
 
@@ -197,7 +197,7 @@ namespace Allocation
                     if (udpClient.Available == 0)
                     {
                         EndPoint localEndPoint = udpClient.Client.LocalEndPoint;
-                        ErrorReporter.Info(string.Format(StringTable.CachedText1133, localEndPoint));
+                        ErrorReporter.Log(string.Format(StringTable.CachedText1133(), localEndPoint));
                         continue;
                     }
 
@@ -206,8 +206,8 @@ namespace Allocation
                     {
                         IPEndPoint senderEndPoint = null;
                         byte[] messageInBytes = udpClient.Receive(ref senderEndPoint);
-                        string message2Display = string.Format(StringTable.CachedText1134, senderEndPoint.Address);
-                        ErrorReporter.Trace(message2Display, 0u, ByteCodec.ToHex(messageInBytes));
+                        string message2Display = string.Format(StringTable.CachedText1134(), senderEndPoint.Address);
+                        ErrorReporter.Log(message2Display + " " + ByteCodec.ToHex(messageInBytes));
                         DiscoveryInfo info = new DiscoveryInfo();
 
                         if (this.TryParse(messageInBytes, ref info))
@@ -222,7 +222,7 @@ namespace Allocation
                 }
                 catch (Exception socketException)
                 {
-                    ErrorReporter.Error(socketException);
+                    ErrorReporter.Report(socketException);
                 }
             }
 
@@ -235,7 +235,7 @@ namespace Allocation
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.Trace(e);
+                    ErrorReporter.Report(e);
                 }
             }
 
@@ -257,12 +257,12 @@ namespace Allocation
             {
                 if (170 < messageInBytes.Length)
                 {
-                    ErrorReporter.Info(StringTable.CachedText1135);
+                    ErrorReporter.Log(StringTable.CachedText1135());
                     return false;
                 }
                 if (messageInBytes[0] != 90 || !(messageInBytes[1] == 76))
                 {
-                    ErrorReporter.Info(StringTable.CachedText1136);
+                    ErrorReporter.Log(StringTable.CachedText1136());
                     return false;
                 }
 
@@ -328,11 +328,11 @@ namespace Allocation
                 info.IsStaticAddress = isStatic;
                 endPointText = Encoding.ASCII.GetString(messageInBytes, found.First(), 13).TrimEnd('\0');
 
-                ErrorReporter.Log(StringTable.CachedText1137 + name);
-                ErrorReporter.Log(StringTable.CachedText1138 + address);
-                ErrorReporter.Log(StringTable.CachedText1139 + macAddress);
-                ErrorReporter.Log(StringTable.CachedText1140 + endPointText);
-                ErrorReporter.Log(StringTable.CachedText1141 + port);
+                ErrorReporter.Log(StringTable.CachedText1137() + name);
+                ErrorReporter.Log(StringTable.CachedText1138() + address);
+                ErrorReporter.Log(StringTable.CachedText1139() + macAddress);
+                ErrorReporter.Log(StringTable.CachedText1140() + endPointText);
+                ErrorReporter.Log(StringTable.CachedText1141() + port);
 
                 info.Name = name;
                 info.Address = address;
@@ -372,7 +372,7 @@ namespace Allocation
                     {
                         continue;
                     }
-                    ErrorMessage = string.Format(StringTable.CachedText1142, this.remoteEndPoint) + string.Format(StringTable.CachedText1143, bytes.Count);
+                    ErrorMessage = string.Format(StringTable.CachedText1142(), this.remoteEndPoint) + string.Format(StringTable.CachedText1143(), bytes.Count);
                     throw new TimeoutException(ErrorMessage);
                 }
 
@@ -409,7 +409,7 @@ namespace Allocation
             }
             catch (SocketException socketException)
             {
-                Exception junction = new Exception(string.Format(StringTable.CachedText1144, socketException.Message, socketException.ErrorCode, WrittenByteCount), socketException);
+                Exception junction = new Exception(string.Format(StringTable.CachedText1144(), socketException.Message, socketException.ErrorCode, WrittenByteCount), socketException);
                 throw junction;
             }
         }
@@ -460,10 +460,10 @@ namespace Allocation
             catch (TimeoutException _TE)
             {
                 CallStatistics failed = this.Statistics;
-                count = failed.OkCount2;
-                failed.OkCount2 = count + 1L;
+                count = failed.ErrorCount2;
+                failed.ErrorCount2 = count + 1L;
 
-                string message = string.Format(StringTable.CachedText1145, this.remoteEndPoint) + StringTable.CachedText1146 + Encoding.ASCII.GetString(q) + StringTable.CachedText1147 + Encoding.ASCII.GetString(response);
+                string message = string.Format(StringTable.CachedText1145(), this.remoteEndPoint) + StringTable.CachedText1146() + Encoding.ASCII.GetString(q) + StringTable.CachedText1147() + Encoding.ASCII.GetString(response);
                 throw new TimeoutException(message, _TE);
             }
         }
