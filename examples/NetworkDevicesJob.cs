@@ -1,7 +1,7 @@
 using Allocation;
 using Configuration;
 
-// Reads the network and bus devices: start the device stand-in first (README, "Stand-ins").
+// Reads the network and bus devices and the USB I/O stick: start the device stand-in first (README, "Stand-ins").
 public class NetworkDevicesJob : JobHost
 {
     protected override void OnSetup()
@@ -49,5 +49,19 @@ public class NetworkDevicesJob : JobHost
             log.WriteLine(ex.Message);
         }
         modbus.Close();
+
+        // the USB I/O stick: two outputs set and read back, the four analog inputs, the stick's identity
+        var stick = new CeboStickDevice(this);
+        stick.Connect();
+        stick.DigitalPorts().SetOutput(0, true);
+        stick.DigitalPorts().SetOutput(2, true);
+        log.WriteLine("CeboStick pins 0-3: " + stick.DigitalPorts().GetInput(0) + " " + stick.DigitalPorts().GetInput(1) + " "
+            + stick.DigitalPorts().GetInput(2) + " " + stick.DigitalPorts().GetInput(3));
+        foreach (var input in stick.AnalogInputs().ReadAll())
+            log.WriteLine(input.Name() + ": " + input.FormattedValue() + " " + input.Unit());
+        var identity = stick.Controls().BuildSnapshot;
+        log.WriteLine("CeboStick " + identity.Name + ": " + identity[0].ValueAsString() + ", firmware " + identity[2].ValueAsString());
+        log.ShowMeasurement(identity);
+        stick.Dispose();
     }
 }

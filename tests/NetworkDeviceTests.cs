@@ -52,6 +52,10 @@ namespace Tests
             Assert.Contains("Modbus name: DC-100 SN0001", log);
             Assert.Contains("Modbus register 17: 1234", log);
             Assert.Contains("refused function 4 with exception code 2", log);
+            Assert.Contains("CeboStick pins 0-3: True False True False", log);
+            Assert.Matches(@"Analog in #1: [0-9.]+ Volt", log);
+            Assert.Matches(@"Analog in #4: [0-9.]+ Volt", log);
+            Assert.Contains("CeboStick CS000417: CeboStick, firmware 1.4", log);
         }
 
         [Fact]
