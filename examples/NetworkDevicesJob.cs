@@ -13,7 +13,8 @@ public class NetworkDevicesJob : JobHost
         client.Connect();
         string reply;
         client.SendAndReceive("identifier\r\n", out reply);
-        log.WriteLine("Server " + client.Status.DeviceName + " (MAC " + client.Status.MacAddress + ") answers: " + reply.Trim());
+        log.WriteLine("Server " + client.Status.DeviceName + " at " + client.Status.Identity + ", address " + client.Status.IpAddress
+            + ", MAC " + client.Status.MacAddress + " answers: " + reply.Trim());
         client.Timeout = 500;
         try
         {

@@ -43,7 +43,7 @@ namespace Tests
         public void TheExampleScriptReadsTheDevicesAndShowsTheirValues()
         {
             var log = RunExample();
-            Assert.Contains("Server ZL-Loopback (MAC 02005A4C0001) answers: dc100-0001", log);
+            Assert.Contains("Server ZL-Loopback at 127.0.0.1:4196 (ZL), address 7F000001, MAC 02005A4C0001 answers: dc100-0001", log);
             Assert.Contains("Timeout from 127.0.0.1:4196 - query: identifier; got back: ", log);
             Assert.Contains("Queries: 2, answered: 1, timed out: 1", log);
             Assert.Contains("Modbus status: 1", log);
