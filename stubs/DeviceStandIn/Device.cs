@@ -30,6 +30,7 @@ namespace DeviceStandIn
             Load();
             worker = new Thread(Serve) { IsBackground = true, Name = "device stand-in" };
             worker.Start();
+            StartNetworkServer();
         }
 
         public int Requests { get; private set; }
@@ -114,7 +115,7 @@ namespace DeviceStandIn
                     IPEndPoint peer = null;
                     var bytes = socket.Receive(ref peer);
                     if (!IPAddress.IsLoopback(peer.Address)) continue;
-                    var answer = Answer(FramedMessage.FromByteArray(bytes)).ToByteArray();
+                    var answer = AnswerModbus(bytes) ?? Answer(FramedMessage.FromByteArray(bytes)).ToByteArray();
                     Requests++;
                     socket.Send(answer, answer.Length, peer);
                 }
@@ -131,6 +132,7 @@ namespace DeviceStandIn
         public void Dispose()
         {
             running = false;
+            StopNetworkServer();
             worker.Join();
             socket.Close();
         }
