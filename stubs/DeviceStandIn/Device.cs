@@ -52,6 +52,7 @@ namespace DeviceStandIn
             Set(string.Format(StringTable.CachedText937(), 1), "port.b");
             Set(StringTable.CachedText934(), "port.a");
             Set(string.Format(StringTable.CachedText856(), 0), "High pressure at inlet");
+            LoadContact();
         }
 
         private void Set(string key, string value)

@@ -212,6 +212,8 @@ namespace App.Interop
         public static string Format(double value) => value.ToString("R", CultureInfo.InvariantCulture);
 
         public static string Format(double value, string format) => value.ToString(format, CultureInfo.InvariantCulture);
+
+        public static string ToKey(int value) => value.ToString(CultureInfo.InvariantCulture);
     }
 
     /// <summary>Flags as devices read them.</summary>

@@ -42,9 +42,9 @@ namespace App.Reports
         public TimedLogger(IContainer container, string siteTreeNodeName)
             : base(container, siteTreeNodeName, LocalizedResources.GetResourceBytes12())
         {
-            Title = StringTable.ReportTitle;
-            Subtitle = StringTable.TimedSubtitle;
-            Notes = StringTable.TimedNotes;
+            Title(StringTable.nnc());
+            Subtitle(StringTable.TimedSubtitle());
+            Notes(StringTable.TimedNotes());
         }
 
         #endregion
@@ -52,7 +52,7 @@ namespace App.Reports
         /// <summary>
         /// 헤더 이름입니다.
         /// </summary>
-        public static readonly string[] HeaderNames = new string[] { StringTable.ElapsedTimeHeader };
+        public static readonly string[] HeaderNames = new string[] { StringTable.ElapsedTimeHeader() };
 
         /// <summary>
         /// 계측기 정보와 현재 시각이 포함된 보고서 파일 경로를 만듭니다.
@@ -61,16 +61,16 @@ namespace App.Reports
         /// <returns>보고서 파일 경로입니다.</returns>
         public static string BuildReportPath(Instrument instrument)
         {
-            string folder = Path.Combine(AppHost.LogsFolder, instrument.Identity.Folder);
-            string stamp = DateFormatter.ToFileStamp(DateTime.Now);
-            string suffix = instrument.Identity.Suffix;
-            string name = instrument.Identity.Name;
-            string channelName = instrument.GetChannel().Identity.Name;
+            string folder = Path.Combine(AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+            string suffix = instrument.Identity().Website;
+            string name = instrument.Identity().SerialNumber();
+            string channelName = instrument.GetChannel().Identity().SerialNumber();
             string suffixPart = string.IsNullOrEmpty(suffix)
                 ? StringTable.GetString40()
                 : StringTable.GetString135() + suffix + StringTable.GetString135();
-            string fileName = StringTable.GetString589() + name + suffixPart + StringTable.ChannelSeparator
-                + channelName + StringTable.DateSeparator + stamp + StringTable.ReportFileExtension;
+            string fileName = StringTable.GetString589() + name + suffixPart + StringTable.FileNameJoiner()
+                + channelName + StringTable.FileNameJoiner() + stamp + StringTable.otd();
             return Path.Combine(folder, fileName);
         }
 
@@ -80,15 +80,15 @@ namespace App.Reports
         /// 시작 시각부터의 경과 시간을 붙여 합계 행을 기록합니다.
         /// </summary>
         /// <param name="measData">계측 데이터 입니다.</param>
-        public override void WriteWithElapsed(MeasurementGroup measData)
+        public override void AppendTotalRow(MeasurementGroup measData)
         {
             if (System.DateTime.MinValue == StartTime)
                 StartTime = System.DateTime.Now;
 
             TimeSpan ts = System.DateTime.Now - StartTime;
 
-            MeasurementGroup new_meas_data = new MeasurementGroup(StringTable.RowGroup);
-            new_meas_data.AddOrReplace(new Setting(StringTable.CachedText973, (int)ts.TotalSeconds, StringTable.SecondsUnit, ReportFlags.None));
+            MeasurementGroup new_meas_data = new MeasurementGroup(StringTable.RowGroup());
+            new_meas_data.AddOrReplace(new Setting(StringTable.CachedText973(), (int)ts.TotalSeconds, StringTable.SecondsUnit(), ReportFlags.None));
 
             new_meas_data.AddRange(measData);
 
@@ -99,7 +99,7 @@ namespace App.Reports
         /// 누적 경과 시간을 붙여 계측 행을 기록합니다.
         /// </summary>
         /// <param name="measData">계측 데이터 입니다.</param>
-        public override void WriteSamples(MeasurementGroup measData)
+        public override void AppendRow(MeasurementGroup measData)
         {
             if (!GetEnabled())
                 return;
@@ -117,8 +117,8 @@ namespace App.Reports
             _elapsedTime = _elapsedTime.Add(now - _measureBeginTime);
             _measureBeginTime = now;
 
-            MeasurementGroup new_meas_data = new MeasurementGroup(StringTable.RowGroup);
-            new_meas_data.AddOrReplace(new Setting(StringTable.CachedText973, (int)_elapsedTime.TotalSeconds, StringTable.SecondsUnit, ReportFlags.None));
+            MeasurementGroup new_meas_data = new MeasurementGroup(StringTable.RowGroup());
+            new_meas_data.AddOrReplace(new Setting(StringTable.CachedText973(), (int)_elapsedTime.TotalSeconds, StringTable.SecondsUnit(), ReportFlags.None));
             new_meas_data.AddRange(measData);
 
             base.AppendRow(new_meas_data);

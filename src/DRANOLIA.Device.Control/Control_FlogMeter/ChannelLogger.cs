@@ -37,8 +37,8 @@ namespace App.Reports
         public ChannelLogger(IContainer container, string siteTreeNodeName)
             : base(container, siteTreeNodeName, LocalizedResources.GetResourceBytes04())
         {
-            Title = StringTable.ReportTitle;
-            Subtitle = StringTable.ChannelSubtitle;
+            Title(StringTable.nnc());
+            Subtitle(StringTable.ChannelSubtitle());
         }
 
         #endregion
@@ -50,8 +50,8 @@ namespace App.Reports
         /// <returns>보고서 파일 경로입니다.</returns>
         public static string BuildFilePath(string folder)
         {
-            string stamp = DateFormatter.ToFileStamp(DateTime.Now);
-            string fileName = StringTable.ChannelFilePrefix + stamp + StringTable.ReportFileExtension;
+            string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+            string fileName = StringTable.ChannelFilePrefix() + stamp + StringTable.otd();
             return Path.Combine(folder, fileName);
         }
 
@@ -63,18 +63,18 @@ namespace App.Reports
         {
             if (_simpleObject == null)
             {
-                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell);
+                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell());
             }
 
-            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup);
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1, record.GetTitle(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3, record.GetCategory(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8, record.GetDescription(), ReportFlags.None));
+            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup());
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1(), record.GetTitle(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3(), record.GetCategory(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8(), record.GetDescription(), ReportFlags.None));
 
             _simpleObject.SetValue((object)summary.Tags);
-            _simpleObject = _simpleObject.Right;
+            _simpleObject = _simpleObject.Right();
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace App.Reports
         /// <param name="records">기록할 항목들입니다.</param>
         public void WriteRowsWithBounds(List<ChannelRecord> records)
         {
-            ColumnSpec spec = new ColumnSpec(StringTable.GetString600(), StringTable.PrimarySheetName, true);
+            ColumnSpec spec = new ColumnSpec(StringTable.GetString600(), StringTable.PrimarySheetName(), true);
             WriteRows(records, spec);
         }
 
@@ -103,14 +103,14 @@ namespace App.Reports
         /// <param name="records">기록할 항목들입니다.</param>
         public void WriteRowsWithoutBounds(List<ChannelRecord> records)
         {
-            ColumnSpec spec = new ColumnSpec(StringTable.GetString610(), StringTable.SecondarySheetName, false);
+            ColumnSpec spec = new ColumnSpec(StringTable.GetString610(), StringTable.SecondarySheetName(), false);
             WriteRows(records, spec);
         }
 
         private void WriteRows(List<ChannelRecord> records, ColumnSpec spec)
         {
-            MeasurementGroup header = new MeasurementGroup(StringTable.HeaderGroup);
-            header.AddOrReplace(new Setting(StringTable.TimeColumnKey, StringTable.TimeColumnLabel, StringTable.CachedText1211, ReportFlags.None));
+            MeasurementGroup header = new MeasurementGroup(StringTable.ovv());
+            header.AddOrReplace(new Setting(StringTable.TimeColumnKey(), StringTable.TimeColumnLabel(), StringTable.CachedText1211(), ReportFlags.None));
 
             int index = 0;
             foreach (ChannelRecord record in records)
@@ -119,27 +119,27 @@ namespace App.Reports
                 index++;
             }
 
-            SheetCell cell = GetRows().Find(spec.Unit).Cell(StringTable.CachedText1124);
+            SheetCell cell = GetRows().Row(spec.Unit).Cell(StringTable.CachedText1124());
             cell.SetValue((object)header.Tags);
-            cell = cell.Right;
+            cell = cell.Right();
             cell.SetValue((object)header.Labels);
-            cell = cell.Right;
+            cell = cell.Right();
 
             index = 0;
             for (int row = 0; row < records[0].GetValues().Count; row++)
             {
-                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup);
-                values.AddOrReplace(new Setting(StringTable.TimeColumnKey, records[0].GetValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
+                values.AddOrReplace(new Setting(StringTable.TimeColumnKey(), records[0].GetValues()[row].ValueAsDouble(), ReportFlags.None));
 
                 foreach (ChannelRecord record in records)
                 {
                     MeasurementGroup source = spec.IsPrimary ? record.GetPrimaryValues() : record.GetSecondaryValues();
-                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), source.GetAt(row).ValueAsDouble, ReportFlags.None));
+                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), source[row].ValueAsDouble(), ReportFlags.None));
                     index++;
                 }
 
                 cell.SetValue((object)values.Tags);
-                cell = cell.Right;
+                cell = cell.Right();
             }
         }
 
@@ -150,31 +150,31 @@ namespace App.Reports
         /// <returns>읽은 항목입니다.</returns>
         public static ChannelRecord ReadRecord(Workbook workbook)
         {
-            SheetRow info = workbook.GetRows().Find(StringTable.InfoSheetName);
-            string title = info.Cell(StringTable.InfoCell1).GetValue() as string;
-            string category = info.Cell(StringTable.InfoCell3).GetValue() as string;
-            string fileName = workbook.FileName;
+            SheetRow info = workbook.GetRows().Row(StringTable.nmz());
+            string title = info.Cell(StringTable.InfoCell1()).GetValue() as string;
+            string category = info.Cell(StringTable.InfoCell3()).GetValue() as string;
+            string fileName = workbook.FileName();
             ChannelRecord record = new ChannelRecord(title, category, fileName);
 
-            SheetRow data = workbook.GetRows().Find(StringTable.DataSheetName);
-            SheetCell axisCell = data.Cell(StringTable.DataColumn1);
-            SheetCell primaryCell = data.Cell(StringTable.DataColumn2);
-            SheetCell secondaryCell = data.Cell(StringTable.DataColumn3);
+            SheetRow data = workbook.GetRows().Row(StringTable.DataSheetName());
+            SheetCell axisCell = data.Cell(StringTable.DataColumn1());
+            SheetCell primaryCell = data.Cell(StringTable.DataColumn2());
+            SheetCell secondaryCell = data.Cell(StringTable.DataColumn3());
 
             while (primaryCell.GetValue() != null)
             {
                 double primary = (double)primaryCell.GetValue();
                 double axis = (double)axisCell.GetValue();
                 double secondary = (double)secondaryCell.GetValue();
-                string key = string.Format(StringTable.ValueKeyFormat, axis);
+                string key = string.Format(StringTable.ValueKeyFormat(), axis);
 
                 record.GetPrimaryValues().AddOrReplace(new Setting(key, primary, ReportFlags.None));
                 record.GetValues().AddOrReplace(new Setting(key, axis, ReportFlags.None));
                 record.GetSecondaryValues().AddOrReplace(new Setting(key, secondary, ReportFlags.None));
 
-                primaryCell = primaryCell.Right;
-                axisCell = axisCell.Right;
-                secondaryCell = secondaryCell.Right;
+                primaryCell = primaryCell.Right();
+                axisCell = axisCell.Right();
+                secondaryCell = secondaryCell.Right();
             }
 
             return record;
@@ -217,9 +217,9 @@ namespace App.Reports
                 _title = title;
                 _category = category;
                 _description = description;
-                _values = new MeasurementGroup(StringTable.ChannelGroup1);
-                _primaryValues = new MeasurementGroup(StringTable.ValuesGroup);
-                _secondaryValues = new MeasurementGroup(StringTable.ChannelGroup2);
+                _values = new MeasurementGroup(StringTable.ChannelGroup1());
+                _primaryValues = new MeasurementGroup(StringTable.ValuesGroup());
+                _secondaryValues = new MeasurementGroup(StringTable.ChannelGroup2());
             }
 
             public string GetTitle() => _title;

@@ -42,8 +42,8 @@ namespace App.Reports
         public PairLogger(IContainer container, string siteTreeNodeName)
             : base(container, siteTreeNodeName, LocalizedResources.GetResourceBytes11())
         {
-            Title = StringTable.ReportTitle;
-            Subtitle = StringTable.PairSubtitle;
+            Title(StringTable.nnc());
+            Subtitle(StringTable.PairSubtitle());
         }
 
         #endregion
@@ -55,8 +55,8 @@ namespace App.Reports
         /// <returns>보고서 파일 경로입니다.</returns>
         public static string BuildFilePath(string folder)
         {
-            string stamp = DateFormatter.ToFileStamp(DateTime.Now);
-            string fileName = StringTable.PairFilePrefix + stamp + StringTable.ReportFileExtension;
+            string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+            string fileName = StringTable.PairFilePrefix() + stamp + StringTable.otd();
             return Path.Combine(folder, fileName);
         }
 
@@ -68,21 +68,21 @@ namespace App.Reports
         {
             if (_simpleObject == null)
             {
-                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell);
+                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell());
             }
 
-            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup);
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1, record.GetName(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3, record.GetLowerValue(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5, record.GetUnit(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8, record.GetUpperValue(), ReportFlags.None));
+            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup());
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1(), record.GetName(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3(), record.GetLowerValue(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5(), record.GetUnit(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8(), record.GetUpperValue(), ReportFlags.None));
 
             _simpleObject.SetValue((object)summary.Tags);
-            _simpleObject = _simpleObject.Right;
+            _simpleObject = _simpleObject.Right();
         }
 
         /// <summary>
@@ -101,11 +101,11 @@ namespace App.Reports
         /// <param name="records">기록할 항목들입니다.</param>
         public void WritePairRows(List<PairRecord> records)
         {
-            MeasurementGroup header = new MeasurementGroup(StringTable.HeaderGroup);
+            MeasurementGroup header = new MeasurementGroup(StringTable.ovv());
             int index = 0;
             foreach (PairRecord record in records)
             {
-                header.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), StringTable.CachedText973, StringTable.SecondsUnit, ReportFlags.None));
+                header.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), StringTable.CachedText973(), StringTable.SecondsUnit(), ReportFlags.None));
                 index++;
 
                 string label = record.GetName() + StringTable.GetString40() + record.GetLowerValue()
@@ -114,16 +114,16 @@ namespace App.Reports
                 index++;
             }
 
-            SheetCell cell = GetRows().Find(StringTable.PrimarySheetName).Cell(StringTable.CachedText1124);
+            SheetCell cell = GetRows().Row(StringTable.PrimarySheetName()).Cell(StringTable.CachedText1124());
             cell.SetValue((object)header.Tags);
-            cell = cell.Right;
+            cell = cell.Right();
             cell.SetValue((object)header.Labels);
-            cell = cell.Right;
+            cell = cell.Right();
 
             index = 0;
             for (int row = 0; row < MaxRows; row++)
             {
-                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup);
+                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
                 bool hasData = false;
 
                 foreach (PairRecord record in records)
@@ -131,9 +131,9 @@ namespace App.Reports
                     if (record.GetLowValues().Count > row)
                     {
                         hasData = true;
-                        values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetLowValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                        values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetLowValues()[row].ValueAsDouble(), ReportFlags.None));
                         index++;
-                        values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetHighValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                        values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetHighValues()[row].ValueAsDouble(), ReportFlags.None));
                         index++;
                     }
                     else
@@ -149,7 +149,7 @@ namespace App.Reports
                     return;
 
                 cell.SetValue((object)values.Tags);
-                cell = cell.Right;
+                cell = cell.Right();
             }
         }
 
@@ -160,28 +160,28 @@ namespace App.Reports
         /// <returns>읽은 항목입니다.</returns>
         public static PairRecord ReadRecord(Workbook workbook)
         {
-            SheetRow info = workbook.GetRows().Find(StringTable.InfoSheetName);
-            string name = info.Cell(StringTable.InfoCell1).GetValue() as string;
-            string unit = info.Cell(StringTable.InfoCell2).GetValue() as string;
-            string lowerValue = info.Cell(StringTable.InfoCell3).GetValue() as string;
-            string fileName = workbook.FileName;
+            SheetRow info = workbook.GetRows().Row(StringTable.nmz());
+            string name = info.Cell(StringTable.InfoCell1()).GetValue() as string;
+            string unit = info.Cell(StringTable.InfoCell2()).GetValue() as string;
+            string lowerValue = info.Cell(StringTable.InfoCell3()).GetValue() as string;
+            string fileName = workbook.FileName();
             PairRecord record = new PairRecord(name, unit, lowerValue, fileName);
 
-            SheetRow data = workbook.GetRows().Find(StringTable.DataSheetName);
-            SheetCell lowCell = data.Cell(StringTable.DataColumn1);
-            SheetCell highCell = data.Cell(StringTable.DataColumn2);
+            SheetRow data = workbook.GetRows().Row(StringTable.DataSheetName());
+            SheetCell lowCell = data.Cell(StringTable.DataColumn1());
+            SheetCell highCell = data.Cell(StringTable.DataColumn2());
 
             while (highCell.GetValue() != null)
             {
                 double low = (double)lowCell.GetValue();
                 double high = (double)highCell.GetValue();
-                string key = string.Format(StringTable.ValueKeyFormat, low);
+                string key = string.Format(StringTable.ValueKeyFormat(), low);
 
                 record.GetLowValues().AddOrReplace(new Setting(key, low, ReportFlags.None));
                 record.GetHighValues().AddOrReplace(new Setting(key, high, ReportFlags.None));
 
-                highCell = highCell.Right;
-                lowCell = lowCell.Right;
+                highCell = highCell.Right();
+                lowCell = lowCell.Right();
             }
 
             return record;
@@ -211,8 +211,8 @@ namespace App.Reports
                 _unit = unit;
                 _lowerValue = lowerValue;
                 _upperValue = upperValue;
-                _lowValues = new MeasurementGroup(StringTable.PairGroup);
-                _highValues = new MeasurementGroup(StringTable.ValuesGroup);
+                _lowValues = new MeasurementGroup(StringTable.PairGroup());
+                _highValues = new MeasurementGroup(StringTable.ValuesGroup());
             }
 
             public string GetName() => _name;

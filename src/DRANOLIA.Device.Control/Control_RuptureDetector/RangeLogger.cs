@@ -37,8 +37,8 @@ namespace App.Reports
         public RangeLogger(IContainer container, string siteTreeNodeName)
             : base(container, siteTreeNodeName, LocalizedResources.GetResourceBytes06())
         {
-            Title = StringTable.ReportTitle;
-            Subtitle = StringTable.RangeSubtitle;
+            Title(StringTable.nnc());
+            Subtitle(StringTable.RangeSubtitle());
         }
 
         #endregion
@@ -50,8 +50,8 @@ namespace App.Reports
         /// <returns>보고서 파일 경로입니다.</returns>
         public static string BuildFilePath(string folder)
         {
-            string stamp = DateFormatter.ToFileStamp(DateTime.Now);
-            string fileName = StringTable.RangeFilePrefix + stamp + StringTable.ReportFileExtension;
+            string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+            string fileName = StringTable.RangeFilePrefix() + stamp + StringTable.otd();
             return Path.Combine(folder, fileName);
         }
 
@@ -63,21 +63,21 @@ namespace App.Reports
         {
             if (_simpleObject == null)
             {
-                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell);
+                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell());
             }
 
-            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup);
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1, record.GetName(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3, record.GetLowerBound(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5, record.GetUnit(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8, record.GetUpperBound(), ReportFlags.None));
+            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup());
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1(), record.GetName(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3(), record.GetLowerBound(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5(), record.GetUnit(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8(), record.GetUpperBound(), ReportFlags.None));
 
             _simpleObject.SetValue((object)summary.Tags);
-            _simpleObject = _simpleObject.Right;
+            _simpleObject = _simpleObject.Right();
         }
 
         /// <summary>
@@ -96,8 +96,8 @@ namespace App.Reports
         /// <param name="records">기록할 항목들입니다.</param>
         public void WriteRangeRows(List<RangeRecord> records)
         {
-            MeasurementGroup header = new MeasurementGroup(StringTable.HeaderGroup);
-            header.AddOrReplace(new Setting(StringTable.RangeColumnKey, StringTable.CachedText986, StringTable.GetString604(), ReportFlags.None));
+            MeasurementGroup header = new MeasurementGroup(StringTable.ovv());
+            header.AddOrReplace(new Setting(StringTable.RangeColumnKey(), StringTable.CachedText986(), StringTable.GetString604(), ReportFlags.None));
 
             int index = 0;
             foreach (RangeRecord record in records)
@@ -108,26 +108,26 @@ namespace App.Reports
                 index++;
             }
 
-            SheetCell cell = GetRows().Find(StringTable.PrimarySheetName).Cell(StringTable.CachedText1124);
+            SheetCell cell = GetRows().Row(StringTable.PrimarySheetName()).Cell(StringTable.CachedText1124());
             cell.SetValue((object)header.Tags);
-            cell = cell.Right;
+            cell = cell.Right();
             cell.SetValue((object)header.Labels);
-            cell = cell.Right;
+            cell = cell.Right();
 
             index = 0;
             for (int row = 0; row < records[0].GetLowValues().Count; row++)
             {
-                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup);
-                values.AddOrReplace(new Setting(StringTable.RangeColumnKey, records[0].GetLowValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
+                values.AddOrReplace(new Setting(StringTable.RangeColumnKey(), records[0].GetLowValues()[row].ValueAsDouble(), ReportFlags.None));
 
                 foreach (RangeRecord record in records)
                 {
-                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetHighValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetHighValues()[row].ValueAsDouble(), ReportFlags.None));
                     index++;
                 }
 
                 cell.SetValue((object)values.Tags);
-                cell = cell.Right;
+                cell = cell.Right();
             }
         }
 
@@ -138,28 +138,28 @@ namespace App.Reports
         /// <returns>읽은 항목입니다.</returns>
         public static RangeRecord ReadRecord(Workbook workbook)
         {
-            SheetRow info = workbook.GetRows().Find(StringTable.InfoSheetName);
-            string name = info.Cell(StringTable.InfoCell1).GetValue() as string;
-            string unit = info.Cell(StringTable.InfoCell2).GetValue() as string;
-            string lowerBound = info.Cell(StringTable.InfoCell3).GetValue() as string;
-            string fileName = workbook.FileName;
+            SheetRow info = workbook.GetRows().Row(StringTable.nmz());
+            string name = info.Cell(StringTable.InfoCell1()).GetValue() as string;
+            string unit = info.Cell(StringTable.InfoCell2()).GetValue() as string;
+            string lowerBound = info.Cell(StringTable.InfoCell3()).GetValue() as string;
+            string fileName = workbook.FileName();
             RangeRecord record = new RangeRecord(name, unit, lowerBound, fileName);
 
-            SheetRow data = workbook.GetRows().Find(StringTable.DataSheetName);
-            SheetCell lowCell = data.Cell(StringTable.DataColumn2);
-            SheetCell highCell = data.Cell(StringTable.DataColumn4);
+            SheetRow data = workbook.GetRows().Row(StringTable.DataSheetName());
+            SheetCell lowCell = data.Cell(StringTable.DataColumn2());
+            SheetCell highCell = data.Cell(StringTable.DataColumn4());
 
             while (highCell.GetValue() != null)
             {
                 double high = (double)highCell.GetValue();
                 double low = (double)lowCell.GetValue();
-                string key = string.Format(StringTable.ValueKeyFormat, low);
+                string key = string.Format(StringTable.ValueKeyFormat(), low);
 
                 record.GetHighValues().AddOrReplace(new Setting(key, high, ReportFlags.None));
                 record.GetLowValues().AddOrReplace(new Setting(key, low, ReportFlags.None));
 
-                highCell = highCell.Right;
-                lowCell = lowCell.Right;
+                highCell = highCell.Right();
+                lowCell = lowCell.Right();
             }
 
             return record;
@@ -189,8 +189,8 @@ namespace App.Reports
                 _unit = unit;
                 _lowerBound = lowerBound;
                 _upperBound = upperBound;
-                _lowValues = new MeasurementGroup(StringTable.RangeGroup);
-                _highValues = new MeasurementGroup(StringTable.ValuesGroup);
+                _lowValues = new MeasurementGroup(StringTable.RangeGroup());
+                _highValues = new MeasurementGroup(StringTable.ValuesGroup());
             }
 
             public string GetName() => _name;

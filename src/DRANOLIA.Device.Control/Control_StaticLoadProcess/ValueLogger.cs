@@ -37,8 +37,8 @@ namespace App.Reports
         public ValueLogger(IContainer container, string siteTreeNodeName)
             : base(container, siteTreeNodeName, LocalizedResources.GetResourceBytes15())
         {
-            Title = StringTable.ReportTitle;
-            Subtitle = StringTable.ValueSubtitle;
+            Title(StringTable.nnc());
+            Subtitle(StringTable.ValueSubtitle());
         }
         #endregion
 
@@ -49,8 +49,8 @@ namespace App.Reports
         /// <returns>보고서 파일 경로입니다.</returns>
         public static string BuildFilePath(string folder)
         {
-            string stamp = DateFormatter.ToFileStamp(DateTime.Now);
-            string fileName = StringTable.ValueFilePrefix + stamp + StringTable.ReportFileExtension;
+            string stamp = DateFormatter.FormatTimestamp(DateTime.Now);
+            string fileName = StringTable.ValueFilePrefix() + stamp + StringTable.otd();
             return Path.Combine(folder, fileName);
         }
 
@@ -62,21 +62,21 @@ namespace App.Reports
         {
             if (_simpleObject == null)
             {
-                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell);
+                _simpleObject = GetTotalsSection().FindCell(StringTable.SummaryStartCell());
             }
 
-            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup);
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1, record.GetName(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3, record.GetLowerBound(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5, record.GetUnit(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7, StringTable.GetString67(), ReportFlags.None));
-            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8, record.GetUpperBound(), ReportFlags.None));
+            MeasurementGroup summary = new MeasurementGroup(StringTable.SummaryGroup());
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn1(), record.GetName(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn2(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn3(), record.GetLowerBound(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn4(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn5(), record.GetUnit(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn6(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn7(), StringTable.GetString67(), ReportFlags.None));
+            summary.AddOrReplace(new Setting(StringTable.SummaryColumn8(), record.GetUpperBound(), ReportFlags.None));
 
             _simpleObject.SetValue((object)summary.Tags);
-            _simpleObject = _simpleObject.Right;
+            _simpleObject = _simpleObject.Right();
         }
 
         /// <summary>
@@ -95,8 +95,8 @@ namespace App.Reports
         /// <param name="records">기록할 항목들입니다.</param>
         public void WriteValueRows(List<ValueRecord> records)
         {
-            MeasurementGroup header = new MeasurementGroup(StringTable.HeaderGroup);
-            header.AddOrReplace(new Setting(StringTable.ValueColumnKey, StringTable.CachedText982, StringTable.GetString598(), ReportFlags.None));
+            MeasurementGroup header = new MeasurementGroup(StringTable.ovv());
+            header.AddOrReplace(new Setting(StringTable.ValueColumnKey(), StringTable.CachedText982(), StringTable.GetString598(), ReportFlags.None));
 
             int index = 0;
             foreach (ValueRecord record in records)
@@ -107,26 +107,26 @@ namespace App.Reports
                 index++;
             }
 
-            SheetCell cell = GetRows().Find(StringTable.PrimarySheetName).Cell(StringTable.CachedText1124);
+            SheetCell cell = GetRows().Row(StringTable.PrimarySheetName()).Cell(StringTable.CachedText1124());
             cell.SetValue((object)header.Tags);
-            cell = cell.Right;
+            cell = cell.Right();
             cell.SetValue((object)header.Labels);
-            cell = cell.Right;
+            cell = cell.Right();
 
             index = 0;
             for (int row = 0; row < records[0].GetValues().Count; row++)
             {
-                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup);
-                values.AddOrReplace(new Setting(StringTable.ValueColumnKey, records[0].GetValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
+                values.AddOrReplace(new Setting(StringTable.ValueColumnKey(), records[0].GetValues()[row].ValueAsDouble(), ReportFlags.None));
 
                 foreach (ValueRecord record in records)
                 {
-                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetAuxiliaryValues().GetAt(row).ValueAsDouble, ReportFlags.None));
+                    values.AddOrReplace(new Setting(NumberFormatter2.ToKey(index), record.GetAuxiliaryValues()[row].ValueAsDouble(), ReportFlags.None));
                     index++;
                 }
 
                 cell.SetValue((object)values.Tags);
-                cell = cell.Right;
+                cell = cell.Right();
             }
         }
 
@@ -137,28 +137,28 @@ namespace App.Reports
         /// <returns>읽은 항목입니다.</returns>
         public static ValueRecord ReadRecord(Workbook workbook)
         {
-            SheetRow info = workbook.GetRows().Find(StringTable.InfoSheetName);
-            string name = info.Cell(StringTable.InfoCell1).GetValue() as string;
-            string unit = info.Cell(StringTable.InfoCell2).GetValue() as string;
-            string lowerBound = info.Cell(StringTable.InfoCell3).GetValue() as string;
-            string fileName = workbook.FileName;
+            SheetRow info = workbook.GetRows().Row(StringTable.nmz());
+            string name = info.Cell(StringTable.InfoCell1()).GetValue() as string;
+            string unit = info.Cell(StringTable.InfoCell2()).GetValue() as string;
+            string lowerBound = info.Cell(StringTable.InfoCell3()).GetValue() as string;
+            string fileName = workbook.FileName();
             ValueRecord record = new ValueRecord(name, unit, lowerBound, fileName);
 
-            SheetRow data = workbook.GetRows().Find(StringTable.DataSheetName);
-            SheetCell valueCell = data.Cell(StringTable.DataColumn1);
-            SheetCell auxiliaryCell = data.Cell(StringTable.DataColumn2);
+            SheetRow data = workbook.GetRows().Row(StringTable.DataSheetName());
+            SheetCell valueCell = data.Cell(StringTable.DataColumn1());
+            SheetCell auxiliaryCell = data.Cell(StringTable.DataColumn2());
 
             while (auxiliaryCell.GetValue() != null)
             {
                 double auxiliary = (double)auxiliaryCell.GetValue();
                 double value = (double)valueCell.GetValue();
-                string key = string.Format(StringTable.ValueKeyFormat, value);
+                string key = string.Format(StringTable.ValueKeyFormat(), value);
 
                 record.GetAuxiliaryValues().AddOrReplace(new Setting(key, auxiliary, ReportFlags.None));
                 record.GetValues().AddOrReplace(new Setting(key, value, ReportFlags.None));
 
-                auxiliaryCell = auxiliaryCell.Right;
-                valueCell = valueCell.Right;
+                auxiliaryCell = auxiliaryCell.Right();
+                valueCell = valueCell.Right();
             }
 
             return record;
@@ -188,8 +188,8 @@ namespace App.Reports
                 _unit = unit;
                 _lowerBound = lowerBound;
                 _upperBound = upperBound;
-                _values = new MeasurementGroup(StringTable.ValueGroup);
-                _auxiliaryValues = new MeasurementGroup(StringTable.ValuesGroup);
+                _values = new MeasurementGroup(StringTable.ValueGroup());
+                _auxiliaryValues = new MeasurementGroup(StringTable.ValuesGroup());
             }
 
             public string GetName() => _name;

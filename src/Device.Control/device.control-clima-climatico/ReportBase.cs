@@ -36,21 +36,21 @@ namespace App.Views
         {
         }
 
-        public override void ApplyMetadata(JobHost host, Controller controller)
+        public override void FillHeaderFields(JobHost host, Controller controller)
         {
             base.FillHeaderFields(host, controller);
 
             if (controller != null)
             {
-                ContactRecord contact = (controller as Instrument).GetChannel().Identity;
+                ContactRecord contact = (controller as Instrument).GetChannel().Identity();
 
                 foreach (SheetRow row in GetRows())
                 {
-                    row.SetValue(StringTable.omq(), contact.Prefix);
+                    row.SetValue(StringTable.omq(), contact.ProductName());
                     row.SetValue(StringTable.omr(), contact.Mobile);
                     row.SetValue(StringTable.oms(), contact.Fax);
                     row.SetValue(StringTable.omt(), contact.FullName);
-                    row.SetValue(StringTable.omu(), string.Concat(StringTable.GetString589(), contact.Email));
+                    row.SetValue(StringTable.omu(), string.Concat(StringTable.GetString589(), contact.SerialNumber()));
                     row.SetValue(StringTable.omv(), string.Concat(StringTable.GetString589(), contact.Phone));
                     row.SetValue(StringTable.omw(), contact.Website);
                 }

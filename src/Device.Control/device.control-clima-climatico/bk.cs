@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.IO;
 
 using Allocation;
+using MathNet.Numerics.Statistics;
 using App.Controls;
 using App.Editor;
 using App.Interop;
@@ -22,14 +23,14 @@ namespace App.Reports
         {
             foreach (Sample sample in samples) sample.NormalizeFlows();
 
-            SheetRow row = GetRows().jhh(StringTable.oug());
+            SheetRow row = GetRows().Row(StringTable.oug());
             SheetCell cell = row.Cell(StringTable.ouh());
 
             List<double> humidities = samples[0].DistinctHumidities;
             List<double> currents = samples[0].DistinctCurrents;
 
-            row.SetValue(StringTable.oui(), NumberFormatter2.aoe(humidities.Count));
-            row.SetValue(StringTable.ouj(), NumberFormatter2.aoe(currents.Count));
+            row.SetValue(StringTable.oui(), NumberFormatter2.ToKey(humidities.Count));
+            row.SetValue(StringTable.ouj(), NumberFormatter2.ToKey(currents.Count));
 
             MeasurementGroup header = new MeasurementGroup(StringTable.ouk());
 
@@ -45,7 +46,7 @@ namespace App.Reports
             }
 
             cell.SetValue((object)header.Tags);
-            cell = cell.Right;
+            cell = cell.Right();
 
             foreach (double current in currents)
             {
@@ -62,12 +63,12 @@ namespace App.Reports
                     double difference = 0d;
                     ComputeDifferenceAt(samples, humidity, current, ref difference, primaryStatistic);
 
-                    Setting setting = new Setting(string.Format(StringTable.oup(), humidity), difference, StringTable.GetString67(), ReportFlags.None);
+                    Setting setting = new Setting(string.Format(StringTable.oum(), humidity), difference, StringTable.GetString67(), ReportFlags.None);
                     line.AddOrReplace(setting);
                 }
 
                 cell.SetValue((object)line.Tags);
-                cell = cell.Right;
+                cell = cell.Right();
             }
 
         }
@@ -82,7 +83,7 @@ namespace App.Reports
                 values.AddRange((IEnumerable<double>)filtered.FlowSeries.Numbers);
             }
 
-            result = primaryStatistic ? Statistics.bep(values) : Statistics.beq(values);
+            result = primaryStatistic ? Statistics.Mean(values) : Statistics.StandardDeviation(values);
         }
 
         private static void ComputeTemperatureAtCurrent(List<ExperimentReport.Sample> samples, double current, ref double result, bool primaryStatistic)
@@ -95,7 +96,7 @@ namespace App.Reports
                 values.AddRange((IEnumerable<double>)filtered.TemperatureSeries.Numbers);
             }
 
-            result = primaryStatistic ? Statistics.bep(values) : Statistics.beq(values);
+            result = primaryStatistic ? Statistics.Mean(values) : Statistics.StandardDeviation(values);
         }
 
         private static void ComputeDifferenceAt(List<ExperimentReport.Sample> samples, double humidity, double current, ref double result, bool primaryStatistic)
@@ -110,7 +111,7 @@ namespace App.Reports
                 values.AddRange((IEnumerable<double>)byCurrent.DifferenceSeries.Numbers);
             }
 
-            result = primaryStatistic ? Statistics.bep(values) : Statistics.beq(values);
+            result = primaryStatistic ? Statistics.Mean(values) : Statistics.StandardDeviation(values);
         }
 
         private SheetCell sampleCell = null;
@@ -118,8 +119,8 @@ namespace App.Reports
         public ExperimentReport(System.ComponentModel.IContainer container, string name)
             : base(container, name, LocalizedResources.GetResourceBytes01())
         {
-            this.Title = StringTable.ous();
-            Subtitle = StringTable.ouu();
+            this.Title(StringTable.ous());
+            Subtitle(StringTable.ouu());
         }
 
         public static string BuildOutputPath(string folder)
@@ -130,11 +131,11 @@ namespace App.Reports
 
             //current date, as string
 
-            string date = DateFormatter.anw(DateTime.Now);
+            string date = DateFormatter.FormatTimestamp(DateTime.Now);
 
             //results file name
 
-            string fileName = (StringTable.ouv() + date + StringTable.ouw());
+            string fileName = (StringTable.ouv() + date + StringTable.otd());
 
             //final path
 
@@ -145,22 +146,22 @@ namespace App.Reports
         {
             if (sampleCell == null)
             {
-                sampleCell = GetTotalsSection().FindCell(StringTable.oux());
+                sampleCell = GetTotalsSection().FindCell(StringTable.SummaryStartCell());
             }
 
-            MeasurementGroup group = new MeasurementGroup(StringTable.ouy());
+            MeasurementGroup group = new MeasurementGroup(StringTable.SummaryGroup());
 
-            group.AddOrReplace(new Setting(StringTable.ouz(), sample.SampleId, ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ova(), StringTable.GetString67(), ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ovb(), sample.OperatorName, ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ovc(), StringTable.GetString67(), ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ovd(), sample.Location, ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ove(), StringTable.GetString67(), ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ovf(), StringTable.GetString67(), ReportFlags.None));
-            group.AddOrReplace(new Setting(StringTable.ovg(), sample.Remarks, ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn1(), sample.SampleId, ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn2(), StringTable.GetString67(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn3(), sample.OperatorName, ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn4(), StringTable.GetString67(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn5(), sample.Location, ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn6(), StringTable.GetString67(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn7(), StringTable.GetString67(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.SummaryColumn8(), sample.Remarks, ReportFlags.None));
 
             sampleCell.SetValue((object)group.Tags);
-            sampleCell = sampleCell.Right;
+            sampleCell = sampleCell.Right();
         }
 
         public void AppendSamples(List<ExperimentReport.Sample> samples)
@@ -229,42 +230,42 @@ namespace App.Reports
             foreach (Sample sample in samples)
             {
                 string label = sample.SampleId + StringTable.GetString40() + sample.Location;
-                Setting setting = new Setting(NumberFormatter2.aoe(index), label, spec.RowLabel, ReportFlags.None);
+                Setting setting = new Setting(NumberFormatter2.ToKey(index), label, spec.RowLabel, ReportFlags.None);
                 header.AddOrReplace(setting);
                 index++;
             }
 
-            SheetCell cell = GetRows().jhh(spec.SheetName).Cell(StringTable.CachedText1124);
-            cell.SetValue((object)header.Tags); cell = cell.Right;
-            cell.SetValue((object)header.Labels); cell = cell.Right;
+            SheetCell cell = GetRows().Row(spec.SheetName).Cell(StringTable.CachedText1124());
+            cell.SetValue((object)header.Tags); cell = cell.Right();
+            cell.SetValue((object)header.Labels); cell = cell.Right();
 
             index = 0;
             for (int count = samples[0].GetSeries(spec.XColumn).Count, position = 0; position < count; position++)
             {
                 MeasurementGroup line = new MeasurementGroup(StringTable.nmy());
                 string xName = spec.XColumn;
-                Setting x = samples[0].GetSeries(xName).jae(position);
-                line.AddOrReplace(new Setting(xName, x.ValueAsDouble, ReportFlags.None));
+                Setting x = samples[0].GetSeries(xName)[position];
+                line.AddOrReplace(new Setting(xName, x.ValueAsDouble(), ReportFlags.None));
 
                 string secondaryName = spec.SecondaryXColumn;
                 if (secondaryName != null)
                 {
-                    Setting secondary = samples[0].GetSeries(secondaryName).jae(position);
-                    line.AddOrReplace(new Setting(secondaryName, secondary.ValueAsDouble, ReportFlags.None));
+                    Setting secondary = samples[0].GetSeries(secondaryName)[position];
+                    line.AddOrReplace(new Setting(secondaryName, secondary.ValueAsDouble(), ReportFlags.None));
                 }
 
                 foreach (Sample sample in samples)
                 {
                     string valueName = spec.ValueColumn;
-                    Setting value = sample.GetSeries(valueName).jae(position);
-                    double number = value.ValueAsDouble;
-                    Setting entry = new Setting(NumberFormatter2.aoe(index), number, ReportFlags.None);
+                    Setting value = sample.GetSeries(valueName)[position];
+                    double number = value.ValueAsDouble();
+                    Setting entry = new Setting(NumberFormatter2.ToKey(index), number, ReportFlags.None);
                     line.AddOrReplace(entry);
 
                     index++;
                 }
 
-                cell.SetValue((object)line.Tags); cell = cell.Right;
+                cell.SetValue((object)line.Tags); cell = cell.Right();
             }
         }
 
@@ -293,7 +294,7 @@ namespace App.Reports
         private void AddBand(
             List<ExperimentReport.Sample> samples, string sheetName, string valueColumn, double min, double max, string unit)
         {
-            SheetCell cell = GetRows().jhh(sheetName).Cell(StringTable.CachedText1124);
+            SheetCell cell = GetRows().Row(sheetName).Cell(StringTable.CachedText1124());
 
             int index = 0;
 
@@ -306,17 +307,17 @@ namespace App.Reports
             {
                 string id = sample.SampleId;
 
-                titles.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.owl() + id, ReportFlags.None));
-                titles.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.owm() + id, ReportFlags.None));
-                titles.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.own() + id, ReportFlags.None));
+                titles.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.owl() + id, ReportFlags.None));
+                titles.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.owm() + id, ReportFlags.None));
+                titles.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.own() + id, ReportFlags.None));
 
-                units.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.ojk(), ReportFlags.None));
-                units.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.owo(), ReportFlags.None));
-                units.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), StringTable.GetString64() + unit + StringTable.GetString66(), ReportFlags.None));
+                units.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.ojk(), ReportFlags.None));
+                units.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.owo(), ReportFlags.None));
+                units.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), StringTable.GetString64() + unit + StringTable.GetString66(), ReportFlags.None));
             }
 
-            cell.SetValue((object)titles.Tags); cell = cell.Right;
-            cell.SetValue((object)units.Tags); cell = cell.Right;
+            cell.SetValue((object)titles.Tags); cell = cell.Right();
+            cell.SetValue((object)units.Tags); cell = cell.Right();
 
             for (int position = 0; position < count; position++)
             {
@@ -328,41 +329,41 @@ namespace App.Reports
                     MeasurementGroup secondSeries = sample.GetSeries(StringTable.ovn());
                     MeasurementGroup valueSeries = sample.GetSeries(valueColumn);
 
-                    Setting setting = keySeries.jae(position);
-                    double keyValue = setting.ValueAsDouble;
+                    Setting setting = keySeries[position];
+                    double keyValue = setting.ValueAsDouble();
 
-                    setting = secondSeries.jae(position); double secondValue = setting.ValueAsDouble;
-                    setting = valueSeries.jae(position); double value = setting.ValueAsDouble;
+                    setting = secondSeries[position]; double secondValue = setting.ValueAsDouble();
+                    setting = valueSeries[position]; double value = setting.ValueAsDouble();
 
                     if (keyValue < min) continue;
                     if (keyValue > max) continue;
 
-                    line.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), keyValue, ReportFlags.None));
-                    line.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), secondValue, ReportFlags.None));
-                    line.AddOrReplace(new Setting(NumberFormatter2.aoe(index++), value, ReportFlags.None));
+                    line.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), keyValue, ReportFlags.None));
+                    line.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), secondValue, ReportFlags.None));
+                    line.AddOrReplace(new Setting(NumberFormatter2.ToKey(index++), value, ReportFlags.None));
                 }
 
                 if (line.Count == 0) continue;
 
-                cell.SetValue((object)line.Tags); cell = cell.Right;
+                cell.SetValue((object)line.Tags); cell = cell.Right();
             }
         }
 
         public static ExperimentReport.Sample LoadSample(Workbook workbook)
         {
-            SheetRow info = workbook.GetRows().jhh(StringTable.nmz());
-            string sampleId = info.Cell(StringTable.owp()).GetValue() as string;
-            string location = info.Cell(StringTable.owq()).GetValue() as string;
-            string operatorName = info.Cell(StringTable.owr()).GetValue() as string;
-            string remarks = workbook.FileName;
+            SheetRow info = workbook.GetRows().Row(StringTable.nmz());
+            string sampleId = info.Cell(StringTable.InfoCell1()).GetValue() as string;
+            string location = info.Cell(StringTable.InfoCell2()).GetValue() as string;
+            string operatorName = info.Cell(StringTable.InfoCell3()).GetValue() as string;
+            string remarks = workbook.FileName();
 
             Sample sample = new Sample(sampleId, location, operatorName, remarks);
 
-            SheetRow data = workbook.GetRows().jhh(StringTable.nmx());
+            SheetRow data = workbook.GetRows().Row(StringTable.nmx());
 
-            for (SheetCell cell = data.Cell(StringTable.ows()); cell.GetValue() != null; cell = cell.Right)
+            for (SheetCell cell = data.Cell(StringTable.ows()); cell.GetValue() != null; cell = cell.Right())
             {
-                sample.LoadRow(data, cell.Row);
+                sample.LoadRow(data, cell.Row());
             }
 
             return sample;
@@ -413,7 +414,7 @@ namespace App.Reports
 
                     foreach (Setting setting in HumiditySeries)
                     {
-                        double value = setting.ValueAsDouble;
+                        double value = setting.ValueAsDouble();
 
                         if (values.Contains(value)) continue;
 
@@ -432,7 +433,7 @@ namespace App.Reports
 
                     foreach (Setting setting in CurrentSeries)
                     {
-                        double value = setting.ValueAsDouble;
+                        double value = setting.ValueAsDouble();
 
                         if (values.Contains(value)) continue;
 
@@ -462,7 +463,7 @@ namespace App.Reports
                 string key = FormatKey(20d, 0d);
                 foreach (Setting setting in PressureSeries)
                 {
-                    if (setting.Name == key) return (double)setting.Value;
+                    if (setting.Name() == key) return (double)setting.Value();
                 }
 
                 throw new Exception(StringTable.paa() + key);
@@ -474,8 +475,8 @@ namespace App.Reports
 
                 foreach (Setting setting in PressureSeries)
                 {
-                    double ratio = reference / setting.ValueAsDouble;
-                    DifferenceSeries.AddOrReplace(new Setting(setting.Name + StringTable.pab(), ratio, StringTable.GetString67(), ReportFlags.None));
+                    double ratio = reference / setting.ValueAsDouble();
+                    DifferenceSeries.AddOrReplace(new Setting(setting.Name() + StringTable.pab(), ratio, StringTable.GetString67(), ReportFlags.None));
                 }
             }
 
@@ -488,19 +489,19 @@ namespace App.Reports
 
                 for (int position = 0; position < count; position++)
                 {
-                    Setting setting = series.jae(position);
-                    double value = setting.ValueAsDouble;
+                    Setting setting = series[position];
+                    double value = setting.ValueAsDouble();
 
                     if (value < min) continue;
                     if (value > max) continue;
 
-                    result.HumiditySeries.AddOrReplace(HumiditySeries.jae(position));
-                    result.CurrentSeries.AddOrReplace(CurrentSeries.jae(position));
-                    result.TemperatureSeries.AddOrReplace(TemperatureSeries.jae(position));
-                    result.FlowSeries.AddOrReplace(FlowSeries.jae(position));
-                    result.PressureSeries.AddOrReplace(PressureSeries.jae(position));
-                    result.NormSeries.AddOrReplace(NormSeries.jae(position));
-                    result.DifferenceSeries.AddOrReplace(DifferenceSeries.jae(position));
+                    result.HumiditySeries.AddOrReplace(HumiditySeries[position]);
+                    result.CurrentSeries.AddOrReplace(CurrentSeries[position]);
+                    result.TemperatureSeries.AddOrReplace(TemperatureSeries[position]);
+                    result.FlowSeries.AddOrReplace(FlowSeries[position]);
+                    result.PressureSeries.AddOrReplace(PressureSeries[position]);
+                    result.NormSeries.AddOrReplace(NormSeries[position]);
+                    result.DifferenceSeries.AddOrReplace(DifferenceSeries[position]);
                 }
 
                 return result;
@@ -513,7 +514,7 @@ namespace App.Reports
                 double sum = 0d;
                 foreach (Setting setting in series)
                 {
-                    double value = setting.ValueAsDouble;
+                    double value = setting.ValueAsDouble();
 
                     if (value <= min) min = value;
                     if (value >= max) max = value;
@@ -522,7 +523,7 @@ namespace App.Reports
                 }
 
                 mean = sum / series.Count;
-                spread = Statistics.bep(series.Numbers);
+                spread = Statistics.Mean(series.Numbers);
             }
 
             public MeasurementGroup GetSeries(string name)
@@ -608,35 +609,35 @@ namespace App.Reports
         public SummaryReport(System.ComponentModel.IContainer container, string name)
             : base(container, name, LocalizedResources.GetResourceBytes07())
         {
-            this.Title = StringTable.ous();
-            Subtitle = StringTable.owt();
-            Notes = StringTable.owu();
+            this.Title(StringTable.ous());
+            Subtitle(StringTable.owt());
+            Notes(StringTable.owu());
         }
 
         public static string BuildReportPath(Instrument instrument)
         {
-            string folder = Path.Combine(AppHost.LogsFolder, instrument.Identity.Prefix);
-            string date = DateFormatter.anw(DateTime.Now);
-            string website = instrument.Identity.Website;
-            string email = instrument.Identity.Email;
-            string channelEmail = instrument.GetChannel().Identity.Email;
+            string folder = Path.Combine(AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string date = DateFormatter.FormatTimestamp(DateTime.Now);
+            string website = instrument.Identity().Website;
+            string email = instrument.Identity().SerialNumber();
+            string channelEmail = instrument.GetChannel().Identity().SerialNumber();
 
             string suffix = string.IsNullOrEmpty(website) ? StringTable.GetString40() : StringTable.GetString135() + website + StringTable.GetString135();
 
             string fileName = (StringTable.GetString589()
-                + email + suffix + StringTable.owv() + channelEmail + StringTable.oww() + date + StringTable.ouw());
+                + email + suffix + StringTable.FileNameJoiner() + channelEmail + StringTable.oww() + date + StringTable.otd());
 
             return Path.Combine(folder, fileName);
         }
 
-        public override void AppendRecords(MeasurementGroup records)
+        public override void AppendTotalRow(MeasurementGroup records)
         {
             if (DateTime.MinValue == StartTime) StartTime = DateTime.Now;
 
             TimeSpan elapsed = DateTime.Now - StartTime;
 
             MeasurementGroup group = new MeasurementGroup(StringTable.nmy());
-            group.AddOrReplace(new Setting(StringTable.CachedText973, (int)elapsed.TotalSeconds, StringTable.owx(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.CachedText973(), (int)elapsed.TotalSeconds, StringTable.SecondsUnit(), ReportFlags.None));
             group.AddRange((IEnumerable<Setting>)records);
 
             base.AppendTotalRow(group);
@@ -645,7 +646,7 @@ namespace App.Reports
         public void AddSummaryRow(double reading, double humidity, double temperature, MeasurementGroup records)
         {
             MeasurementGroup group = new MeasurementGroup(StringTable.nmy());
-            group.AddOrReplace(new Setting(StringTable.CachedText982, reading, StringTable.GetString598(), ReportFlags.None));
+            group.AddOrReplace(new Setting(StringTable.CachedText982(), reading, StringTable.GetString598(), ReportFlags.None));
             group.AddOrReplace(new Setting(StringTable.owy(), humidity, StringTable.GetString602(), ReportFlags.None));
             group.AddOrReplace(new Setting(StringTable.owz(), temperature, StringTable.GetString604(), ReportFlags.None));
             group.AddRange((IEnumerable<Setting>)records);

@@ -12,21 +12,21 @@ namespace App.Reports {
             Notes(Strings.StringTable.oyg());
         }
         public static string BuildFileName(Shell.Instrument instrument, double value) {
-            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ghw());
-            string timestamp = Interop.DateFormatter.anw(System.DateTime.Now);
-            string tag = instrument.Identity().gib();
-            string instrumentName = instrument.Identity().ghx();
-            string channelName = instrument.GetChannel().Identity().ghx();
+            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string timestamp = Interop.DateFormatter.FormatTimestamp(System.DateTime.Now);
+            string tag = instrument.Identity().Website;
+            string instrumentName = instrument.Identity().SerialNumber();
+            string channelName = instrument.GetChannel().Identity().SerialNumber();
             string tagPart = string.IsNullOrEmpty(tag) ? Strings.StringTable.GetString40() : Strings.StringTable.GetString135() + tag + Strings.StringTable.GetString135();
             string fileName = string.Format(Strings.StringTable.oyh(), instrumentName, tagPart, channelName, value, timestamp);
             return System.IO.Path.Combine(folder, fileName);
         }
-        public override void AppendElapsedSeconds(Allocation.MeasurementGroup values) {
-            if(System.DateTime.MinValue == StartTime())
-                StartTime(System.DateTime.Now);
-            System.TimeSpan elapsed = (System.DateTime.Now - StartTime());
+        public override void AppendTotalRow(Allocation.MeasurementGroup values) {
+            if(System.DateTime.MinValue == StartTime)
+                StartTime = System.DateTime.Now;
+            System.TimeSpan elapsed = (System.DateTime.Now - StartTime);
             Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
-            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.owx(), Allocation.ReportFlags.None));
+            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.SecondsUnit(), Allocation.ReportFlags.None));
             line.AddRange(values);
             base.AppendTotalRow(line);
         }
@@ -40,17 +40,17 @@ namespace App.Reports {
         }
         public void UpdateCursors(Allocation.MeasurementGroup values) {
             if(columnCursor == null)
-                columnCursor = GetRows().jhh(Strings.StringTable.oug()).Cell(Strings.StringTable.oyi());
+                columnCursor = GetRows().Row(Strings.StringTable.oug()).Cell(Strings.StringTable.oyi());
             if(rowCursor == null)
-                rowCursor = GetRows().jhh(Strings.StringTable.oug()).Cell(Strings.StringTable.oyc());
+                rowCursor = GetRows().Row(Strings.StringTable.oug()).Cell(Strings.StringTable.oyc());
             int row = rowCursor.Row();
             int column = columnCursor.Column();
-            Configuration.SheetCell valueCell = GetRows().jhh(Strings.StringTable.oug()).Cell(row,column);
-            Allocation.Setting setting = values.FilterByPrefix(Strings.StringTable.oyj()).jae(0);
+            Configuration.SheetCell valueCell = GetRows().Row(Strings.StringTable.oug()).Cell(row,column);
+            Allocation.Setting setting = values.FilterByPrefix(Strings.StringTable.oyj())[0];
             double columnValue = setting.ValueAsDouble();
-            setting = values.FilterByPrefix(Strings.StringTable.oyk()).jae(0);
+            setting = values.FilterByPrefix(Strings.StringTable.oyk())[0];
             double rowValue = setting.ValueAsDouble();
-            setting = values.FilterByPrefix(Strings.StringTable.ona()).jae(0);
+            setting = values.FilterByPrefix(Strings.StringTable.ona())[0];
             double cellValue = setting.ValueAsDouble();
             columnCursor.SetValue((object)columnValue);
             columnCursor = columnCursor.Down();

@@ -8,21 +8,21 @@ namespace App.Reports {
         }
         public static string BuildFilePath(string folder) {
             string directory = folder;
-            string timestamp = Interop.DateFormatter.anw(System.DateTime.Now);
-            string fileName = Strings.StringTable.oxt() + timestamp + Strings.StringTable.ouw();
+            string timestamp = Interop.DateFormatter.FormatTimestamp(System.DateTime.Now);
+            string fileName = Strings.StringTable.oxt() + timestamp + Strings.StringTable.otd();
             return System.IO.Path.Combine(directory, fileName);
         }
         public void WriteRecord(SpreadRow row) {
             if(recordCell == null) {
-                recordCell = GetTotalsSection().FindCell(Strings.StringTable.oux());
+                recordCell = GetTotalsSection().FindCell(Strings.StringTable.SummaryStartCell());
             }
-            Allocation.MeasurementGroup group = new Allocation.MeasurementGroup(Strings.StringTable.ouy());
-            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.ouz(), row.Name(), Allocation.ReportFlags.None));
-            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.ova(), Strings.StringTable.GetString67(), Allocation.ReportFlags.None));
-            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.ovb(), row.Label(), Allocation.ReportFlags.None));
-            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.ovc(), Strings.StringTable.GetString67(), Allocation.ReportFlags.None));
-            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.ovg(), row.Unit(), Allocation.ReportFlags.None));
-            recordCell.SetValue((object)group.Tags());
+            Allocation.MeasurementGroup group = new Allocation.MeasurementGroup(Strings.StringTable.SummaryGroup());
+            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.SummaryColumn1(), row.Name(), Allocation.ReportFlags.None));
+            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.SummaryColumn2(), Strings.StringTable.GetString67(), Allocation.ReportFlags.None));
+            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.SummaryColumn3(), row.Label(), Allocation.ReportFlags.None));
+            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.SummaryColumn4(), Strings.StringTable.GetString67(), Allocation.ReportFlags.None));
+            group.AddOrReplace(new Allocation.Setting(Strings.StringTable.SummaryColumn8(), row.Unit(), Allocation.ReportFlags.None));
+            recordCell.SetValue((object)group.Tags);
             recordCell = recordCell.Right();
         }
         public void WriteRecords(System.Collections.Generic.List<SpreadRow> rows) {
@@ -36,43 +36,43 @@ namespace App.Reports {
             Allocation.Setting setting;
             for(int i = 0; i < rows.Count; i++) {
                 title = rows[i].Name() + Strings.StringTable.GetString40() + rows[i].Label();
-                setting = new Allocation.Setting(Interop.NumberFormatter2.aoe(column), title, Strings.StringTable.GetString600(), Allocation.ReportFlags.None);
+                setting = new Allocation.Setting(Interop.NumberFormatter2.ToKey(column), title, Strings.StringTable.GetString600(), Allocation.ReportFlags.None);
                 header.AddOrReplace(setting);
                 column++;
             }
-            Configuration.SheetCell cell = GetRows().jhh(Strings.StringTable.oxc()).Cell(Strings.StringTable.CachedText1124());
-            cell.SetValue((object)header.Tags());
+            Configuration.SheetCell cell = GetRows().Row(Strings.StringTable.nmx()).Cell(Strings.StringTable.CachedText1124());
+            cell.SetValue((object)header.Tags);
             cell = cell.Right();
-            cell.SetValue((object)header.Labels());
+            cell.SetValue((object)header.Labels);
             cell = cell.Right();
             column = 0;
-            for(int i = 0; i < rows[0].XValues().Count(); i++) {
+            for(int i = 0; i < rows[0].XValues().Count; i++) {
                 Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
-                line.AddOrReplace(new Allocation.Setting(Strings.StringTable.oxu(), rows[0].XValues().jae(i).ValueAsDouble(), Allocation.ReportFlags.None));
+                line.AddOrReplace(new Allocation.Setting(Strings.StringTable.oxu(), rows[0].XValues()[i].ValueAsDouble(), Allocation.ReportFlags.None));
                 foreach(SpreadRow row in rows) {
-                    setting = new Allocation.Setting(Interop.NumberFormatter2.aoe(column), row.YValues().jae(i).ValueAsDouble(), Allocation.ReportFlags.None);
+                    setting = new Allocation.Setting(Interop.NumberFormatter2.ToKey(column), row.YValues()[i].ValueAsDouble(), Allocation.ReportFlags.None);
                     line.AddOrReplace(setting);
                     column++;
                 }
-                cell.SetValue((object)line.Tags());
+                cell.SetValue((object)line.Tags);
                 cell = cell.Right();
             }
         }
         public static SpreadRow ReadRecord(Configuration.Workbook workbook) {
-            Configuration.SheetRow infoRow = workbook.GetRows().jhh(Strings.StringTable.nmz());
-            string name = infoRow.Cell(Strings.StringTable.owp()).GetValue() as string;
-            string label = infoRow.Cell(Strings.StringTable.owr()).GetValue() as string;
+            Configuration.SheetRow infoRow = workbook.GetRows().Row(Strings.StringTable.nmz());
+            string name = infoRow.Cell(Strings.StringTable.InfoCell1()).GetValue() as string;
+            string label = infoRow.Cell(Strings.StringTable.InfoCell3()).GetValue() as string;
             string unit = workbook.FileName();
             SpreadRow record = new SpreadRow(name, label, unit);
-            Configuration.SheetRow dataRow = workbook.GetRows().jhh(Strings.StringTable.nmx());
+            Configuration.SheetRow dataRow = workbook.GetRows().Row(Strings.StringTable.nmx());
             Configuration.SheetCell xCell = dataRow.Cell(Strings.StringTable.oxg());
             Configuration.SheetCell yCell = dataRow.Cell(Strings.StringTable.oxh());
             while(yCell.GetValue() != null) {
                 double y = (double)yCell.GetValue();
                 double x = (double)xCell.GetValue();
-                Allocation.Setting ySetting = new Allocation.Setting(string.Format(Strings.StringTable.nwr(), x), y, Allocation.ReportFlags.None);
+                Allocation.Setting ySetting = new Allocation.Setting(string.Format(Strings.StringTable.ValueKeyFormat(), x), y, Allocation.ReportFlags.None);
                 record.YValues().AddOrReplace(ySetting);
-                Allocation.Setting xSetting = new Allocation.Setting(string.Format(Strings.StringTable.nwr(), x), x, Allocation.ReportFlags.None);
+                Allocation.Setting xSetting = new Allocation.Setting(string.Format(Strings.StringTable.ValueKeyFormat(), x), x, Allocation.ReportFlags.None);
                 record.XValues().AddOrReplace(xSetting);
                 yCell = yCell.Right();
                 xCell = xCell.Right();
@@ -94,7 +94,7 @@ namespace App.Reports {
                 this.name = name;
                 this.label = label;
                 this.unit = unit;
-                xValues = new Allocation.MeasurementGroup(Strings.StringTable.pan());
+                xValues = new Allocation.MeasurementGroup(Strings.StringTable.pao());
                 yValues = new Allocation.MeasurementGroup(Strings.StringTable.ovs());
             }
             [System.Runtime.CompilerServices.SpecialName]

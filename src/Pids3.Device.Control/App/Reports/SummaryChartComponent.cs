@@ -9,17 +9,17 @@ namespace App.Reports {
             Notes(Strings.StringTable.oym());
         }
         public static string BuildReportPath(Shell.Instrument instrument) {
-            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ghw());
-            string timestamp = Interop.DateFormatter.anw(System.DateTime.Now);
-            string fileName = Strings.StringTable.GetString589() + instrument.Identity().ghx() + Strings.StringTable.oyn() + instrument.GetChannel().Identity().ghx() + Strings.StringTable.oyo() + timestamp + Strings.StringTable.ouw();
+            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string timestamp = Interop.DateFormatter.FormatTimestamp(System.DateTime.Now);
+            string fileName = Strings.StringTable.GetString589() + instrument.Identity().SerialNumber() + Strings.StringTable.FileNameJoiner() + instrument.GetChannel().Identity().SerialNumber() + Strings.StringTable.oyo() + timestamp + Strings.StringTable.otd();
             return System.IO.Path.Combine(folder, fileName);
         }
-        public override void AppendElapsedSeconds(Allocation.MeasurementGroup values) {
-            if(System.DateTime.MinValue == StartTime())
-                StartTime(System.DateTime.Now);
-            System.TimeSpan elapsed = (System.DateTime.Now - StartTime());
+        public override void AppendTotalRow(Allocation.MeasurementGroup values) {
+            if(System.DateTime.MinValue == StartTime)
+                StartTime = System.DateTime.Now;
+            System.TimeSpan elapsed = (System.DateTime.Now - StartTime);
             Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
-            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.owx(), Allocation.ReportFlags.None));
+            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.SecondsUnit(), Allocation.ReportFlags.None));
             line.AddRange(values);
             base.AppendTotalRow(line);
         }

@@ -9,21 +9,21 @@ namespace App.Reports {
             Notes(Strings.StringTable.oyy());
         }
         public static string BuildExportPath(Shell.Instrument instrument) {
-            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ghw());
-            string timestamp = Interop.DateFormatter.anw(System.DateTime.Now);
-            string tag = instrument.Identity().gib();
-            string instrumentName = instrument.Identity().ghx();
-            string channelName = instrument.GetChannel().Identity().ghx();
+            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string timestamp = Interop.DateFormatter.FormatTimestamp(System.DateTime.Now);
+            string tag = instrument.Identity().Website;
+            string instrumentName = instrument.Identity().SerialNumber();
+            string channelName = instrument.GetChannel().Identity().SerialNumber();
             string tagPart = string.IsNullOrEmpty(tag) ? Strings.StringTable.GetString40() : Strings.StringTable.GetString135() + tag + Strings.StringTable.GetString135();
-            string fileName = Strings.StringTable.GetString589() + instrumentName + tagPart + Strings.StringTable.owv() + channelName + Strings.StringTable.oyz() + timestamp + Strings.StringTable.ouw();
+            string fileName = Strings.StringTable.GetString589() + instrumentName + tagPart + Strings.StringTable.FileNameJoiner() + channelName + Strings.StringTable.oyz() + timestamp + Strings.StringTable.otd();
             return System.IO.Path.Combine(folder, fileName);
         }
-        public override void AppendElapsedSeconds(Allocation.MeasurementGroup values) {
-            if(System.DateTime.MinValue == StartTime())
-                StartTime(System.DateTime.Now);
-            System.TimeSpan elapsed = (System.DateTime.Now - StartTime());
+        public override void AppendTotalRow(Allocation.MeasurementGroup values) {
+            if(System.DateTime.MinValue == StartTime)
+                StartTime = System.DateTime.Now;
+            System.TimeSpan elapsed = (System.DateTime.Now - StartTime);
             Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
-            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.owx(), Allocation.ReportFlags.None));
+            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.SecondsUnit(), Allocation.ReportFlags.None));
             line.AddRange(values);
             base.AppendTotalRow(line);
         }
@@ -34,11 +34,11 @@ namespace App.Reports {
             base.AppendRow(line);
         }
         public void AppendThresholds(double first, double second, double third) {
-            Configuration.SheetRow sheetRow = GetRows().jhh(Strings.StringTable.oza());
+            Configuration.SheetRow sheetRow = GetRows().Row(Strings.StringTable.oza());
             string key = Strings.StringTable.ozb();
             Configuration.SheetCell cell = sheetRow.FindCell(key);
             if(cell == null)
-                throw new System.Exception(Strings.StringTable.ozc() + key);
+                throw new System.Exception(Strings.StringTable.RowNotFoundMessage() + key);
             cell = cell.Right();
             cell.SetValue((object)first);
             cell = cell.Right();

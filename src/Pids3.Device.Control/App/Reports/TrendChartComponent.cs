@@ -9,19 +9,19 @@ namespace App.Reports {
             Notes(Strings.StringTable.oze());
         }
         public static string BuildTrendPath(Shell.Instrument instrument,double value) {
-            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ghw());
-            string timestamp = Interop.DateFormatter.anw(System.DateTime.Now);
-            string instrumentName = instrument.Identity().ghx();
-            string channelName = instrument.GetChannel().Identity().ghx();
+            string folder = System.IO.Path.Combine(Interop.AppHost.LogsFolder(), instrument.Identity().ProductName());
+            string timestamp = Interop.DateFormatter.FormatTimestamp(System.DateTime.Now);
+            string instrumentName = instrument.Identity().SerialNumber();
+            string channelName = instrument.GetChannel().Identity().SerialNumber();
             string fileName = string.Format(Strings.StringTable.ozf(), instrumentName, channelName, value, timestamp);
             return System.IO.Path.Combine(folder, fileName);
         }
-        public override void AppendElapsedSeconds(Allocation.MeasurementGroup values) {
-            if(System.DateTime.MinValue == StartTime())
-                StartTime(System.DateTime.Now);
-            System.TimeSpan elapsed = (System.DateTime.Now - StartTime());
+        public override void AppendTotalRow(Allocation.MeasurementGroup values) {
+            if(System.DateTime.MinValue == StartTime)
+                StartTime = System.DateTime.Now;
+            System.TimeSpan elapsed = (System.DateTime.Now - StartTime);
             Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
-            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.owx(), Allocation.ReportFlags.None));
+            line.AddOrReplace(new Allocation.Setting(Strings.StringTable.CachedText973(), (int)elapsed.TotalSeconds, Strings.StringTable.SecondsUnit(), Allocation.ReportFlags.None));
             line.AddRange(values);
             base.AppendTotalRow(line);
         }
