@@ -9,7 +9,7 @@ public class ReportJob : JobHost
     {
         Workspace log = Log();
         Instrument device = Instrument.CreateWithDefaultSettings(this)[0];   // the first device that answers
-        string path = TimedLogger.BuildReportPath(device);                   // Logs/<product>/#<serial>..._<time>.xlsx
+        string path = TimedLogger.BuildReportPath(device);                   // Logs/<product>/'<serial>..._<time>.xlsx
         using (var report = new TimedLogger(this, path))
         {
             report.FillHeaderFields(this, device);   // title, date, program, script and the device's identity
