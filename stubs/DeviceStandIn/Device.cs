@@ -54,6 +54,7 @@ namespace DeviceStandIn
             Set(StringTable.CachedText934(), "port.a");
             Set(string.Format(StringTable.CachedText856(), 0), "High pressure at inlet");
             AddSettingsTags();
+            LoadContact();
         }
 
         private void Set(string key, string value)
