@@ -251,7 +251,7 @@ namespace App.Shell
 
             Port.DiscardInBuffer();
             Port.DiscardOutBuffer();
-            Port.ReadExisting();
+            if (Port.BytesToRead > 0) Port.ReadExisting();
 
             while (ReceiveQueue.Count != 0) { ReceiveQueue.TryDequeue(out _); }
 

@@ -15,7 +15,7 @@ namespace Allocation
 
         public DataPort(string name, uint baud, uint bits) : base(name, baud, bits)
         {
-            port = new SerialPort(name, (int)baud, Parity.None, (int)bits, StopBits.One)
+            port = new SerialPort(App.Controls.AddressHelper.GetRestoredPortName(name), (int)baud, Parity.None, (int)bits, StopBits.One)
             {
                 ReadBufferSize = ReadBufferSize(),
                 WriteBufferSize = WriteBufferSize()
@@ -31,6 +31,9 @@ namespace Allocation
         }
 
         public override bool IsOpen() => port.IsOpen;
+
+        /// <summary>Sets the DTR line (a logger sends its lines while it is on).</summary>
+        public void SetDtrEnable(bool enabled) => port.DtrEnable = enabled;
 
         public override void Close() => port.Close();
 

@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using Allocation;
 using App.Editor;
+using App.Interop;
 using App.Shell;
 using App.Strings;
 
@@ -52,7 +53,7 @@ namespace Instruments
         }
         private void ConfigureResolution(int idx_channel, int level)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendToChannel(string.Format(StringTable.ResolutionCommandFormat(), level), idx_channel);
             this.CheckError();
         }
@@ -60,14 +61,14 @@ namespace Instruments
         //---------------------------------------------------------------------------------------------------	
         public void ConfigureFirstPair(int idx_channel)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendToChannel(StringTable.FirstPairCommandA(), idx_channel);
             this.SendToChannel(StringTable.FirstPairCommandB(), idx_channel);
             this.CheckError();
         }
         public void ConfigureSecondPair(int idx_channel)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendToChannel(StringTable.SecondPairCommandA(), idx_channel);
             this.SendToChannel(StringTable.SecondPairCommandB(), idx_channel);
             this.CheckError();
@@ -96,7 +97,7 @@ namespace Instruments
         //---------------------------------------------------------------------------------------------------	
         public void ConfigureChannel(int idx_channel, ChannelSelection selection = ChannelSelection.Secondary)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             string label = selection.ToLabel();
             string command = StringTable.ChannelCommandPrefix() + label + StringTable.ChannelCommandSuffix();
             string select = StringTable.ChannelSelectPrefix() + label + StringTable.ChannelSelectSuffix();
@@ -111,7 +112,7 @@ namespace Instruments
         }
         public void ConfigureChannelAlt(int idx_channel, ChannelSelection selection = ChannelSelection.Secondary)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             string label = selection.ToLabel();
             string command = StringTable.AltChannelCommandPrefix() + label + StringTable.ChannelCommandSuffix();
             string select = StringTable.AltChannelSelectPrefix() + label + StringTable.ChannelSelectSuffix();
@@ -141,7 +142,7 @@ namespace Instruments
         //---------------------------------------------------------------------------------------------------	
         public void CheckError()
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             string response;
             this.ReadResponse(StringTable.ErrorQueryCommand(), out response, 1000);
             if (response.Contains(StringTable.NoErrorMarker())) return;
@@ -156,7 +157,7 @@ namespace Instruments
         //---------------------------------------------------------------------------------------------------	
         public double QueryValue(int timeout_ms = DefaultTimeout)
         {
-            if (this.IsSuspended) return 0d;
+            if (this.IsSuspended()) return 0d;
             string response;
             this.ReadResponse(StringTable.ValueQueryCommand(), out response, timeout_ms);
             double value = double.Parse(response, NumberFormatInfo.InvariantInfo);
@@ -165,7 +166,7 @@ namespace Instruments
         }
         public double QueryValueFor(int idx_channel, string unit)
         {
-            if (this.IsSuspended) return 0d;
+            if (this.IsSuspended()) return 0d;
             List<string> units = new List<string>() { StringTable.FirstUnitOption(), StringTable.CachedText1193() };
             if (!units.Contains(unit))
             {
@@ -191,24 +192,24 @@ namespace Instruments
         public void Send(string command)
         {
             string text = command + this.Terminator;
-            this.Connection.Write(text);
+            this.Connection().WriteText(text);
         }
         public void ReadResponse(string command, out string response, int timeout_ms = DefaultTimeout)
         {
             try
             {
-                this.Connection.ReadExisting();
+                this.Connection().ReadText();
                 this.Send(command);
                 DateTime deadline = DateTime.Now.AddMilliseconds(timeout_ms);
                 List<byte> received = new List<byte>();
                 while (true)
                 {
                     byte value;
-                    if (!this.Connection.TryReadByte(out value))
+                    if (!this.Connection().ReadByte(out value))
                     {
                         Thread.Sleep(1);
                         if (DateTime.Now < deadline) continue;
-                        throw new TimeoutException(StringTable.TimeoutMessagePrefix() + this.ConnectionName + StringTable.GetString83());
+                        throw new TimeoutException(StringTable.TimeoutMessagePrefix() + this.ConnectionName() + StringTable.GetString83());
                     }
                     received.Add(value);
                     int count = received.Count;
@@ -223,15 +224,15 @@ namespace Instruments
             }
             catch (TimeoutException)
             {
-                string message = StringTable.TimeoutDetailPrefix() + this.Connection.ReadExisting();
+                string message = StringTable.TimeoutDetailPrefix() + this.Connection().ReadText();
                 throw new TimeoutException(message);
             }
         }
 
         //---------------------------------------------------------------------------------------------------  
-        public override void Initialize()
+        public override void Reconnect()
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             base.Reconnect();
             try
             {
@@ -249,10 +250,10 @@ namespace Instruments
             String identification = String.Empty;
 
             this.ReadResponse(StringTable.IdentifyCommand(), out identification, 1000);
-            this.Settings.SetIdentification(identification);
-            this.Settings.SetModelName(StringTable.ModelName());
-            this.Settings.SetSerialNumber(StringTable.GetString67());
-            this.Settings.SetFirmwareVersion(StringTable.GetString67());
+            this.Settings().Code(identification);
+            this.Settings().Label(StringTable.ModelName());
+            this.Settings().Unit(StringTable.GetString67());
+            this.Settings().Note(StringTable.GetString67());
         }
 
         internal Setting ToMeasurement(ChannelDescriptor descriptor)

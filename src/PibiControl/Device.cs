@@ -41,7 +41,7 @@ namespace Allocation
         /// <summary>
         ///     Gets the key of the record.
         /// </summary>
-        public string RecordKey => StringTable.CachedText1152 + this.Instrument.Settings.Unit + StringTable.GetString769() + this.Instrument.ConnectionName;
+        public string RecordKey => StringTable.CachedText1152() + this.Instrument.Settings().Unit() + StringTable.GetString769() + this.Instrument.ConnectionName();
 
         /// <summary>
         ///     Forgets the last record.
@@ -61,17 +61,17 @@ namespace Allocation
             double second = 20d;
             string command, response;
             string[] parts;
-            if (!this.Instrument.IsSuspended)
+            if (!this.Instrument.IsSuspended())
             {
-                command = StringTable.CachedText1153;
+                command = StringTable.CachedText1153();
                 response = string.Empty;
                 this.Instrument.SendQuery(command, out response);
                 parts = response.Split(new char[] { ' ' });
                 first = double.Parse(parts[0], NumberFormatInfo.InvariantInfo);
                 second = double.Parse(parts[1], NumberFormatInfo.InvariantInfo);
             }
-            Setting firstSetting = new Setting(StringTable.CachedText1154, first, ReportFlags.None);
-            Setting secondSetting = new Setting(StringTable.CachedText1155, second, ReportFlags.None);
+            Setting firstSetting = new Setting(StringTable.CachedText1154(), first, ReportFlags.None);
+            Setting secondSetting = new Setting(StringTable.CachedText1155(), second, ReportFlags.None);
             this.record.AddOrReplace(firstSetting);
             this.record.AddOrReplace(secondSetting);
             return this.record;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
+using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Net;
@@ -307,7 +308,19 @@ namespace App.Controls
     {
         public static string GetFormattedPortName(string portName) => portName.Trim();
 
-        public static string GetRestoredPortName(string key) => key.Trim();
+        /// <summary>The file of the port that the key names, where the folder of the setting SerialPortFolder has one.</summary>
+        public static string GetRestoredPortName(string key) => PortEntries().FirstOrDefault(entry => entry.EndsWith("(" + key.Trim() + ")")) ?? key.Trim();
+
+        /// <summary>
+        /// The serial ports in the folder that the setting SerialPortFolder of the program's .config file names: each entry is
+        /// a port or a link to one, named by its device and its port name as Windows shows a port, e.g. "Norvane PM-100 USB
+        /// (COM21)"; none without the setting.
+        /// </summary>
+        public static string[] PortEntries()
+        {
+            string folder = ConfigurationManager.AppSettings["SerialPortFolder"];
+            return Directory.Exists(folder) ? Directory.GetFileSystemEntries(folder) : new string[0];
+        }
 
         public static string GetAddressText(string key) => (key ?? string.Empty).Trim();
 

@@ -69,5 +69,10 @@ namespace App.Interop
         public static bool IsInRange(double value, double low, double high) => low <= value && value <= high;
 
         public static int Clamp(int value, int low, int high) => Math.Min(Math.Max(value, low), high);
+
+        public static double Clamp(double value, double low, double high) => Math.Min(Math.Max(value, low), high);
+
+        /// <summary>The value, or the replacement where the value equals the one to replace.</summary>
+        public static double ReplaceValue(double value, double replaced, double replacement) => value == replaced ? replacement : value;
     }
 }

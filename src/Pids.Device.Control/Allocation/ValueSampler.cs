@@ -25,7 +25,7 @@ namespace Allocation
             return new MeasurementGroup(LogName());
         }
 
-        public string LogName() => Channel().Settings().imy() + StringTable.CachedText1209() + Channel().Settings().imz() + StringTable.GetString769() + Channel().ConnectionName();
+        public string LogName() => Channel().Settings().Unit() + StringTable.CachedText1209() + Channel().Settings().Note() + StringTable.GetString769() + Channel().ConnectionName();
 
         public void ResetLog() => log = null;
         public MeasurementGroup Sample()
@@ -46,7 +46,7 @@ namespace Allocation
             {
                 double temp_percentage = flow_values[i]; // percentage
                 double temp_current = Channel().Limits()[i]; // 1000 ul
-                flow_actual[i] = temp_percentage * temp_current / 1000 + 0.5;
+                flow_actual[i] = temp_percentage * temp_current / 1000;
                 if (0 > flow_actual[i]) flow_actual[i] = 0;
 
                 string temp_flow = string.Format(StringTable.CachedText1210(), i);

@@ -47,10 +47,10 @@ namespace Instruments
 
             sampler = new Allocation.ValueSampler(this);
             
-            Settings().imx(usbPort);
-            Settings().imw(usbPort + StringTable.GetString564() + name);
-            Settings().imy(usbDeviceeModelNumber);
-            Settings().imz(StringTable.GetString67());
+            Settings().Code(usbPort);
+            Settings().Label(usbPort + StringTable.GetString564() + name);
+            Settings().Unit(usbDeviceeModelNumber);
+            Settings().Note(StringTable.GetString67());
             
             pairSplitter = new Allocation.RatioSplitter(this);
             fourWaySplitter = new Allocation.FourWaySplitter(this);
@@ -85,7 +85,7 @@ namespace Instruments
             catch
             {
                 // keep running
-                ErrorReporter.ayt(Settings().imx() + StringTable.nql());
+                ErrorReporter.Report(Settings().Code() + StringTable.nql());
             }
             base.Dispose3(disposing);
         }
@@ -131,7 +131,7 @@ namespace Instruments
                 double f = Limits()[i];
 
                 if (0 != f) tempAryDbl[i] = t * 1000 / f;
-                tempAryDbl[i] = MathUtil.ber(tempAryDbl[i], 0, Limits()[i]);
+                tempAryDbl[i] = MathUtil.Clamp(tempAryDbl[i], 0, Limits()[i]);
             }   // for
 
             WriteValues(tempAryDbl);
@@ -141,7 +141,7 @@ namespace Instruments
         public new void SetConnectionName(string cmd)
         {
             string temp_cmd = cmd + Model();
-            Connection().gyh(temp_cmd);
+            Connection().WriteText(temp_cmd);
         }
 
         /// <exception cref="System.TimeoutException">There is no response during specific time window.</exception>
@@ -149,10 +149,10 @@ namespace Instruments
         {
             try
             {
-                Connection().gyi();
+                Connection().ReadText();
 
                 string temp_line = send + Model();
-                Connection().gyh(temp_line);
+                Connection().WriteText(temp_line);
                 
                 System.Threading.Thread.Sleep(1);
 
@@ -164,7 +164,7 @@ namespace Instruments
                 string temp_str = string.Empty;
                 while (true)
                 {
-                    bool temp_result = Connection().__nabfbd10daf8965c8860b3582(out System.Collections.Generic.List<byte> temp_new);
+                    bool temp_result = Connection().Read(out System.Collections.Generic.List<byte> temp_new);
 
                     // continue...
                     if (!temp_result)
@@ -173,7 +173,7 @@ namespace Instruments
 
                         // time out
                         if (DateTime.Now < bias) continue;
-                        string temp_exception_msg = StringTable.npi() + Connection().gyj() + StringTable.npj() + temp_line + StringTable.npk() + string.Format(StringTable.CachedText1143(), temp_read.Count);
+                        string temp_exception_msg = StringTable.npi() + Connection().PortName() + StringTable.npj() + temp_line + StringTable.npk() + string.Format(StringTable.CachedText1143(), temp_read.Count);
                         throw new TimeoutException(temp_exception_msg);
                     }   // if
 
@@ -193,7 +193,7 @@ namespace Instruments
                 // whole device is dead
                 string temp_exception_msg = StringTable.npl();
 
-                receive = Connection().gyi();
+                receive = Connection().ReadText();
                 string text = string.Format(temp_exception_msg, ConnectionName(), send, receive);
                 throw new TimeoutException(text, ex);
             }   // try

@@ -28,7 +28,7 @@ namespace Allocation
 
         public string SeriesName()
         {
-            var name = StringTable.CachedText1156() + Instrument().Settings().SerialNumber() + StringTable.GetString769() + Instrument().ConnectionName();
+            var name = StringTable.CachedText1156() + Instrument().Settings().Unit() + StringTable.GetString769() + Instrument().ConnectionName();
             return name;
         }
 

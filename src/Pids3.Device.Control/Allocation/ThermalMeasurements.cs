@@ -30,7 +30,7 @@ namespace Allocation
 
         public string SeriesName()
         {
-            var name = StringTable.CachedText1189() + Logger().Settings().SerialNumber() + StringTable.GetString769() + Logger().ConnectionName();
+            var name = StringTable.CachedText1189() + Logger().Settings().Unit() + StringTable.GetString769() + Logger().ConnectionName();
             return name;
         }
 

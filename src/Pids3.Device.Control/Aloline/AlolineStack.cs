@@ -14,17 +14,17 @@ namespace Instruments
         {
             SetConnectionTimeout(9600U);
             status = new ChannelStatus(this);
-            Settings().Manufacturer(StringTable.CachedText2039() + ConnectionName());
-            Settings().Pn(StringTable.CachedText2040());
-            Settings().Sn(StringTable.GetString67());
-            Settings().Ver(StringTable.GetString67());
+            Settings().Code(StringTable.CachedText2039() + ConnectionName());
+            Settings().Label(StringTable.CachedText2040());
+            Settings().Unit(StringTable.GetString67());
+            Settings().Note(StringTable.GetString67());
         }
         public void ReadResponse(List<byte> rsBytes, int viToRecv, out List<byte> rdBytes)
         {
             try
             {
-                Connection().ReadExisting();
-                Connection().SendBytes(rsBytes);
+                Connection().ReadText();
+                Connection().Write(rsBytes);
                 uint tmout = Timeout();
                 DateTime startTime = DateTime.Now;
                 DateTime toTime = startTime.AddMilliseconds(tmout);
@@ -32,7 +32,7 @@ namespace Instruments
                 while (true)
                 {
                     List<byte> charBs;
-                    if (!Connection().RecvChar(out charBs))
+                    if (!Connection().Read(out charBs))
                     {
                         System.Threading.Thread.Sleep(1);
                         if (DateTime.Now < toTime)
@@ -42,7 +42,7 @@ namespace Instruments
                         }
                         else
                         {
-                            string errMsg = StringTable.CachedText2009() + Connection().GetPortName() + StringTable.CachedText2010() + System.Text.Encoding.ASCII.GetString(rsBytes.ToArray()) + StringTable.CachedText2011() + string.Format(StringTable.CachedText1143(), rdBs.Count);
+                            string errMsg = StringTable.CachedText2009() + Connection().PortName() + StringTable.CachedText2010() + System.Text.Encoding.ASCII.GetString(rsBytes.ToArray()) + StringTable.CachedText2011() + string.Format(StringTable.CachedText1143(), rdBs.Count);
                             throw new TimeoutException(errMsg);
                         }
                     }
@@ -57,7 +57,7 @@ namespace Instruments
             catch (TimeoutException e)
             {
                 string errMsg = StringTable.CachedText2012();
-                Connection().RecvChar(out rdBytes);
+                Connection().Read(out rdBytes);
                 string rdStr = System.Text.Encoding.ASCII.GetString(rdBytes.ToArray());
                 string sentStr = System.Text.Encoding.ASCII.GetString(rsBytes.ToArray());
                 string msg = string.Format(errMsg, ConnectionName(), sentStr, rdStr);
@@ -98,7 +98,7 @@ namespace Instruments
             }
             byte voIdByte = (byte)((int)voId + 1);
             List<byte> rsBytes = new List<byte> { 255, voIdByte, onOrOffByte };
-            Connection().SendBytes(rsBytes);
+            Connection().Write(rsBytes);
         }
         public void EnableChannel(int vuId)
         {
@@ -108,12 +108,12 @@ namespace Instruments
         {
             SetChannel(vuIdt, false);
         }
-        override public void ClearBuffer()
+        override public void Reconnect()
         {
             base.Reconnect();
-            Connection().ReadExisting();
+            Connection().ReadText();
         }
-        override public void ShutdownChannels()
+        override public void Close()
         {
             try
             {

@@ -20,7 +20,7 @@ namespace Allocation
         }
         public string BuildKey()
         {
-            return StringTable.CachedText1215() + Owner().Settings().Ver() + StringTable.GetString769() + Owner().ConnectionName();
+            return StringTable.CachedText1215() + Owner().Settings().Note() + StringTable.GetString769() + Owner().ConnectionName();
         }
         public void ClearCache()
         {

@@ -15,10 +15,10 @@ namespace Instruments
         {
             SetConnectionTimeout(115200U);
             measurement = new MeasurementStatus(this);
-            Settings().Manufacturer(StringTable.CachedText2042());
-            Settings().Pn(StringTable.CachedText2042());
-            Settings().Sn(StringTable.GetString67());
-            Settings().Ver(StringTable.GetString67());
+            Settings().Code(StringTable.CachedText2042());
+            Settings().Label(StringTable.CachedText2042());
+            Settings().Unit(StringTable.GetString67());
+            Settings().Note(StringTable.GetString67());
             UpperLimit(0D);
             LowerLimit(0D);
             Amplitude(100D);
@@ -161,12 +161,12 @@ namespace Instruments
             string scopeCurvRangeStr = string.Format(nfInv, StringTable.CachedText2066(), scopeRetg1 / 1000D);
             SendCommand(StringTable.CachedText2051() + scopeCurvRangeStr);
         }
-        override public void ClearDevice()
+        override public void Reconnect()
         {
             base.Reconnect();
-            Connection().ReadExisting();
+            Connection().ReadText();
         }
-        override public void Shutdown()
+        override public void Close()
         {
             try
             {
@@ -183,7 +183,7 @@ namespace Instruments
         }
         public static MeasurementChannel Create(IContainer container)
         {
-            System.Collections.Generic.List<string> avaDevs = DeviceFinder.AvaComPorts(ResourceKey());
+            System.Collections.Generic.List<string> avaDevs = DeviceFinder.FindPorts(ResourceKey());
             if (avaDevs.Count == 0) throw new Exception(StringTable.CachedText2000() + ResourceKey());
             string pickOne = avaDevs[0];
             return new MeasurementChannel(container, pickOne);
@@ -261,15 +261,15 @@ namespace Instruments
         public void SendCommand(string toSend)
         {
             string sendStr = toSend + Terminator();
-            Connection().SendOnly(sendStr);
+            Connection().WriteText(sendStr);
         }
         public void SendQuery(string sendMsg, out string rdMsg)
         {
             try
             {
-                Connection().ReadExisting();
+                Connection().ReadText();
                 string toSend = sendMsg + Terminator();
-                Connection().SendOnly(toSend);
+                Connection().WriteText(toSend);
                 uint tmout = Timeout();
                 DateTime startTime = DateTime.Now;
                 DateTime toTime = startTime.AddMilliseconds(tmout);
@@ -278,7 +278,7 @@ namespace Instruments
                 while (true)
                 {
                     System.Collections.Generic.List<byte> charBs;
-                    if (!Connection().RecvChar(out charBs))
+                    if (!Connection().Read(out charBs))
                     {
                         System.Threading.Thread.Sleep(1);
                         if (DateTime.Now < toTime)
@@ -288,7 +288,7 @@ namespace Instruments
                         }
                         else
                         {
-                            string errMsg = StringTable.CachedText2009() + Connection().GetPortName() + StringTable.CachedText2010() + toSend + StringTable.CachedText2011() + string.Format(StringTable.CachedText1143(), rdBs.Count);
+                            string errMsg = StringTable.CachedText2009() + Connection().PortName() + StringTable.CachedText2010() + toSend + StringTable.CachedText2011() + string.Format(StringTable.CachedText1143(), rdBs.Count);
                             throw new TimeoutException(errMsg);
                         }
                     }
@@ -304,7 +304,7 @@ namespace Instruments
             catch (TimeoutException e)
             {
                 string errMsg = StringTable.CachedText2012();
-                rdMsg = Connection().ReadExisting();
+                rdMsg = Connection().ReadText();
                 string msg = string.Format(errMsg, ConnectionName(), sendMsg, rdMsg);
                 throw new TimeoutException(msg, e);
             }

@@ -17,10 +17,10 @@ namespace Instruments
         {
             SetConnectionTimeout(38400);
             measurements = new PowerMeterMeasurements(this);
-            Settings().SetName(StringTable.PowerMeterName());
-            Settings().SetDescription(StringTable.PowerMeterDescription());
-            Settings().SetVersion(StringTable.GetString67());
-            Settings().SetSerialNumber(StringTable.GetString67());
+            Settings().Code(StringTable.PowerMeterName());
+            Settings().Label(StringTable.PowerMeterDescription());
+            Settings().Note(StringTable.GetString67());
+            Settings().Unit(StringTable.GetString67());
         }
 
         #region Properties
@@ -117,7 +117,7 @@ namespace Instruments
 
         public static PowerMeter Create(IContainer container)
         {
-            var ports = DeviceFinder.Find(ResourceName());
+            var ports = DeviceFinder.FindPorts(ResourceName());
 
             if (ports.Count == 0)
             {
@@ -135,10 +135,10 @@ namespace Instruments
             try
             {
                 var connection = Connection();
-                connection.ReadExisting();
+                connection.ReadText();
                 var message = command + Terminator();
                 var writer = Connection();
-                writer.Write(message);
+                writer.WriteText(message);
                 var waitTime = Timeout();
                 var start = DateTime.Now;
                 var deadline = start.AddMilliseconds(waitTime);
@@ -147,7 +147,7 @@ namespace Instruments
                 {
                     List<byte> chunk;
                     var port = Connection();
-                    var hasData = port.TryRead(out chunk);
+                    var hasData = port.Read(out chunk);
                     if (!hasData)
                     {
                         Thread.Sleep(1);
@@ -195,10 +195,10 @@ namespace Instruments
             try
             {
                 var connection = Connection();
-                connection.ReadExisting();
+                connection.ReadText();
                 var message = command + Terminator();
                 var writer = Connection();
-                writer.Write(message);
+                writer.WriteText(message);
                 var waitTime = Timeout();
                 var start = DateTime.Now;
                 var deadline = start.AddMilliseconds(waitTime);
@@ -208,7 +208,7 @@ namespace Instruments
                 {
                     List<byte> chunk;
                     var port = Connection();
-                    var hasData = port.TryRead(out chunk);
+                    var hasData = port.Read(out chunk);
                     if (!hasData)
                     {
                         Thread.Sleep(1);
@@ -250,7 +250,7 @@ namespace Instruments
             {
                 var format = StringTable.TimeoutDetailsFormat();
                 var connection = Connection();
-                reply = connection.ReadExisting();
+                reply = connection.ReadText();
                 var name = ConnectionName();
                 var message = string.Format(format, name, command, reply);
                 throw new TimeoutException(message, exception);
@@ -301,20 +301,20 @@ namespace Instruments
             }
         }
 
-        public override void Initialize()
+        public override void Reconnect()
         {
             base.Reconnect();
             var connection = Connection();
-            connection.ReadExisting();
+            connection.ReadText();
             var command = StringTable.SerialQuery();
             var reply = string.Empty;
             QueryWithRetry(command, out reply);
             var serialSettings = Settings();
-            serialSettings.SetSerialNumber(reply);
+            serialSettings.Unit(reply);
             command = StringTable.VersionQuery();
             Query(command, out reply);
             var versionSettings = Settings();
-            versionSettings.SetVersion(reply);
+            versionSettings.Note(reply);
         }
 
         #endregion Methods

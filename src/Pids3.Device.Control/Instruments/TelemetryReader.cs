@@ -15,10 +15,10 @@ namespace Instruments
         {
             SetConnectionTimeout(9600);
             measurements = new ThermalMeasurements(this);
-            Settings().SetName(StringTable.TelemetryName());
-            Settings().SetDescription(StringTable.TelemetryName());
-            Settings().SetVersion(StringTable.GetString67());
-            Settings().SetSerialNumber(StringTable.GetString67());
+            Settings().Code(StringTable.TelemetryName());
+            Settings().Label(StringTable.TelemetryName());
+            Settings().Note(StringTable.GetString67());
+            Settings().Unit(StringTable.GetString67());
         }
 
         #region Properties
@@ -44,7 +44,7 @@ namespace Instruments
 
         public static TelemetryReader Create(IContainer container)
         {
-            var ports = DeviceFinder.Find(ResourceName());
+            var ports = DeviceFinder.FindPorts(ResourceName());
 
             if (ports.Count == 0)
             {
@@ -63,7 +63,7 @@ namespace Instruments
             return reader;
         }
 
-        public override void Start()
+        public override void Reconnect()
         {
             base.Reconnect();
             StartWorker();

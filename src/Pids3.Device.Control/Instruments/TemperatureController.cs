@@ -17,10 +17,10 @@ namespace Instruments
         {
             SetConnectionTimeout(9600);
             measurements = new ControllerMeasurements(this);
-            Settings().SetName(StringTable.ControllerNamePrefix() + ConnectionName());
-            Settings().SetDescription(StringTable.ControllerDescription());
-            Settings().SetVersion(StringTable.GetString67());
-            Settings().SetSerialNumber(StringTable.GetString67());
+            Settings().Code(StringTable.ControllerNamePrefix() + ConnectionName());
+            Settings().Label(StringTable.ControllerDescription());
+            Settings().Note(StringTable.GetString67());
+            Settings().Unit(StringTable.GetString67());
         }
 
         #region Properties
@@ -31,7 +31,7 @@ namespace Instruments
 
         public static TemperatureController Create(IContainer container)
         {
-            var ports = DeviceFinder.Find(ResourceName());
+            var ports = DeviceFinder.FindPorts(ResourceName());
 
             if (ports.Count == 0)
             {
@@ -106,7 +106,7 @@ namespace Instruments
         {
             var message = command + Terminator();
             var connection = Connection();
-            connection.Write(message);
+            connection.WriteText(message);
         }
 
         public void QueryWithRetries(string command, out string reply, int retries = 1)
@@ -136,10 +136,10 @@ namespace Instruments
             try
             {
                 var connection = Connection();
-                connection.ReadExisting();
+                connection.ReadText();
                 var message = command + Terminator();
                 var writer = Connection();
-                writer.Write(message);
+                writer.WriteText(message);
                 var waitTime = Timeout();
                 var start = DateTime.Now;
                 var deadline = start.AddMilliseconds(waitTime);
@@ -149,7 +149,7 @@ namespace Instruments
                 {
                     List<byte> chunk;
                     var port = Connection();
-                    var hasData = port.TryRead(out chunk);
+                    var hasData = port.Read(out chunk);
                     if (!hasData)
                     {
                         Thread.Sleep(1);
@@ -191,18 +191,18 @@ namespace Instruments
             {
                 var format = StringTable.TimeoutDetailsFormat();
                 var connection = Connection();
-                reply = connection.ReadExisting();
+                reply = connection.ReadText();
                 var name = ConnectionName();
                 var message = string.Format(format, name, command, reply);
                 throw new TimeoutException(message, exception);
             }
         }
 
-        public override void Initialize()
+        public override void Reconnect()
         {
             base.Reconnect();
             var connection = Connection();
-            connection.ReadExisting();
+            connection.ReadText();
         }
 
         #endregion Methods

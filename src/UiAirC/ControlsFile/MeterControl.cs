@@ -945,7 +945,7 @@ namespace Allocation
 
         internal void Note(string value) => this.note = value;
 
-        public string BuildKey() => StringTable.CachedText1125() + this.Context().Settings.Code() + StringTable.GetString769() + this.Context().ConnectionName;
+        public string BuildKey() => StringTable.CachedText1125() + this.Context().Settings().Code() + StringTable.GetString769() + this.Context().ConnectionName();
 
         public MeasurementGroup BuildRow()
         {
@@ -959,7 +959,7 @@ namespace Allocation
             array[1] = labelSetting;
             array[2] = unitSetting;
             array[3] = noteSetting;
-            array[4] = new Setting(StringTable.CachedText1127(), this.Context().ConnectionName, ReportFlags.None);
+            array[4] = new Setting(StringTable.CachedText1127(), this.Context().ConnectionName(), ReportFlags.None);
             return new MeasurementGroup(key, array);
         }
     }

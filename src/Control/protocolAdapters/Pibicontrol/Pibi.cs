@@ -97,9 +97,9 @@ namespace Allocation
         /// </param>
         public DeviceComponent(IContainer container, string connectionName)
         {
-            this.ConnectionName = connectionName;
+            this.SetConnectionName(connectionName);
             this._Settings = new RowFactory(this);
-            this.IsSuspended = false;
+            this._IsSuspended = false;
             if (container != null)
             {
                 container.Add(this);
@@ -120,8 +120,8 @@ namespace Allocation
             this._isDisposed = true;
             if (disposeManagedObjects)
             {
-                if (this.Connection != null)
-                    this.Connection.Dispose();
+                if (this.Connection() != null)
+                    this.Connection().Dispose();
             }
         }
 
@@ -141,14 +141,14 @@ namespace Allocation
         {
             try
             {
-                this.Connection?.Close();
-                this.Connection = null;
+                this.Connection()?.Close();
+                this._Connection = null;
 
                 System.GC.WaitForPendingFinalizers();
 
-                this.Connection = SerialConnection.Create(this.ConnectionName, this.ConnectionTimeout, 8u);
+                this._Connection = SerialConnection.Create(this.ConnectionName(), this.ConnectionTimeout(), 8u);
 
-                this.Connection.OpenPort();
+                this.Connection().OpenPort();
             }
             catch (Exception e)
             {
@@ -185,7 +185,7 @@ namespace Allocation
         {
             try
             {
-                this.Connection?.Close();
+                this.Connection()?.Close();
             }
             catch (Exception e)
             {
@@ -193,7 +193,7 @@ namespace Allocation
             }
             finally
             {
-                this.Connection = null;
+                this._Connection = null;
                 System.GC.WaitForPendingFinalizers();
             }
         }
@@ -210,48 +210,36 @@ namespace Allocation
         /// <summary>
         /// Is a connection present
         /// </summary>
-        public bool IsConnected => this.Connection != null;
+        public bool IsConnected() => this.Connection() != null;
 
         /// <summary>
         /// Connection Property for <see cref="SerialConnection"/>
         /// </summary>
-        public SerialConnection Connection
-        {
-            get => _Connection;
-            private set => _Connection = value;
-        }
+        public SerialConnection Connection() => _Connection;
 
         /// <summary>
         /// ConnectionName Property for <see cref="string"/>
         /// </summary>
-        public string ConnectionName
-        {
-            get => _ConnectionName;
-            set => _ConnectionName = value;
-        }
+        public string ConnectionName() => _ConnectionName;
+
+        public void SetConnectionName(string value) => _ConnectionName = value;
 
         /// <summary>
-        /// ConnectionTimeout Property for <see cref="uint"/>
+        /// ConnectionTimeout Property for <see cref="uint"/>: the baud rate that Reconnect opens the port with
         /// </summary>
-        public uint ConnectionTimeout
-        {
-            get => _ConnectionTimeout;
-            set => _ConnectionTimeout = value;
-        }
+        public uint ConnectionTimeout() => _ConnectionTimeout;
+
+        public void SetConnectionTimeout(uint value) => _ConnectionTimeout = value;
 
         /// <summary>
         /// Settings Property for <see cref="RowFactory"/>
         /// </summary>
-        public RowFactory Settings => _Settings;
+        public RowFactory Settings() => _Settings;
 
         /// <summary>
         /// IsSuspended Property for <see cref="bool"/>
         /// </summary>
-        public bool IsSuspended
-        {
-            get => _IsSuspended;
-            set => _IsSuspended = value;
-        }
+        public bool IsSuspended() => _IsSuspended;
 
         #endregion Properties2
     }

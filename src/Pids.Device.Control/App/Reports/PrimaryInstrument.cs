@@ -20,17 +20,17 @@ namespace App.Reports
         public static string ConfigPattern() => StringTable.CachedText890();
         public static PrimaryInstrument Create(IContainer container)
         {
-            List<string> names = DeviceFinder.gcw(ConfigPattern());
+            List<string> names = DeviceFinder.FindPorts(ConfigPattern());
             if (names.Count == 0) throw new Exception(StringTable.noz() + ConfigPattern());
 
             string name = names[0];
 
             DeviceFinder finder = new DeviceFinder(container, name, 1000000);
-            finder.gel();
-            finder.gel(ConnectionOptions.gfm(), false);
-            finder.gem();
-            string port = finder.gde();
-            string pid = finder.gdg();
+            finder.Connect();
+            finder.PopulateDeviceAttributes(ConnectionOptions.Default, false);
+            finder.Disconnect();
+            string port = finder.Attributes[StringTable.KeyAttribute()];
+            string pid = finder.Attributes[StringTable.BaudrateAttribute()];
 
             return new PrimaryInstrument(container, name, port, pid);
         }
@@ -101,7 +101,7 @@ namespace App.Reports
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.ays(e);
+                    ErrorReporter.Report(e);
                 }
             }
             finally
@@ -117,7 +117,7 @@ namespace App.Reports
         {
             base.Reconnect();
 
-            Connection().gyi();
+            Connection().ReadText();
 
             if (!CheckConnection()) throw new Exception(StringTable.otm());
 
@@ -128,7 +128,7 @@ namespace App.Reports
         {
             base.Reconnect();
 
-            Connection().gyi();
+            Connection().ReadText();
         }
     }
 }

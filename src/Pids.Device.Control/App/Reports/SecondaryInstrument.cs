@@ -20,17 +20,17 @@ namespace App.Reports
         public static string ConfigPattern() => StringTable.CachedText889();
         public static SecondaryInstrument Create(IContainer container)
         {
-            List<string> names = DeviceFinder.gcw(ConfigPattern());
+            List<string> names = DeviceFinder.FindPorts(ConfigPattern());
             if (names.Count == 0) throw new Exception(StringTable.noz() + ConfigPattern());
 
             string name = names[0];
 
             DeviceFinder finder = new DeviceFinder(container, name, 1000000);
-            finder.gel();
-            finder.gel(ConnectionOptions.gfm(), false);
-            finder.gem();
-            string port = finder.gde();
-            string pid = finder.gdg();
+            finder.Connect();
+            finder.PopulateDeviceAttributes(ConnectionOptions.Default, false);
+            finder.Disconnect();
+            string port = finder.Attributes[StringTable.KeyAttribute()];
+            string pid = finder.Attributes[StringTable.BaudrateAttribute()];
 
             return new SecondaryInstrument(container, name, port, pid);
         }
@@ -58,7 +58,7 @@ namespace App.Reports
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.ays(e);
+                    ErrorReporter.Report(e);
                 }
             }
             finally
@@ -111,7 +111,7 @@ namespace App.Reports
                         // warning must set
                         string temp_warning = StringTable.ott();
                         string temp_fmt = string.Format(temp_warning, temp_device_id);
-                        ErrorReporter.ayt(temp_fmt);
+                        ErrorReporter.Report(temp_fmt);
                         break;
                 }   // switch
             }

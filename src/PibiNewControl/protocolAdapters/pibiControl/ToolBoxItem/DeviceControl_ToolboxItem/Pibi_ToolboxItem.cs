@@ -34,7 +34,7 @@ namespace Instruments
             List<string> ports = DeviceFinder.FindPorts(DefaultPortName);
 
             if (ports.Count == 0)
-                throw new Exception(string.Concat(StringTable.NoPortFound, DefaultPortName));
+                throw new Exception(string.Concat(StringTable.NoPortFound(), DefaultPortName));
 
             string firstport = ports[0];
             return new InstrumentClient(container, firstport);
@@ -45,9 +45,9 @@ namespace Instruments
         /// </summary>
         public override void Reconnect()
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             base.Reconnect();
-            this.Connection.ReadText();
+            this.Connection().ReadText();
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Instruments
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.Trace(e);
+                    ErrorReporter.Report(e);
                 }
             }
             finally
@@ -83,12 +83,12 @@ namespace Instruments
         /// </summary>
         public InstrumentClient(IContainer container, string portName) : base(container, portName)
         {
-            this.ConnectionTimeout = 19200u;
+            this.SetConnectionTimeout(19200u);
             this._Reader = new MeasurementReader(this);
-            this.Settings.Code = StringTable.DeviceCodePrefix + this.ConnectionName;
-            this.Settings.Label = StringTable.DeviceLabel;
-            this.Settings.Unit = StringTable.GetString67();
-            this.Settings.Note = StringTable.GetString67();
+            this.Settings().Code(StringTable.DeviceCodePrefix() + this.ConnectionName());
+            this.Settings().Label(StringTable.DeviceLabel());
+            this.Settings().Unit(StringTable.GetString67());
+            this.Settings().Note(StringTable.GetString67());
         }
 
         /// <summary>
@@ -101,14 +101,14 @@ namespace Instruments
         {
             try
             {
-                if (this.IsConnected)
+                if (this.IsConnected())
                 {
                     this.SetDefaultLevel();
                 }
             }
             catch
             {
-                ErrorReporter.Info(string.Concat(this.Settings.Code, StringTable.DisposeFailed));
+                ErrorReporter.ToInformationString(string.Concat(this.Settings().Code(), StringTable.DisposeFailed()));
             }
 
             base.Dispose3(disposing);
@@ -119,7 +119,7 @@ namespace Instruments
         /// </summary>
         public void SetLevel(double level)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendLevel(level, true);
         }
 
@@ -128,7 +128,7 @@ namespace Instruments
         /// </summary>
         public void SetLevel(double level, bool enabled)
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendLevel(level, enabled);
         }
 
@@ -137,23 +137,23 @@ namespace Instruments
         /// </summary>
         public void SetDefaultLevel()
         {
-            if (this.IsSuspended) return;
+            if (this.IsSuspended()) return;
             this.SendLevel(20d, false);
             Thread.Sleep(100);
         }
 
         private void SendLevel(double level, bool enabled)
         {
-            string command = StringTable.LevelCommand;
+            string command = StringTable.LevelCommand();
             command = command + StringTable.GetString40() + level.ToString(StringTable.GetString13(), NumberFormatInfo.InvariantInfo);
-            command += StringTable.EmptyField;
-            command += StringTable.ModeField;
-            command += StringTable.EmptyField;
-            command += StringTable.EmptyField;
-            command += StringTable.EmptyField;
-            command += StringTable.EmptyField;
-            string onFlag = StringTable.OnFlag;
-            string offFlag = StringTable.OffFlag;
+            command += StringTable.EmptyField();
+            command += StringTable.ModeField();
+            command += StringTable.EmptyField();
+            command += StringTable.EmptyField();
+            command += StringTable.EmptyField();
+            command += StringTable.EmptyField();
+            string onFlag = StringTable.OnFlag();
+            string offFlag = StringTable.OffFlag();
             command = command + StringTable.GetString40() + (enabled ? onFlag : offFlag);
             string response = string.Empty;
             this.SendQuery(command, out response);
@@ -165,7 +165,7 @@ namespace Instruments
         public void SendCommand(string command)
         {
             string line = command + this.Terminator;
-            this.Connection.WriteText(line);
+            this.Connection().WriteText(line);
         }
 
         /// <summary>
@@ -175,9 +175,9 @@ namespace Instruments
         {
             try
             {
-                this.Connection.ReadText();
+                this.Connection().ReadText();
                 string line = command + this.Terminator;
-                this.Connection.WriteText(line);
+                this.Connection().WriteText(line);
                 uint timeout = this.ResponseTimeout;
                 DateTime start = DateTime.Now;
                 DateTime deadline = start.AddMilliseconds(timeout);
@@ -186,14 +186,14 @@ namespace Instruments
                 while (true)
                 {
                     List<byte> chunk;
-                    if (!this.Connection.Read(out chunk))
+                    if (!this.Connection().Read(out chunk))
                     {
                         Thread.Sleep(1);
                         if (DateTime.Now < deadline)
                         {
                             continue;
                         }
-                        string message = StringTable.TimeoutPrefix + this.Connection.PortName + StringTable.TimeoutCommand + line + StringTable.TimeoutReceived + string.Format(StringTable.CachedText1143, bytes.Count);
+                        string message = StringTable.TimeoutPrefix() + this.Connection().PortName() + StringTable.TimeoutCommand() + line + StringTable.TimeoutReceived() + string.Format(StringTable.CachedText1143(), bytes.Count);
                         throw new TimeoutException(message);
                     }
                     bytes.AddRange(chunk);
@@ -207,9 +207,9 @@ namespace Instruments
             }
             catch (TimeoutException e)
             {
-                string format = StringTable.QueryTimeoutFormat;
-                response = this.Connection.ReadText();
-                string message = string.Format(format, this.ConnectionName, command, response);
+                string format = StringTable.QueryTimeoutFormat();
+                response = this.Connection().ReadText();
+                string message = string.Format(format, this.ConnectionName(), command, response);
                 throw new TimeoutException(message, e);
             }
         }
@@ -217,7 +217,7 @@ namespace Instruments
         /// <summary>
         ///     Gets the default port name pattern.
         /// </summary>
-        public static string DefaultPortName => StringTable.CachedText888;
+        public static string DefaultPortName => StringTable.CachedText888();
 
         /// <summary>
         ///     Gets the terminator of a command.

@@ -11,7 +11,6 @@ using App.Strings;
 
 namespace Instruments
 {
-    [ToolboxItem(false)]
     public partial class TelemetryReader : DeviceComponent
     {
         public override void Close()
@@ -24,7 +23,7 @@ namespace Instruments
                 }
                 catch (Exception ex)
                 {
-                    ErrorReporter.ays(ex);
+                    ErrorReporter.Report(ex);
                 }
             }
             finally
@@ -44,7 +43,7 @@ namespace Instruments
             catch (Exception ex)
             {
                 isRunning = false;
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
@@ -63,13 +62,13 @@ namespace Instruments
             }
             catch (Exception ex)
             {
-                ErrorReporter.ays(ex);
+                ErrorReporter.Report(ex);
             }
         }
 
         private void ReadLoop()
         {
-            (Connection() as DataPort).__n52971bcba71a75792dbd36ac(true);
+            (Connection() as DataPort).SetDtrEnable(true);
             List<byte> buffer = new List<byte>();
             while (!isRunning)
             {
@@ -77,7 +76,7 @@ namespace Instruments
                 {
                     Thread.Sleep(10);
                     List<byte> chunk = new List<byte>();
-                    if (!Connection().__nabfbd10daf8965c8860b3582(out chunk))
+                    if (!Connection().Read(out chunk))
                         continue;
 
                     buffer.AddRange(chunk.ToArray());
@@ -109,10 +108,10 @@ namespace Instruments
                 catch (Exception ex)
                 {
                     buffer.Clear();
-                    ErrorReporter.ays(ex);
+                    ErrorReporter.Report(ex);
                 }
             }
-            (Connection() as DataPort).__n52971bcba71a75792dbd36ac(false);
+            (Connection() as DataPort).SetDtrEnable(false);
         }
     }
 }
