@@ -23,7 +23,7 @@ namespace Tests
             AppHost.RootFolderName = "Tests-" + Guid.NewGuid().ToString("N");
         }
 
-        private static string FindRoot()
+        internal static string FindRoot()
         {
             var dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "examples"))) dir = Path.GetDirectoryName(dir);
