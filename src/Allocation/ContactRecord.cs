@@ -22,7 +22,7 @@ namespace Allocation
     public class ContactRecord
     {
         public const string IdentifierKey = "identifier", ModeKey = "mode", PhoneKey = "phone", MobileKey = "mobile", FaxKey = "fax",
-            WebsiteKey = "website", FullNameKey = "fullname", StreetKey = "street", CityKey = "city", RegionKey = "region";
+            WebsiteKey = "website", FullNameKey = "fullname", StreetKey = "street", CityKey = "city", RegionKey = "region", KindKey = "kind";
 
         private readonly Controller owner;
         private readonly Dictionary<string, string> fields = new Dictionary<string, string>();
@@ -103,6 +103,9 @@ namespace Allocation
         /// <summary>The name that a name list (NameRegistry) keeps for the device: its identifier.</summary>
         public string GetSourceName() => GetIdentifier();
 
+        /// <summary>The kind of device (a valve and its drive tell theirs apart by it), read from the device when asked.</summary>
+        public string GetKind() => owner.ReadTag(KindKey, 1).Value2;
+
         /// <summary>The hardware, variant and accident that a settings document gives the device, kept with its identity.</summary>
         public void SetHardware(string value) => fields["hardware"] = value;
 
@@ -175,11 +178,14 @@ namespace App.Controls
             return new DeviceCollection<T> { container = container, arguments = arguments };
         }
 
-        /// <summary>Adds a T for every device that the search arguments find.</summary>
+        /// <summary>Adds a T for every device that the search arguments find, on its opened port.</summary>
         public void Scan()
         {
             foreach (var descriptor in DeviceDescriptor.FindAll(arguments))
+            {
+                descriptor.Open(); // a session made on a found port is passive: it uses the port as it is handed over
                 Add((T)Activator.CreateInstance(typeof(T), container, descriptor));
+            }
         }
 
         /// <summary>Starts every session as its kind does after a search.</summary>
@@ -200,6 +206,20 @@ namespace App.Controls
         {
             foreach (var item in this.OfType<Controller>())
                 item.TryStart();
+        }
+
+        /// <summary>Adds a T for every device that the search finds and starts each (a search's collection).</summary>
+        public void ConnectAll()
+        {
+            Scan();
+            Connect();
+        }
+
+        /// <summary>Checks that each instrument is of the kind its class drives (Instrument.VerifyName).</summary>
+        public void VerifyAll()
+        {
+            foreach (var item in this.OfType<App.Shell.Instrument>())
+                item.VerifyName();
         }
     }
 }

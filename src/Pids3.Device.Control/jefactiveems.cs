@@ -194,6 +194,11 @@ namespace App.Shell
         }
 
         public Channel GetChannel() => channel;
+
+        /// <summary>Checks that the device is of the kind this class drives; kinds that check override it.</summary>
+        public virtual void VerifyName()
+        {
+        }
     }
 
     [ToolboxItem(false)]

@@ -1520,5 +1520,20 @@ namespace App.Strings
         public static string mnp() => Cache[3234] ?? DecodeAndCache(3234, 37282, 11);
         public static string mnq() => Cache[3235] ?? DecodeAndCache(3235, 37293, 5);
         public static string mnr() => Cache[3236] ?? DecodeAndCache(3236, 37298, 52);
+        public static string FirstZeroKey() => Cache[3500] ?? DecodeAndCache(3500, 37350, 10);
+        public static string SelfZeroKey() => Cache[3501] ?? DecodeAndCache(3501, 37360, 10);
+        public static string GroupPrefix() => Cache[3502] ?? DecodeAndCache(3502, 37370, 6);
+        public static string ClampStepName() => Cache[3503] ?? DecodeAndCache(3503, 37376, 5);
+        public static string RotateStepName() => Cache[3504] ?? DecodeAndCache(3504, 37381, 6);
+        public static string RetractStepName() => Cache[3505] ?? DecodeAndCache(3505, 37387, 7);
+        public static string ExpectedKindName() => Cache[3506] ?? DecodeAndCache(3506, 37394, 5);
+        public static string ActualKindName() => Cache[3507] ?? DecodeAndCache(3507, 37399, 11);
+        public static string DefaultLabel() => Cache[3508] ?? DecodeAndCache(3508, 37410, 5);
+        public static string RecordSuffix() => Cache[3509] ?? DecodeAndCache(3509, 37415, 6);
+        public static string MissingRecordMessage() => Cache[3510] ?? DecodeAndCache(3510, 37421, 30);
+        public static string GeometryElementName() => Cache[3511] ?? DecodeAndCache(3511, 37451, 8);
+        public static string RecordSourceName() => Cache[3512] ?? DecodeAndCache(3512, 37459, 12);
+        public static string RecordCategoryName() => Cache[3513] ?? DecodeAndCache(3513, 37471, 6);
+        public static string MismatchMessage() => Cache[3514] ?? DecodeAndCache(3514, 37477, 38);
     }
 }

@@ -49,11 +49,11 @@ namespace App.Views.Valves
         public ChartPanel(System.ComponentModel.IContainer component, string ident, UInt32 port) : base(component, ident, port)
         {
             state = new LayoutState(this);
-            firstPanel = new Instrument(component, Connection());
+            firstPanel = new Instrument(component, Connection);
             FirstPanel().Address(DoubleLayout());
-            secondPanel = new Channel(component, Connection());
+            secondPanel = new Channel(component, Connection);
             SecondPanel().Address(MixedLayout());
-            thirdPanel = new Instrument(component, Connection());
+            thirdPanel = new Instrument(component, Connection);
             ThirdPanel().Address(TertiaryLayout());
         }
 
@@ -97,10 +97,10 @@ namespace App.Views.Valves
         public static DeviceCollection<ChartPanel> CreateAll(System.ComponentModel.IContainer component, ConnectionOptions para)
         {
             ArgumentList cpTags = new ArgumentList();
-            cpTags.Append(Instrument.GetResourceName());
-            cpTags.Append(Instrument.GetDefaultTimeout());
-            cpTags.Append(para);
-            cpTags.Append(AccessFlags.Exclusive);
+            cpTags.Add(Instrument.GetResourceName());
+            cpTags.Add(Instrument.GetDefaultTimeout());
+            cpTags.Add(para);
+            cpTags.Add(AccessFlags.Exclusive);
 
             DeviceCollection<ChartPanel> cps = DeviceCollection<ChartPanel>.Create(component, cpTags);
             cps.ConnectAll();
@@ -124,8 +124,8 @@ namespace App.Views.Valves
         
         public MeasurementGroup BuildPrimaryChart()
         {
-            Setting cp1 = FirstPanel().Cache().GetGroup().FilterByPrefix(StringTable.FirstZeroKey()).ItemAt(0);
-            Setting cp2 = Cache().GetGroup().FilterByPrefix(StringTable.SelfZeroKey()).ItemAt(0);
+            Setting cp1 = FirstPanel().Cache().ReadByPrefix().FilterByPrefix(StringTable.FirstZeroKey())[0];
+            Setting cp2 = Cache().ReadByPrefix().FilterByPrefix(StringTable.SelfZeroKey())[0];
             double dzdiff = cp1.ValueAsDouble() - Offset();
             double dzm = dzdiff * Scale();
             double dzf = cp2.ValueAsDouble();
@@ -139,8 +139,8 @@ namespace App.Views.Valves
 
         public MeasurementGroup BuildFullChart()
         {
-            Setting cp1 = FirstPanel().Cache().GetGroup().FilterByPrefix(StringTable.FirstZeroKey()).ItemAt(0);
-            Setting cp2 = Cache().GetGroup().FilterByPrefix(StringTable.SelfZeroKey()).ItemAt(0);
+            Setting cp1 = FirstPanel().Cache().ReadByPrefix().FilterByPrefix(StringTable.FirstZeroKey())[0];
+            Setting cp2 = Cache().ReadByPrefix().FilterByPrefix(StringTable.SelfZeroKey())[0];
             double dzdiff = cp1.ValueAsDouble() - Offset();
             double dzm = dzdiff * Scale();
             double dzf = cp2.ValueAsDouble();
@@ -155,12 +155,12 @@ namespace App.Views.Valves
 
         public MeasurementGroup GetSecondaryRows()
         {
-            return SecondPanel().Cache().GetGroup();
+            return SecondPanel().Cache().ReadByPrefix();
         }
 
         public MeasurementGroup GetTertiaryRows()
         {
-            return ThirdPanel().Cache().GetGroup();
+            return ThirdPanel().Cache().ReadByPrefix();
         }
         #endregion
 
@@ -256,8 +256,8 @@ namespace App.Views.Valves
             /// <summary>参数补偿</summary>
             public void ApplyGeometry()
             {
-                double hold = Geometry().MinX();
-                double yz = Geometry().Height() / Geometry().Width();
+                double hold = Geometry().MinX;
+                double yz = Geometry().Height / Geometry().Width;
                 owner.SetOffset(hold);
                 owner.SetScale(yz);
             }
@@ -266,8 +266,8 @@ namespace App.Views.Valves
             /// <param name="width">跨距</param>
             public double ScaleValue(double width)
             {
-                double hold = Geometry().MinX();
-                double yz = Geometry().Height() / Geometry().Width();
+                double hold = Geometry().MinX;
+                double yz = Geometry().Height / Geometry().Width;
                 double diff = (width - hold) * yz;
                 return diff;
             }
@@ -275,7 +275,7 @@ namespace App.Views.Valves
             /// <summary>数据库操作函数</summary>
             public void LoadFromServer()
             {
-                RecordQuery query = ServiceLocator.Repository.Open();
+                RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
                 string filter = owner.Identity().GetName();
 
                 string suffix = StringTable.RecordSuffix();//后缀名
@@ -285,7 +285,7 @@ namespace App.Views.Valves
                 if (cps.Count == 0)
                     throw new Exception(StringTable.MissingRecordMessage() + filter);
 
-                System.Xml.Linq.XDocument xdc = System.Xml.Linq.XDocument.Parse(cps[0].Remarks());
+                System.Xml.Linq.XDocument xdc = System.Xml.Linq.XDocument.Parse(cps[0].Remarks);
 
                 System.Xml.Linq.XElement parse = xdc.Root;
                 SetLabel(parse.Element(StringTable.GetString656()).Value);
@@ -297,14 +297,14 @@ namespace App.Views.Valves
             /// <summary>数据库操作函数</summary>
             public void SaveToServer()
             {
-                RecordQuery query = ServiceLocator.Repository.Open();
+                RecordQuery query = ServiceLocator.Repository.GetRecordQuery();
 
                 EventDetails edata = new EventDetails();
-                edata.EventName(owner.Identity().GetName());
-                edata.EventSource(StringTable.RecordSourceName());
-                edata.Category(StringTable.RecordCategoryName());
-                edata.Severity(LicenseClient.Domain());
-                edata.Location(StringTable.RecordSuffix());//后缀名
+                edata.EventName = owner.Identity().GetName();
+                edata.EventSource = StringTable.RecordSourceName();
+                edata.Category = StringTable.RecordCategoryName();
+                edata.Severity = LicenseClient.Domain;
+                edata.Location = StringTable.RecordSuffix();//后缀名
 
                 System.Xml.Linq.XDocument jsondata = new System.Xml.Linq.XDocument(
                     new System.Xml.Linq.XElement(StringTable.GetString12(),
@@ -314,8 +314,8 @@ namespace App.Views.Valves
                     )
                 );
 
-                edata.Remarks(jsondata.ToString());
-                query.Save(edata);//写数据
+                edata.Remarks = jsondata.ToString();
+                query.Add(edata);//写数据
             }
             #endregion
         }
