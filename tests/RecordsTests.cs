@@ -29,7 +29,7 @@ namespace Tests
         public void Dispose() => device.Dispose();
 
         /// <summary>Runs a script's body on the script page until it has finished, and gives back its log.</summary>
-        private static string RunScript(string body)
+        internal static string RunScript(string body)
         {
             var script = Path.Combine(Path.GetTempPath(), "Records" + Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(script, "using System; using Configuration;\npublic class RecordsJob : JobHost {\n protected override void OnSetup() {\n var log = Log();\n" + body + "\n }\n}\n");

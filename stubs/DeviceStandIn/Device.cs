@@ -55,6 +55,7 @@ namespace DeviceStandIn
             Set(string.Format(StringTable.CachedText856(), 0), "High pressure at inlet");
             AddSettingsTags();
             LoadContact();
+            LoadChassis();
         }
 
         private void Set(string key, string value)

@@ -105,6 +105,11 @@ namespace App.Controls
 
         public void PopulateDeviceAttributes(ConnectionOptions options, bool full) => Describe(options, full);
 
+        /// <summary>The device's address and its maker's name, as Describe read them.</summary>
+        public string Host => Attributes.TryGetValue(StringTable.KeyAttribute(), out var key) ? key : null;
+
+        public string Chassis => Attributes.TryGetValue(StringTable.GetString754(), out var maker) ? maker : Key;
+
         /// <summary>The key, and the device's manufacturer and firmware where Describe read them.</summary>
         public override string ToString()
         {

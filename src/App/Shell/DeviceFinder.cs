@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using App.Controls;
+using App.Strings;
 
 namespace App.Shell
 {
@@ -24,6 +25,19 @@ namespace App.Shell
                 .Select(entry => entry.Substring(entry.LastIndexOf('(') + 1).TrimEnd(')')).OrderBy(name => name).ToList();
         }
 
+        /// <summary>The keys of the devices that the discovery finds whose maker's name contains the pattern (all with none).</summary>
+        public static List<string> FindNames(string pattern)
+        {
+            var peers = UdpTransport.DiscoverPeers(ConnectionOptions.Default);
+            foreach (var peer in peers)
+            {
+                peer.Open();
+                DeviceRegistry.AddRecords(peer);
+                peer.Close();
+            }
+            return peers.Where(peer => pattern == null || peer.ToString().Contains(pattern)).Select(peer => peer.Key).ToList();
+        }
+
         public bool UsesSerialPort() => !System.Net.IPAddress.TryParse(AddressHelper.GetAddressText(Key), out _);
     }
 
@@ -31,6 +45,29 @@ namespace App.Shell
     public static class DeviceRegistry
     {
         private static readonly List<string> names = new List<string>();
+        private static readonly SortedList<string, Record> records = new SortedList<string, Record>();
+
+        /// <summary>A slot of a chassis (slot "sltNN") and the address of the device in it.</summary>
+        public class Record
+        {
+            public string Chassis { get; set; }
+            public string Slot { get; set; }
+            public string Address { get; set; }
+        }
+
+        /// <summary>Keeps the slot definitions that a chassis gives ("chassis;slot;address" in its list SlotRecordKey).</summary>
+        public static void AddRecords(DeviceDescriptor chassis)
+        {
+            for (int index = 0; ; index++)
+            {
+                string text = chassis.Request(new FramedMessage(ConnectionOptions.Default, StringTable.SlotRecordKey() + index)).Value2;
+                if (text == StringTable.GetString819()) return;
+                string[] fields = text.Split(';');
+                lock (records) records[fields[0] + " " + fields[1]] = new Record { Chassis = fields[0], Slot = fields[1], Address = fields[2] };
+            }
+        }
+
+        public static IReadOnlyList<Record> GetRecords() { lock (records) return records.Values.ToList(); }
 
         /// <summary>The id of the port, which it gets when it is first asked for.</summary>
         public static int GetId(string portName)

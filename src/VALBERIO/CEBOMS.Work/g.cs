@@ -38,10 +38,10 @@ namespace App.Controls {
             IsSelected = false;
         }
 
-        public bool IsChecked => Group.Flags.IsSet(Index);
+        public bool IsChecked => Group.Flags[Index];
 
         public void SetChecked(bool value) {
-            Group.Flags.Set(Index, value);
+            Group.Flags[Index] = value;
         }
 
         public void Check() {
@@ -58,11 +58,11 @@ namespace App.Controls {
             get {
                 if (Item == null) return Name + StringTable.GetString639();
                 string format = StringTable.GetString640();
-                string folder = Item.Info.FolderName;
-                string display = Item.Info.DisplayName;
-                string caption = Item.Caption;
-                string channelFolder = Item.GetChannel().Info.FolderName;
-                string channelDisplay = Item.GetChannel().Info.DisplayName;
+                string folder = Item.Identity().ProductName();
+                string display = Item.PortName;
+                string caption = Item.Identity().SerialNumber();
+                string channelFolder = Item.GetChannel().Identity().ProductName();
+                string channelDisplay = Item.GetChannel().PortName;
                 return string.Format(format, Name, folder, display, channelFolder, channelDisplay, caption);
             }
         }
@@ -70,7 +70,7 @@ namespace App.Controls {
         public XElement ToXml() {
             XElement ret = new XElement(StringTable.GetString641(),
                 new XAttribute(StringTable.GetString642(), Name),
-                new XAttribute(StringTable.GetString643(), Group.Info.DisplayName));
+                new XAttribute(StringTable.GetString643(), Group.PortName));
             return ret;
         }
     }
@@ -138,8 +138,8 @@ namespace App.Controls {
         }
 
         public void LoadFromStore() {
-            Group.Store.Refresh();
-            DataTag tag = Group.Store.FindTag(StringTable.GetString652());
+            Group.Variables().Load();
+            DataTag tag = Group.Variables()[StringTable.GetString652()];
             tag.Load();
             XDocument doc = XDocument.Parse(tag.GetTextValue());
             XElement element = doc.Root.Element(RootElementName);
@@ -147,8 +147,8 @@ namespace App.Controls {
         }
 
         public void SaveToStore() {
-            Group.Store.Refresh();
-            DataTag tag = Group.Store.FindTag(StringTable.GetString652());
+            Group.Variables().Load();
+            DataTag tag = Group.Variables()[StringTable.GetString652()];
             tag.Load();
             XDocument doc = XDocument.Parse(tag.GetTextValue());
             XElement element = ToXElement();

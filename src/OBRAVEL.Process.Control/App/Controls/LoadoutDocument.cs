@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using App.Editor;
+using App.Interop;
 using App.Shell;
 using App.Strings;
 using Allocation;
@@ -26,7 +27,7 @@ namespace App.Controls
                     continue;
 
                 Setting setting = group[index];
-                ReportFlags flags = MathUtil.InRange(value, setting.LowAsDouble, setting.HighAsDouble) ? ReportFlags.None : ReportFlags.OutOfRange;
+                ReportFlags flags = MathUtil.IsInRange(value, setting.LowAsDouble(), setting.HighAsDouble()) ? ReportFlags.None : ReportFlags.OutOfRange;
                 setting = setting.WithValueAndMode(value, flags);
                 group.AddOrReplace(setting);
                 return setting;
@@ -42,7 +43,7 @@ namespace App.Controls
                     continue;
 
                 Setting setting = group.FilterByPrefix(key).First();
-                ReportFlags flags = MathUtil.InRange(value, setting.LowAsDouble, setting.HighAsDouble) ? ReportFlags.None : ReportFlags.OutOfRange;
+                ReportFlags flags = MathUtil.IsInRange(value, setting.LowAsDouble(), setting.HighAsDouble()) ? ReportFlags.None : ReportFlags.OutOfRange;
                 setting = setting.WithValueAndMode(value, flags);
                 group.AddOrReplace(setting);
                 return setting;
@@ -78,7 +79,7 @@ namespace App.Controls
 
             bool accepted = false;
             accepted |= string.IsNullOrEmpty(serialNumber);
-            accepted |= serialNumber == Owner.Identity.SerialNumber;
+            accepted |= serialNumber == Owner.Identity().SerialNumber();
             if (!accepted)
                 throw new Exception(StringTable.GetString658());
 
@@ -93,11 +94,11 @@ namespace App.Controls
                     MeasurementGroup group = new MeasurementGroup(loaded.Name);
                     foreach (Setting setting in loaded)
                     {
-                        double value = double.Parse(setting.ValueAsString);
-                        double low = double.Parse(setting.LowAsString);
-                        double high = double.Parse(setting.HighAsString);
-                        ReportFlags flags = MathUtil.InRange(value, low, high) ? ReportFlags.None : ReportFlags.OutOfRange;
-                        group.AddOrReplace(new Setting(setting.Name, value, setting.Unit, low, high, flags));
+                        double value = double.Parse(setting.ValueAsString());
+                        double low = double.Parse(setting.LowAsString());
+                        double high = double.Parse(setting.HighAsString());
+                        ReportFlags flags = MathUtil.IsInRange(value, low, high) ? ReportFlags.None : ReportFlags.OutOfRange;
+                        group.AddOrReplace(new Setting(setting.Name(), value, setting.Unit(), low, high, flags));
                     }
                     Entries.Add2(group);
                 }
@@ -109,9 +110,9 @@ namespace App.Controls
             XDocument document = new XDocument(
                 new XElement(StringTable.GetString12(),
                     new XElement(StringTable.GetString656(), Name),
-                    new XElement(StringTable.GetString657(), Owner.Identity.SerialNumber),
-                    new XElement(StringTable.GetString662(), Owner.Identity.Model),
-                    new XElement(StringTable.GetString663(), Owner.Identity.Version),
+                    new XElement(StringTable.GetString657(), Owner.Identity().SerialNumber()),
+                    new XElement(StringTable.GetString662(), Owner.Identity().ProductName()),
+                    new XElement(StringTable.GetString663(), Owner.Identity().GetSecondaryText()),
                     new XElement(StringTable.GetString659(), Entries.Select(group => group.ToXml()))));
             return document;
         }

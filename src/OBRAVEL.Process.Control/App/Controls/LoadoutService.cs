@@ -15,14 +15,14 @@ namespace App.Controls
         /// </summary>
         public static SeriesCollection LoadAll(JobHost host)
         {
-            host.Log.Write(StringTable.GetString668());
+            host.Log().WriteLine(StringTable.GetString668());
             List<string> names = DeviceFinder.FindNames(null);
             IEnumerable<string> duplicates = names.GroupBy(name => name).SelectMany(group => group.Skip(1));
             if (duplicates.Any())
             {
-                host.Log.Write(StringTable.GetString669());
+                host.Log().WriteLine(StringTable.GetString669());
                 foreach (string duplicate in duplicates)
-                    host.Log.Write(string.Concat(StringTable.GetString670(), duplicate));
+                    host.Log().WriteLine(string.Concat(StringTable.GetString670(), duplicate));
                 throw new Exception(StringTable.GetString671());
             }
 
@@ -30,24 +30,24 @@ namespace App.Controls
             if (managers.Count == 0)
                 throw new Exception(StringTable.GetString672());
             foreach (LoadoutManager manager in managers)
-                host.Log.WriteFormat(StringTable.GetString673(), new object[] { manager.BuildTitle, manager.Identity.SerialNumber, manager.PortName });
-            host.Log.Write(StringTable.GetString67());
+                host.Log().WriteFormattedLine(StringTable.GetString673(), new object[] { manager.BuildTitle, manager.Identity().SerialNumber(), manager.PortName });
+            host.Log().WriteLine(StringTable.GetString67());
             return managers;
         }
 
         public static SeriesCollection LoadAndPopulate(JobHost host)
         {
             SeriesCollection managers = LoadAll(host);
-            host.Log.Write(StringTable.GetString674());
+            host.Log().WriteLine(StringTable.GetString674());
             DeviceCollection<Instrument> instruments = LoadoutManager.LoadEntries((IContainer)host);
             foreach (LoadoutManager manager in managers)
             {
-                host.Log.Write(StringTable.GetString675());
+                host.Log().WriteLine(StringTable.GetString675());
                 IReadOnlyList<LoadoutManager.SlotInfo> definitions = manager.ReadSlotDefinitions();
                 manager.RebuildSlots(definitions, instruments);
                 foreach (Sample sample in manager.Slots)
-                    host.Log.Write(StringTable.GetString62() + sample.Description);
-                host.Log.Write(StringTable.GetString67());
+                    host.Log().WriteLine(StringTable.GetString62() + sample.Description);
+                host.Log().WriteLine(StringTable.GetString67());
             }
             return managers;
         }

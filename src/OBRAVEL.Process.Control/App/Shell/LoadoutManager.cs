@@ -191,7 +191,7 @@ namespace App.Shell
 
         public void FilterByNamePrefix(params string[] prefixes)
         {
-            Entries.ForEach(entry => entry.Cache.Select(prefixes));
+            Entries.ForEach(entry => entry.Cache().ReadByPrefix(prefixes));
         }
 
         #endregion
@@ -273,8 +273,8 @@ namespace App.Shell
             IReadOnlyList<DeviceRegistry.Record> records = DeviceRegistry.GetRecords();
             SortedList<string, SlotInfo> definitions = new SortedList<string, SlotInfo>();
 
-            DeviceFinder finder = Connection as DeviceFinder;
-            if (string.IsNullOrEmpty(finder.Host)) finder.SetOption(ConnectionOptions.Default, false);
+            DeviceDescriptor finder = Connection;
+            if (string.IsNullOrEmpty(finder.Host)) finder.PopulateDeviceAttributes(ConnectionOptions.Default, false);
             string prefix = string.Concat(Sample.DefaultLabel, StringTable.GetString40(), finder.Host);
 
             SlotInfo info;
@@ -303,7 +303,7 @@ namespace App.Shell
             arguments.Add(AccessFlags.Write);
             DeviceCollection<LoadoutManager> managers = DeviceCollection<LoadoutManager>.Create(container, arguments);
             managers.StartAll();
-            managers.Commit();
+            managers.Complete();
             return new SeriesCollection(managers);
         }
 
@@ -327,8 +327,8 @@ namespace App.Shell
                     ErrorReporter.Report(string.Concat(StringTable.GetString1639(), name));
                 }
             }
-            managers.ForEach(item => (item.Connection as DeviceFinder).SetOption(ConnectionOptions.Default, false));
-            managers.Commit();
+            managers.ForEach(item => item.Connection.PopulateDeviceAttributes(ConnectionOptions.Default, false));
+            managers.Complete();
             return new SeriesCollection(managers);
         }
 
@@ -343,7 +343,7 @@ namespace App.Shell
                     Instrument instrument = new Instrument(container, name, MaxSize);
                     instrument.Prepare();
                     FramedMessage reply;
-                    instrument.TrySendRequest(new FramedMessage(StringTable.CachedText909), out reply, 2);
+                    instrument.TrySendRequest(new FramedMessage(StringTable.CachedText909()), out reply, 2);
                     instrument.Start();
                     instruments.Add(instrument);
                 }
@@ -353,13 +353,13 @@ namespace App.Shell
                     ErrorReporter.Report(string.Concat(StringTable.GetString1641(), exception.Message));
                 }
             }
-            instruments.Commit();
+            instruments.Complete();
             return instruments;
         }
 
         public MeasurementGroup BuildMenu()
         {
-            MeasurementGroup group = Cache.Select(DefaultSlotNames);
+            MeasurementGroup group = Cache().ReadByPrefix(DefaultSlotNames);
             group.AddRange(BuildSlotList());
             return group;
         }
@@ -378,10 +378,10 @@ namespace App.Shell
 
         public void EnsureEntriesLoaded()
         {
-            if (!IsConnected) Start();
+            if (!IsConnected()) Start();
             Entries.ForEach(entry =>
             {
-                if (!entry.IsConnected) entry.Start();
+                if (!entry.IsConnected()) entry.Start();
             });
         }
 
@@ -428,7 +428,7 @@ namespace App.Shell
         {
             get
             {
-                DeviceFinder finder = Connection as DeviceFinder;
+                DeviceDescriptor finder = Connection;
                 string title = string.Concat(finder.Chassis, StringTable.GetString40(), finder.Host);
                 return title;
             }
@@ -479,7 +479,7 @@ namespace App.Shell
                     Instrument instrument = sample.Item;
                     if (instrument == null)
                         continue;
-                    if (instrument.Identity.SerialNumber == name)
+                    if (instrument.Identity().SerialNumber() == name)
                         return sample;
                 }
                 return null;
@@ -588,7 +588,7 @@ namespace App.Shell
                 if (!fullName.StartsWith(prefix))
                     return null;
 
-                string displayName = AddressHelper.Normalize(record.Address);
+                string displayName = AddressHelper.GetAddressText(record.Address);
                 string number = slot.Substring(3, 2);
                 int index = int.Parse(number) - 1;
                 if (!(LoadoutManager.SlotCount > index))

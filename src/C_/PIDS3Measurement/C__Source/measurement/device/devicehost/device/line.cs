@@ -13,7 +13,7 @@ namespace App.Controls
             List<Sample> heads = new List<Sample>();
             foreach (var device in this)
             {
-                heads.AddRange(device.FilledSlots());
+                heads.AddRange(device.FilledSlots);
             }
             return heads;
         }
@@ -24,7 +24,7 @@ namespace App.Controls
             List<Sample> heads = new List<Sample>();
             foreach (var device in this)
             {
-                heads.AddRange(device.VisibleSlots());
+                heads.AddRange(device.VisibleSlots);
             }
             return heads;
         }
@@ -35,7 +35,7 @@ namespace App.Controls
             List<Sample> valves = new List<Sample>();
             foreach (var device in this)
             {
-                valves.AddRange(device.HiddenSlots());
+                valves.AddRange(device.HiddenSlots);
             }
             return valves;
         }
@@ -46,7 +46,7 @@ namespace App.Controls
             DeviceCollection<Instrument> valves = new DeviceCollection<Instrument>();
             foreach (var device in this)
             {
-                valves.AddItems(device.Entries());
+                valves.AddRange(device.Entries);
             }
             return valves;
         }
@@ -57,7 +57,7 @@ namespace App.Controls
             DeviceCollection<Instrument> valves = new DeviceCollection<Instrument>();
             foreach (var device in this)
             {
-                valves.AddItems(device.VisibleEntries());
+                valves.AddRange(device.VisibleEntries);
             }
             return valves;
         }
@@ -68,7 +68,7 @@ namespace App.Controls
             DeviceCollection<Instrument> valves = new DeviceCollection<Instrument>();
             foreach (var device in this)
             {
-                valves.AddItems(device.HiddenEntries());
+                valves.AddRange(device.HiddenEntries);
             }
             return valves;
         }
@@ -92,7 +92,7 @@ namespace App.Controls
             bool capRets = true;
             foreach (var valve in valves)
             {
-                capRets &= InstrumentCacheExtensions.GetInstrumentCache(valve).IsValid();
+                capRets &= InstrumentCacheExtensions.GetInstrumentCache(valve).AllValid();
             }
             return capRets;
         }
@@ -108,17 +108,17 @@ namespace App.Controls
 
         public void ResetEach()
         {
-            ForEachItem(device => device.EnsureEntriesLoaded());
+            ForEach(device => device.EnsureEntriesLoaded());
         }
 
         public void ActivateEach()
         {
-            ForEachItem(device => device.UpdateEntries(true));
+            ForEach(device => device.UpdateEntries(true));
         }
 
         public void FinishEach()
         {
-            ForEachItem(device => device.ReleaseEntries());
+            ForEach(device => device.ReleaseEntries());
         }
     }
 }
