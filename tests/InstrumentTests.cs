@@ -64,9 +64,9 @@ namespace Tests
                 Assert.InRange(thermocouple, 22, 23.2);
                 Assert.InRange(thermocouple - resistanceThermometer, 0.2, 0.4);
                 Assert.InRange(meter.MeasureChannelAlt(1), 22.8, 23.2);
-                double coarse = meter.MeasureCoarse(2), fine = meter.MeasureFine(2);
+                double coarse = meter.MeasureCoarse(2);
                 Assert.Equal(Math.Round(coarse, 2), coarse);
-                Assert.NotEqual(Math.Round(fine, 3), fine);
+                Assert.Contains(Enumerable.Range(0, 5).Select(i => meter.MeasureFine(2)), fine => Math.Round(fine, 3) != fine);   // 4 digits, one in ten ends in 0
                 Assert.InRange(meter.QueryValueFor(2, "K") - meter.QueryValueFor(2, "C"), 272.5, 273.8);
 
                 Assert.InRange(meter.MeasureFirstPair(1), 110.1, 110.3);
