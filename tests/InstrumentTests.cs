@@ -113,12 +113,14 @@ namespace Tests
             {
                 var controller = TemperatureController.Create(null);
                 controller.Reconnect();
-                controller.SetLimit(1.5);
-                controller.SetRate(10);
+                Assert.Equal("The current limit 7 A is outside 0 to 5 A.", Assert.Throws<Exception>(() => controller.SetLimit(7)).Message);
+                controller.SetLimit(1.15);
+                controller.SetRate(2.36);   // the instrument takes tenths
                 var series = controller.Measurements().LoadSeries();
-                Assert.Equal(10, Value(series, "Setting no. 1"));
-                Assert.Equal(1.5, Value(series, "Setting no. 2"));
+                Assert.Equal(2.4, Value(series, "Setting no. 1"));
+                Assert.Equal(1.15, Value(series, "Setting no. 2"));
                 Assert.Equal(0, Value(series, "Reading no. 1"));
+                controller.SetRate(10);
 
                 controller.SetPower(true);
                 Thread.Sleep(500);
@@ -126,8 +128,8 @@ namespace Tests
                 Assert.InRange(rising, 3, 10);
                 Thread.Sleep(1000);
                 series = controller.Measurements().LoadSeries();
-                Assert.Equal(12, Value(series, "Reading no. 1"));
-                Assert.Equal(1.5, Value(series, "Reading no. 2"));
+                Assert.Equal(9.2, Value(series, "Reading no. 1"));
+                Assert.Equal(1.15, Value(series, "Reading no. 2"));
                 Assert.Equal(8, Value(series, "Ratio 1 / 2"));
                 controller.SetPower(false);
                 controller.Close();

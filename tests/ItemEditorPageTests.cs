@@ -143,6 +143,7 @@ namespace Tests
                 Follow(page, "設定ファイル差分");
                 var tag = Exported("Norvane-SN0001_records_config-");
                 Assert.Contains("<site>Lab 1</site>", File.ReadAllText(tag));
+                Assert.DoesNotContain(':', Path.GetFileName(tag));   // a file name that Windows takes
 
                 Follow(page, "全体出力");
                 var digest = File.ReadAllText(Exported("DC-100-SN0001_input_record_"));

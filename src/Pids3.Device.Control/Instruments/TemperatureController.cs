@@ -63,7 +63,7 @@ namespace Instruments
             }
 
             var format = NumberFormatInfo.InvariantInfo;
-            if (0d > limit & limit > 5d)
+            if (0d > limit | limit > 5d)
             {
                 var message = StringTable.LimitOutOfRangeFormat();
                 var text = string.Format(format, message, limit);
@@ -75,7 +75,7 @@ namespace Instruments
                 return;
             }
 
-            var scaled = (int) (limit * 100);
+            var scaled = (int) Math.Round(limit * 100);
             var command = string.Format(format, StringTable.LimitCommandFormat(), scaled);
             var reply = string.Empty;
             QueryWithRetries(command, out reply, 3);
@@ -96,7 +96,7 @@ namespace Instruments
                 return;
             }
 
-            var scaled = (int) (rate * 10);
+            var scaled = (int) Math.Round(rate * 10);
             var command = string.Format(format, StringTable.RateCommandFormat(), scaled);
             var reply = string.Empty;
             QueryWithRetries(command, out reply, 3);

@@ -216,7 +216,7 @@ namespace Allocation
         {
             string manufacturer = this.GetConnection().Identity().GetManufacturer();
             string serialNumber = this.GetConnection().Identity().SerialNumber();
-            string timeText = DateFormatter.Format(System.DateTime.Now);
+            string timeText = DateFormatter.FormatTimestamp(System.DateTime.Now);
             string name = this.GetTagName();
             return manufacturer + StringTable.GetString135() + serialNumber + StringTable.CachedText932() + name + StringTable.GetString135() + timeText;
         }
