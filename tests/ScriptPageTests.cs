@@ -97,7 +97,7 @@ namespace Tests
         public void ErrorsAreReportedAndStopAbortsARunningScript()
         {
             var throwing = Path.Combine(Path.GetTempPath(), "Throws" + Guid.NewGuid().ToString("N") + ".cs");
-            File.WriteAllText(throwing, "public class Throws : Configuration.JobHost {\n protected override void OnSetup() { var path = Log().LastPath; throw new System.InvalidOperationException(\"bad state\"); }\n}\n");
+            File.WriteAllText(throwing, "public class Throws : Configuration.JobHost {\n protected override void OnSetup() { var log = Log(); log.WriteLine(log.LastName + \" in \" + log.LastPath); log.WriteLog(@\"" + throwing + ".txt\"); log.WriteTrace(@\"" + throwing + ".rtf\"); log.ShowMeasurement(null); throw new System.InvalidOperationException(\"bad state\"); }\n}\n");
             var broken = Path.Combine(Path.GetTempPath(), "Broken" + Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(broken, "public class Broken : Configuration.JobHost {\n protected override void OnSetup() { int x = \"text\"; }\n}\n");
             var endless = Path.Combine(Path.GetTempPath(), "Endless" + Guid.NewGuid().ToString("N") + ".cs");
@@ -117,7 +117,10 @@ namespace Tests
                 Assert.DoesNotContain(lines, line => line.Contains("0001-01-01"));
                 var job = GetRunner(page).CurrentJob();
                 Assert.Equal(job.EndTime() - job.StartTime(), job.Elapsed());
-                Assert.Contains(ErrorReporter.Traces, t => t.StackItems.Count != 0 && t.StackItems[0].Method.StartsWith("App.Views.ScriptEditorForm.OnRunnerStatus"));
+                Assert.Contains(ErrorReporter.Traces, t => t.StackItems.Count != 0 && t.StackItems[0].Method.StartsWith("App.Views.ScriptEditorForm.ShowValues"));
+                var written = Path.GetFileName(throwing) + " in " + Path.GetDirectoryName(throwing);
+                Assert.Contains(written, File.ReadAllText(throwing + ".txt"));
+                Assert.Contains(written, File.ReadAllText(throwing + ".rtf"));
 
                 SetScript(page, broken);
                 Ui.OnUi(page, () => Ui.Field<Button>(page, "btnCommand").PerformClick());

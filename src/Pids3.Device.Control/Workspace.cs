@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -486,7 +487,7 @@ namespace Configuration
             try
             {
                 ScriptRunner taget = Core.ControlFlags();
-                taget.Call(StringTable.GetWriteLogCommand(), path);
+                File.WriteAllText(path, (string)taget.Call(StringTable.GetWriteLogCommand(), path));
 
 
             }
@@ -500,7 +501,7 @@ namespace Configuration
             try
             {
                 ScriptRunner target = Core.ControlFlags();
-                target.Call(StringTable.GetWriteTraceCommand(), path);
+                File.WriteAllText(path, (string)target.Call(StringTable.GetWriteTraceCommand(), path));
 
             }
             catch (Exception e)

@@ -1071,6 +1071,14 @@ namespace App.Views
 				{
 					result = txtEvents.Rtf;
 				}
+				else if ( command == StringTable.GetLastPathCommand() )
+				{
+					result = sSrcFilePath;
+				}
+				else if ( command == StringTable.GetLastNameCommand() )
+				{
+					result = sSrcFileName;
+				}
 				else if ( command == StringTable.CommandStatus() )
 				{
 					AppendStatus((string) argument);
