@@ -192,6 +192,7 @@ namespace Tests
             string file = Path.Combine(storage, "settings.xml");
             Ui.RunProgram(form =>
             {
+                Ui.OpenPage<ConsoleForm>(form);   // it connects a plain Controller by itself
                 var page = Ui.OpenPage<DocumentEditorForm>(form);
                 AddressTextBox Box(string name) => Ui.Field<AddressTextBox>(page, name);
                 Ui.WaitFor(() => Text(Box("addressBox")) == "10" ? page : null);
@@ -239,8 +240,10 @@ namespace Tests
             DocumentEditorForm.StoragePath = Path.GetTempPath();
             Ui.RunProgram(form =>
             {
-                Ui.OpenPage<DocumentEditorForm>(form);
+                Ui.OpenPage<LoggerForm>(form);
+                var page = Ui.OpenPage<DocumentEditorForm>(form);
                 Assert.Equal(storage, DocumentEditorForm.StoragePath);
+                Assert.Equal("20", Text(Ui.Field<AddressTextBox>(page, "addressBox")));
             });
         }
 

@@ -703,7 +703,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		{
 			Directory.CreateDirectory(StoragePath);
 		}
-		if (GetActiveSession() == null)
+		if (!(GetActiveSession() is SerialDevice))
 		{
 			try
 			{
@@ -716,14 +716,14 @@ public class DocumentEditorForm : SessionSettingsForm
 				GetActiveSession()?.Shutdown();
 				SetActiveSession(null);
 			}
-			if (GetActiveSession() != null && deviceSettings == null)
-			{
-				this.OnSettingsSaved();
-			}
 		}
 		else
 		{
 			GetActiveSession().Start();
+		}
+		if (GetActiveSession() != null && deviceSettings == null)
+		{
+			this.OnSettingsSaved();
 		}
 	}
 
