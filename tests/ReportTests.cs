@@ -311,6 +311,38 @@ namespace Tests
         }
 
         [Fact]
+        public void TheDevicesJobsAreListedAndRunAndSummaryReport3WritesABlockOfLinesForEach()
+        {
+            InstallHelper();
+            string path = Path.Combine(folder, "jobs.xlsx");
+            using (new DeviceStandIn.Device(App.Controls.PortNumbers.GetPortNumber()))
+            {
+                var device = new Controller("127.0.0.1");
+                device.Start();
+                device.Items.Discover();
+                var jobs = device.Items.Nodes.ToList();
+                Assert.Equal(new[] { "Alarm test - check.", "Pressure zero - zero.", "Flow sweep - sweep." }, jobs.Select(job => job.Key()).ToArray());
+
+                var error = Assert.Throws<Exception>(() => jobs[0].WaitForResult());
+                Assert.Equal("The job 'Alarm test' could not be launched.", error.Message);
+                jobs[1].WaitForResult();
+                jobs[2].WaitForResult();
+                Assert.Equal(("last", "final"), (jobs[1].Result(), jobs[2].Result()));
+                Assert.Equal(new[] { "offset 0.02 bar", "span 6.48 bar" }, jobs[1].Entries().Select(entry => entry.Extra()).ToArray());
+                Assert.Equal(new[] { "10", "60", "120" }, jobs[2].Entries().Select(entry => entry.Name()).ToArray());
+                using (var report = new SummaryReport3(null, path))
+                    report.FillLines(device.Items);
+            }
+            // a block a job: its line and state, its key, tag, address, kind (and "final" when flagged) and entries
+            var lines = Cells(path, "Results");
+            Assert.Equal(("NG", "Line 0: Alarm test", "OK", "Line 1: Pressure zero", "OK", "Line 2: Flow sweep", "NG"),
+                (lines["E2"], lines["A4"], lines["E4"], lines["A10"], lines["E10"], lines["A18"], lines["E18"]));
+            Assert.Equal(("pressure.max @ port.a", "1.1.0.0", "sensor", "Entries", "offset 0.02 bar", "span 6.48 bar"),
+                (lines["C12"], lines["C13"], lines["C14"], lines["A15"], lines["C15"], lines["C16"]));
+            Assert.Equal(("final", "Incomplete", "limit at 112 l/min"), (lines["A21"], lines["C21"], lines["C26"]));
+        }
+
+        [Fact]
         public void WithoutTheHelperAReportGivesWorkbooksOwnMessage()
         {
             var error = Assert.Throws<NotSupportedException>(() => new TimedLogger(null, Path.Combine(folder, "timed.xlsx")));

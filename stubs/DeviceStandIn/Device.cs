@@ -73,6 +73,7 @@ namespace DeviceStandIn
         {
             string key = request.Key2, value = request.Value2;
             if (AnswerSerial(key, value) is string reply) return new FramedMessage(request.Kind2, key, reply);
+            if (AnswerJob(key, value) is string job) return new FramedMessage(request.Kind2, key, job);
             if (AnswerValve(request) is FramedMessage valve) return valve;
             string text;
             if (AnswerDataTag(request) is FramedMessage dataTag)
