@@ -13,13 +13,11 @@ namespace Tests
     /// <summary>The valve device (ChartPanel) as a script calls it, against the device stand-in's valve instruments.</summary>
     public class ValveDeviceTests : IDisposable
     {
-        private readonly Device device = new Device(PortNumbers.GetPortNumber());
+        private readonly Device device = new Device(PortNumbers.GetPortNumber(), "valve");
 
         public ValveDeviceTests()
         {
             AppHost.RootFolderName = "Tests-" + Guid.NewGuid().ToString("N");
-            // the valve's own zero, in the device's settings list after its four settings
-            device.Answer(new FramedMessage(StringTable.CachedText913() + 4, StringTable.SelfZeroKey() + ";mV;double;;;0.8"));
         }
 
         public void Dispose() => device.Dispose();

@@ -23,11 +23,13 @@ namespace DeviceStandIn
         private readonly Dictionary<string, string> tags = new Dictionary<string, string>();
         private volatile bool running = true;
 
-        public Device(int port)
+        /// <summary>The device on the port; started with "valve" (its command-line arguments), it is the valve.</summary>
+        public Device(int port, params string[] args)
         {
             socket = new UdpClient(new IPEndPoint(IPAddress.Any, port));
             socket.Client.ReceiveTimeout = 200;
             Load();
+            if (args.Contains("valve")) LoadValve();
             worker = new Thread(Serve) { IsBackground = true, Name = "device stand-in" };
             worker.Start();
             StartNetworkServer();
@@ -146,10 +148,10 @@ namespace DeviceStandIn
     {
         public static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : PortNumbers.GetPortNumber();
-            using (new Device(port))
+            int port = args.Where(arg => arg.All(char.IsDigit)).Select(int.Parse).DefaultIfEmpty(PortNumbers.GetPortNumber()).First();
+            using (new Device(port, args))
             {
-                Console.WriteLine("Device stand-in on UDP port " + port + "; press Ctrl+C to stop.");
+                Console.WriteLine("Device stand-in on UDP port " + port + (args.Contains("valve") ? " as the valve" : "") + "; press Ctrl+C to stop.");
                 Thread.Sleep(Timeout.Infinite);
             }
         }

@@ -2,7 +2,8 @@
 // drive (address 2.0.0.0) and to its sensor channel (1.1.0.0) are answered from their own tags (identity, kind and
 // the settings list that the program reads their zeros from; a key with a value reads that entry of a list, or
 // else writes it); at every other address
-// the device itself answers, and its kind is that of a valve.
+// the device itself answers, and its kind is that of a valve. Started as the valve ("valve"), the device's own settings
+// list also holds the valve's own zero.
 using System.Collections.Generic;
 using System.Linq;
 using Allocation;
@@ -28,6 +29,9 @@ namespace DeviceStandIn
                 [StringTable.CachedText913() + 1] = "pressure;bar;double;;;1.1",
             },
         };
+
+        /// <summary>The valve's own zero, in the device's settings list after its four settings.</summary>
+        private void LoadValve() => Set(StringTable.CachedText913() + 4, StringTable.SelfZeroKey() + ";mV;double;;;0.8");
 
         /// <summary>The answer of a valve instrument, or of the device to its kind; null for every other request.</summary>
         private FramedMessage AnswerValve(FramedMessage request)
