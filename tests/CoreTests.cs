@@ -29,6 +29,18 @@ namespace Tests
                 int index = int.Parse(new string(getter.Name.Where(char.IsDigit).ToArray()));
                 Assert.Equal(strings[index], (string)getter.Invoke(null, null));
             }
+
+            // No getter that the program calls (a call token in the IL of its other types) returns '#' filler.
+            const BindingFlags all = BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+            var table = typeof(StringTable).GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .Where(m => m.GetParameters().Length == 0 && m.ReturnType == typeof(string)).ToDictionary(m => m.MetadataToken);
+            var filler = typeof(StringTable).Module.GetTypes().Where(t => t != typeof(StringTable))
+                .SelectMany(t => t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
+                .Select(m => m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0])
+                .SelectMany(il => Enumerable.Range(0, Math.Max(0, il.Length - 4)).Where(i => il[i] == 0x28).Select(i => BitConverter.ToInt32(il, i + 1)))
+                .Distinct().Where(table.ContainsKey).Select(token => table[token])
+                .Select(m => (m.Name, text: (string)m.Invoke(null, null))).Where(g => g.text.Length > 0 && g.text.Trim('#') == "").Select(g => g.Name);
+            Assert.False(filler.Any(), "Filler: " + string.Join(" ", filler));
         }
 
         [Fact]

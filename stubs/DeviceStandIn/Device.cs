@@ -74,6 +74,7 @@ namespace DeviceStandIn
             string key = request.Key2, value = request.Value2;
             if (AnswerSerial(key, value) is string reply) return new FramedMessage(request.Kind2, key, reply);
             if (AnswerValve(request) is FramedMessage valve) return valve;
+            if (AnswerChassis(key, value) is string chassis) return new FramedMessage(request.Kind2, key, chassis);
             string text;
             if (AnswerDataTag(request) is FramedMessage dataTag)
                 return dataTag;
