@@ -77,6 +77,7 @@ namespace DeviceStandIn
             if (AnswerSerial(key, value) is string reply) return new FramedMessage(request.Kind2, key, reply);
             if (AnswerJob(key, value) is string job) return new FramedMessage(request.Kind2, key, job);
             if (AnswerValve(request) is FramedMessage valve) return valve;
+            if (AnswerChassis(key, value) is string chassis) return new FramedMessage(request.Kind2, key, chassis);
             string text;
             if (AnswerDataTag(request) is FramedMessage dataTag)
                 return dataTag;
