@@ -76,13 +76,24 @@ namespace Tests
                     var list = Ui.Field<OwnerDrawListBox>(dialog, "plbPorts");
                     list.SelectedIndexPosition = 0;
                     Assert.StartsWith("127.0.0.1 (Norvane", list.SelectedItemText);
+                    Ui.Field<AddressTextBox>(dialog, "txtAddress").Text = "0.1.x";
+                    Ui.Field<ExtendedButton>(dialog, "btnSearch").PerformClick();
                 });
+                Ui.WaitFor(() => dialog.StatusText == StringTable.InvalidAddressMessage() ? dialog : null);
                 var connect = Ui.WaitFor(() => Ui.Field<ExtendedButton>(dialog, "btnConnect") is var button && button.Enabled ? button : null);
                 Ui.OnUi(dialog, connect.PerformClick);
 
                 Ui.WaitFor(() => form.StatusText == StringTable.GetConnectedMessage() ? form : null);
                 Ui.WaitFor(() => Identity(page) == "DC-100 SN0001" ? page : null);
+
+                form.BeginInvoke(new Action(Ui.Field<Button>(page, "openButton").PerformClick));
+                dialog = Ui.WaitFor(() => Application.OpenForms.OfType<ScanDialog>().FirstOrDefault(f => f.Visible));
+                Ui.WaitFor(() => dialog.StatusText == StringTable.InvalidAddressMessage() ? dialog : null);
+                Ui.OnUi(dialog, () => Assert.Equal("0.1.0.0", dialog.Address.ToText()));
+                Ui.OnUi(dialog, dialog.Close);
+                Ui.WaitFor(() => dialog.IsHandleCreated ? null : form);
             });
+            Assert.Equal("0.1.0.0", AppHost.PrimaryStateStore.ReadString(XmlSettingsStore.SettingsTitle() + "/" + StringTable.GetOptionsKey()));
         }
 
         [Fact]

@@ -130,11 +130,13 @@ namespace App.Xml
 
 		private void RunSearch()
 		{
-			if (!ConnectionOptions.TryParse(txtAddress.Text, out address))
+			ConnectionOptions parsed;
+			if (!ConnectionOptions.TryParse(txtAddress.Text, out parsed))
 			{
 				ShowStatus(StringTable.InvalidAddressMessage());
 				return;
 			}
+			address = parsed;
 			try
 			{
 				ShowStatus(StringTable.GetString67());
