@@ -91,7 +91,7 @@ namespace App.Views
 			読出し.TabIndex = 8;
 			読出し.TabStop = true;
 			読出し.Text = "D: 読出(&D)";
-			読出し.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			読出し.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			読出し.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(読出し_ボタン_LinkClicked);
 			// 
 			// 元サイズラベル
@@ -275,7 +275,7 @@ namespace App.Views
 			全体出力.TabIndex = 13;
 			全体出力.TabStop = true;
 			全体出力.Text = "I: 出力(&I)";
-			全体出力.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			全体出力.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			全体出力.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(全体出力_LinkClicked);
 			// 
 			// ボタン
@@ -308,10 +308,10 @@ namespace App.Views
 			// 設定ファイル差分
 			// 
 			設定ファイル差分.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-			設定ファイル差分.Location = new System.Drawing.Point(569, 72);
+			設定ファイル差分.Location = new System.Drawing.Point(526, 72);
 			設定ファイル差分.Margin = new System.Windows.Forms.Padding(6, 4, 3, 3);
 			設定ファイル差分.Name = "設定ファイル差分";
-			設定ファイル差分.Size = new System.Drawing.Size(100, 17);
+			設定ファイル差分.Size = new System.Drawing.Size(143, 21);
 			設定ファイル差分.TabIndex = 17;
 			設定ファイル差分.TabStop = true;
 			設定ファイル差分.Text = "A: 設定ファイル差分(&A)";
@@ -323,7 +323,7 @@ namespace App.Views
 			削除ボタン.Location = new System.Drawing.Point(449, 72);
 			削除ボタン.Margin = new System.Windows.Forms.Padding(6, 4, 3, 3);
 			削除ボタン.Name = "削除ボタン";
-			削除ボタン.Size = new System.Drawing.Size(100, 17);
+			削除ボタン.Size = new System.Drawing.Size(63, 21);
 			削除ボタン.TabIndex = 17;
 			削除ボタン.TabStop = true;
 			削除ボタン.Text = "S: 削除(&S)";
@@ -441,7 +441,7 @@ namespace App.Views
 			一覧更新.TabIndex = 14;
 			一覧更新.TabStop = true;
 			一覧更新.Text = App.Strings.StringTable.ops();
-			一覧更新.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			一覧更新.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			一覧更新.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(一覧更新_LinkClicked);
 			// 
 			// ItemEditorForm

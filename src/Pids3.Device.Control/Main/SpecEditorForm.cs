@@ -358,7 +358,7 @@ namespace App.Views
             this.exportLink.TabIndex = 5;
             this.exportLink.TabStop = true;
             this.exportLink.Text = StringTable.ExportLinkText();
-            this.exportLink.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.exportLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.exportLink.LinkClicked += new LinkLabelLinkClickedEventHandler(OnExportLinkClicked);
             //
             // mainLayout

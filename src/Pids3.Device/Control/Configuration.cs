@@ -569,7 +569,7 @@ namespace App.Xml
 			this.lnkDefaultBaudRate.TabIndex = 19;
 			this.lnkDefaultBaudRate.TabStop = true;
 			this.lnkDefaultBaudRate.Text = StringTable.DefaultBaudRateText();
-			this.lnkDefaultBaudRate.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			this.lnkDefaultBaudRate.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			this.lnkDefaultBaudRate.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnDefaultBaudRateClicked);
 			// 
 			// piSearchProgress

@@ -652,7 +652,7 @@ namespace App.Xml
 			helpLink.TabIndex = 6;
 			helpLink.TabStop = true;
 			helpLink.Text = StringTable.GetHelpLinkText();
-			helpLink.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			helpLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			helpLink.LinkClicked += new LinkLabelLinkClickedEventHandler(OnHelpLinkClicked);
 
 			// 

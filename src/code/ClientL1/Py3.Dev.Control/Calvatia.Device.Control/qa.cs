@@ -559,22 +559,22 @@ namespace App.Views
             this.refreshSourcesLink.Dock = System.Windows.Forms.DockStyle.Top;
             this.refreshSourcesLink.Location = new System.Drawing.Point(3, 26);
             this.refreshSourcesLink.Name = "refreshSourcesLink";
-            this.refreshSourcesLink.Size = new System.Drawing.Size(212, 20);
+            this.refreshSourcesLink.Size = new System.Drawing.Size(212, 37);
             this.refreshSourcesLink.TabIndex = 8;
             this.refreshSourcesLink.TabStop = true;
             this.refreshSourcesLink.Text = "Запросить состояние замка детектора";
-            this.refreshSourcesLink.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.refreshSourcesLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.refreshSourcesLink.Click += new System.EventHandler(this.OnRefreshSourcesClick);
             // 
             // clearLogLink
             // 
             this.clearLogLink.Location = new System.Drawing.Point(3, 1);
             this.clearLogLink.Name = "clearLogLink";
-            this.clearLogLink.Size = new System.Drawing.Size(97, 20);
+            this.clearLogLink.Size = new System.Drawing.Size(118, 20);
             this.clearLogLink.TabIndex = 5;
             this.clearLogLink.TabStop = true;
             this.clearLogLink.Text = "Очистить статус";
-            this.clearLogLink.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.clearLogLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.clearLogLink.Click += new System.EventHandler(this.OnClearLogClick);
             // 
             // logPanel
@@ -636,7 +636,7 @@ namespace App.Views
             this.commandsMenuLink.TabIndex = 5;
             this.commandsMenuLink.TabStop = true;
             this.commandsMenuLink.Text = "Получить от детектора";
-            this.commandsMenuLink.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.commandsMenuLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.commandsMenuLink.Click += new System.EventHandler(this.OnCommandsMenuLinkClick);
             // 
             // commandComboBox
@@ -828,7 +828,7 @@ namespace App.Views
             this.portLink.TabIndex = 10;
             this.portLink.TabStop = true;
             this.portLink.Text = "Подключен/Отключен";
-            this.portLink.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.portLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.portLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnPortLinkClicked);
             // 
             // ConsoleForm
