@@ -130,11 +130,13 @@ namespace App.Xml
 
 		private void RunSearch()
 		{
-			if (!ConnectionOptions.TryParse(txtAddress.Text, out address))
+			ConnectionOptions parsed;
+			if (!ConnectionOptions.TryParse(txtAddress.Text, out parsed))
 			{
 				ShowStatus(StringTable.InvalidAddressMessage());
 				return;
 			}
+			address = parsed;
 			try
 			{
 				ShowStatus(StringTable.GetString67());
@@ -567,7 +569,7 @@ namespace App.Xml
 			this.lnkDefaultBaudRate.TabIndex = 19;
 			this.lnkDefaultBaudRate.TabStop = true;
 			this.lnkDefaultBaudRate.Text = StringTable.DefaultBaudRateText();
-			this.lnkDefaultBaudRate.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			this.lnkDefaultBaudRate.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			this.lnkDefaultBaudRate.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnDefaultBaudRateClicked);
 			// 
 			// piSearchProgress
