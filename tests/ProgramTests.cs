@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using App.Editor;
@@ -34,24 +36,36 @@ namespace Tests
 
         public static void RunProgram(Action<MainForm> whileOpen)
         {
+            var earlier = Application.OpenForms.Cast<Form>().ToList();   // of runs that did not end
             var thread = new Thread(Program.Main) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            var form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible));
+            var form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible && !earlier.Contains(f)));
             // Mono sends what WinForms' SynchronizationContext posts (a BackgroundWorker's completion, for one) to the thread
             // of the first program run of the process; as in a process of its own, this run's thread gets it
             typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, form);
-            try
-            {
-                whileOpen(form);
-            }
-            finally
-            {
-                for (var deadline = DateTime.Now.AddSeconds(30); thread.IsAlive && DateTime.Now < deadline; thread.Join(500))
-                    foreach (var open in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                        open.BeginInvoke(new Action(open.Close));
-                if (thread.IsAlive) throw new TimeoutException("the program did not end");
-            }
+            // the test looks at the program from a thread of its own, so that a program that stops answering fails the test, not the run
+            ExceptionDispatchInfo failure = null;
+            var test = new Thread(() => { try { whileOpen(form); } catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); } }) { IsBackground = true };
+            test.Start();
+            bool answered = test.Join(TimeSpan.FromMinutes(10));
+            // closes the run's windows once each from the top one, as a user does, and a dialog with Abort (close anyway,
+            // abort the script): Mono leaves the main loop running without windows when the main window closes in a loop of
+            // a dialog over it (a second close while the first one asks, or a dialog still closing)
+            var asked = new List<Form>();
+            for (var deadline = DateTime.Now.AddSeconds(30); thread.IsAlive && DateTime.Now < deadline; thread.Join(500))
+                foreach (var top in Application.OpenForms.Cast<Form>().Where(open => !earlier.Contains(open)).Reverse().Take(1).Except(asked).ToList())
+                {
+                    asked.Add(top);
+                    top.BeginInvoke(new Action(() => { if (top.Modal) top.DialogResult = DialogResult.Abort; top.Close(); }));
+                }
+            bool ended = !thread.IsAlive;
+            // a program left running takes X events of the next run from the display that all runs share, and the next
+            // one then waits for them for good (XplatUIX11.ProcessGraphicsExpose): it is ended here
+            if (!ended) thread.Abort();
+            if (!answered) throw new TimeoutException("the program did not answer the test");
+            failure?.Throw();
+            if (!ended) throw new TimeoutException("the program did not end");
         }
 
         public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
