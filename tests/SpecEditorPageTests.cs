@@ -132,12 +132,15 @@ namespace Tests
             {
                 var page = Open(form);
                 string progress = null;
-                page.BeginInvoke(new Action(() => Ui.Field<Button>(page, "queryDeepButton").PerformClick()));
-                // runs while the deep query shows its progress after the first project
                 Ui.OnUi(page, () =>
                 {
-                    progress = form.StatusText;
-                    Ui.Click(Ui.Field<Button>(page, "stopButton"));
+                    // posted before the click, it runs while the deep query shows its progress after the first project
+                    page.BeginInvoke(new Action(() =>
+                    {
+                        progress = form.StatusText;
+                        Ui.Click(Ui.Field<Button>(page, "stopButton"));
+                    }));
+                    Ui.Field<Button>(page, "queryDeepButton").PerformClick();
                 });
                 Assert.Equal(string.Format(StringTable.TravelProgressFormat(), "bench.flow.p20", 1, 20), progress);
                 Ui.WaitFor(() => form.StatusText.StartsWith("Query done in ") ? form : null);
