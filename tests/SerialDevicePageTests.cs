@@ -235,6 +235,24 @@ namespace Tests
                 page.BeginInvoke(new Action(() => Ui.Click(Ui.Field<StyledLinkLabel>(page, "openLink"))));
                 ChooseFile(file);
                 Ui.WaitFor(() => Text(Box("idBox")) == "LAB7" ? page : null);
+
+                // the console page connects from its Open dialog: the hidden settings page does not refresh, and shown again reads the device
+                var console = Ui.OpenPage<ConsoleForm>(form);
+                form.BeginInvoke(new Action(Ui.Field<Button>(console, "openButton").PerformClick));
+                var scan = Shown<ScanDialog>();
+                Ui.WaitFor(() => scan.StatusText.Length != 0 && Ui.Field<ExtendedButton>(scan, "btnSearch").Enabled ? scan : null);
+                Ui.OnUi(scan, () => { scan.ModeOneChecked = false; scan.ModeThreeChecked = true; Ui.Field<ExtendedButton>(scan, "btnSearch").PerformClick(); });
+                Ui.WaitFor(() => scan.FoundDevices.Count == 1 ? scan : null);
+                Ui.OnUi(scan, () => Ui.Field<OwnerDrawListBox>(scan, "plbPorts").SelectedIndexPosition = 0);
+                var connect = Ui.WaitFor(() => Ui.Field<ExtendedButton>(scan, "btnConnect") is var button && button.Enabled ? button : null);
+                Ui.OnUi(scan, connect.PerformClick);
+                Ui.WaitFor(() => form.StatusText == StringTable.GetConnectedMessage() ? form : null);
+                System.Threading.Thread.Sleep(3000);
+                Assert.True((bool)form.Invoke(new Func<bool>(() => form.Visible)));
+                device.Answer(new FramedMessage("label", "standard;2.5;true;LAB9"));
+                Assert.Same(page, Ui.OpenPage<DocumentEditorForm>(form));
+                Ui.OnUi(page, () => Ui.Click(Ui.Field<StyledLinkLabel>(page, "readLink")));
+                Assert.Equal(new[] { StringTable.SettingsReadMessage(), "LAB9" }, new[] { form.StatusText, Text(Box("idBox")) });
             });
 
             DocumentEditorForm.StoragePath = Path.GetTempPath();

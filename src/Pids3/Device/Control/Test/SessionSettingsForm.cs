@@ -265,6 +265,15 @@ namespace App.Xml
 		}
 
 		/// <summary>
+		/// 화면에 놓이면 새로고침 시작, 화면에서 빠지면 멈춤
+		/// </summary>
+		protected override void OnParentChanged(EventArgs e)
+		{
+			base.OnParentChanged(e);
+			refreshTimer.Enabled = Parent != null;
+		}
+
+		/// <summary>
 		/// 화면 숨김
 		/// </summary>
 		protected override void OnDeactivate()
@@ -704,7 +713,6 @@ namespace App.Xml
 			// 새로고침 타이머
 			// 
 			refreshTimer.Interval = 1000;
-			refreshTimer.Enabled = true;
 			refreshTimer.Tick += new EventHandler(OnTimerTick);
 
 			// 
