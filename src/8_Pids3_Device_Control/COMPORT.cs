@@ -58,6 +58,7 @@ namespace App.Shell
 
                         comPortList.Add(portDevice);
                     }
+                    catch (Exception e) { ErrorReporter.Report(e); }
                     finally
                     {
                         if (portDevice != null)
