@@ -87,6 +87,8 @@ namespace App.Shell
 
                         ErrorReporter.Log(string.Format(StringTable.CachedText1133(), recvLocalEndPoint));
 
+                        udpClient.Close();
+
                         continue;
                     }
 
