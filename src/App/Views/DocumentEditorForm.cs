@@ -630,6 +630,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		{
 			this.deviceSettings = null;
 			this.settings = null;
+			this.UpdateControls();
 			ErrorReporter.Report(ex);
 			this.ShowError(ex.Message);
 		}
@@ -1019,7 +1020,7 @@ public class DocumentEditorForm : SessionSettingsForm
 		this.settingsLayout.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 		this.settingsLayout.AutoSize = true;
 		this.settingsLayout.ColumnCount = 1;
-		this.settingsLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
+		this.settingsLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 		this.settingsLayout.Controls.Add(this.displayGroup, 0, 0);
 		this.settingsLayout.Controls.Add(this.rangeGroup, 0, 1);
 		this.settingsLayout.Controls.Add(this.outputGroup, 0, 2);
