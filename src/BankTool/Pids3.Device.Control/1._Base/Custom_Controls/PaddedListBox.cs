@@ -64,7 +64,7 @@ namespace App.Controls
         /// <summary>
         /// 実行時の背景色
         /// </summary>
-        [Category("NORLETEC System properties"), DefaultValue(PaddedListBox.DefaultItemBackColor), Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Category("NORLETEC System properties"), DefaultValue(PaddedListBox.DefaultItemBackColor), Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public ItemKind ItemBackColor
         {
             get { return itemBackColor; }
