@@ -43,14 +43,14 @@ namespace App.Controls
             for (int i = 0; i < pos_xx_vec.Count; i++)
                 for (int j = 1; j <= 2; j++)
                 {
-                    var bind_pos123 = (int)pos_index_vec[i] + j - 1;
-                    var bind_op123 = (int)op_index_vec[i] + 1 - j + 1;
+                    var bind_pos123 = Math.Min((int)pos_index_vec[i], xxn - 2) + j - 1;
+                    var bind_op123 = Math.Min((int)op_index_vec[i], xyn - 2) + 1 - j + 1;
                     var z_x_pos = -1.0 / dxx * Math.Abs(pos_xx_vec[i] - op_xy_vec[bind_pos123]) + 1;
                     var z_y_op = -1.0 / dxy * Math.Abs(pos_xy_vec[i] - op_xx_vec[bind_op123]) + 1;
                     var z_xy = z_x_pos * z_y_op;
                     affineParas[n] = Tuple.Create(i, bind_op123 * xxn + bind_pos123, z_xy);
 
-                    bind_op123 = (int)op_index_vec[i] + j - 1;
+                    bind_op123 = Math.Min((int)op_index_vec[i], xyn - 2) + j - 1;
                     z_y_op = -1.0 / dxy * Math.Abs(pos_xy_vec[i] - op_xx_vec[bind_op123]) + 1;
                     affineParas[n + 1] = Tuple.Create(i, bind_op123 * xxn + bind_pos123, z_x_pos * z_y_op);
                     n = n + 2;
