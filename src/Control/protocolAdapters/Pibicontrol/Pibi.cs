@@ -146,9 +146,19 @@ namespace Allocation
 
                 System.GC.WaitForPendingFinalizers();
 
-                this._Connection = SerialConnection.Create(this.ConnectionName(), this.ConnectionTimeout(), 8u);
+                var connection = SerialConnection.Create(this.ConnectionName(), this.ConnectionTimeout(), 8u);
 
-                this.Connection().OpenPort();
+                try
+                {
+                    connection.OpenPort();
+                }
+                catch
+                {
+                    connection.Dispose();
+                    throw;
+                }
+
+                this._Connection = connection;
             }
             catch (Exception e)
             {
