@@ -68,6 +68,7 @@ namespace App.Interop
 
             foreach (string path in paths)
             {
+                if (!System.IO.File.Exists(path)) continue;
                 string[] fileLines = System.IO.File.ReadAllLines(path);
                 if (fileLines.Length <= stackTrace.Line) continue;
 
@@ -302,7 +303,7 @@ namespace App.Interop
             _runtime = Formatter.FormatDuration(_Out);
 
             _category = type;
-            _message = message != null ? message.ToString() : null;
+            _message = message != null ? message.ToString() ?? string.Empty : string.Empty;
             _stackTrace.AddRange(trace);
         }
         public TraceItem(Exception ex)
@@ -326,7 +327,7 @@ namespace App.Interop
             _category = StringTable.GetString214();
             _message = ex.Message;
 
-            string[] lines = ex.StackTrace.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = (ex.StackTrace ?? string.Empty).Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             List<StackItem> list = new List<StackItem>();
             foreach (string line in lines)
             {
