@@ -128,6 +128,7 @@ namespace App.Reports
             index = 0;
             for (int row = 0; row < records[0].GetValues().Count; row++)
             {
+                index = 0;
                 MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
                 values.AddOrReplace(new Setting(StringTable.TimeColumnKey(), records[0].GetValues()[row].ValueAsDouble(), ReportFlags.None));
 
