@@ -117,6 +117,7 @@ namespace App.Reports
             for (int row = 0; row < records[0].GetValues().Count; row++)
             {
                 MeasurementGroup values = new MeasurementGroup(StringTable.RowGroup());
+                index = 0;
                 values.AddOrReplace(new Setting(StringTable.ValueColumnKey(), records[0].GetValues()[row].ValueAsDouble(), ReportFlags.None));
 
                 foreach (ValueRecord record in records)
