@@ -37,7 +37,7 @@ namespace App.Controls
 
                 TitleTone = ItemKind.DarkText;
                 BorderTone = ItemKind.WindowFrame;
-                this.Font = FontFactory.GetFont(ProcessStep.Medium);
+                TitleSize = DefaultTitleSize;
             }
             catch (Exception eEx)
             {
