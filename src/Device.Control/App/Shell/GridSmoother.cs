@@ -185,7 +185,7 @@ namespace App.Shell
             Tuple<int, int, double> tuple2 = FindMinimum(array);
             int nodeCountU = tuple2.Item1 + 2;
             int nodeCountV = tuple2.Item2 + 2;
-            double val = tuple2.Item3;
+            double val = tuple2.Item3 * Boundaries.Length;
             double p = numArray[tuple2.Item1, tuple2.Item2];
             GridSmoother smoother = new GridSmoother();
             smoother.Fit(AData, nodeCountU, nodeCountV, p);
