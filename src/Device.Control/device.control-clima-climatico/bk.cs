@@ -240,7 +240,7 @@ namespace App.Reports
             cell.SetValue((object)header.Labels); cell = cell.Right();
 
             index = 0;
-            for (int count = samples[0].GetSeries(spec.XColumn).Count, position = 0; position < count; position++)
+            for (int count = samples.Min(s => s.GetSeries(spec.XColumn).Count), position = 0; position < count; position++)
             {
                 MeasurementGroup line = new MeasurementGroup(StringTable.nmy());
                 string xName = spec.XColumn;
@@ -523,7 +523,7 @@ namespace App.Reports
                 }
 
                 mean = sum / series.Count;
-                spread = Statistics.Mean(series.Numbers);
+                spread = Statistics.StandardDeviation(series.Numbers);
             }
 
             public MeasurementGroup GetSeries(string name)
