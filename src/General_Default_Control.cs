@@ -289,7 +289,7 @@ namespace App.Editor
                         return false;
 
                     //try to convert to Json
-                    JObject.Parse(text);
+                    JToken.Parse(text);
 
                     //return true
                     return true;
