@@ -216,8 +216,8 @@ namespace App.Interop
 
         public bool MatchesKey(Variable value)
         {
-            return Name == value.Name ||
-                   Type == value.Type ||
+            return Name == value.Name &&
+                   Type == value.Type &&
                    Index == value.Index;
         }
 
