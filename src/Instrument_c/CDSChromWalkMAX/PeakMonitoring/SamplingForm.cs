@@ -125,7 +125,11 @@ namespace App.Views
         /// <inheritdoc/>
         protected override void OnVisibilityChanged(bool connected)
         {
-            CurrentPhase = Phase.Idle;
+            if (!IsRunning())
+            {
+                CurrentPhase = Phase.Idle;
+            }
+
             if (GetActiveSession() == null)
             {
                 try
