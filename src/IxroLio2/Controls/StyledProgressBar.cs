@@ -28,11 +28,11 @@ namespace App.Controls
 		{
 			try
 			{
-				Rectangle rec = e.ClipRectangle;
+				Rectangle rec = this.ClientRectangle;
 				SolidBrush brush = new SolidBrush(Fonts.ThemeColors.dfs());
 				rec.Inflate(-1, -1);
 				rec.Width = (int)(rec.Width * ((double)Value / (double)Maximum));
-				if (ProgressBarRenderer.IsSupported) ProgressBarRenderer.DrawHorizontalBar(e.Graphics, e.ClipRectangle);
+				if (ProgressBarRenderer.IsSupported) ProgressBarRenderer.DrawHorizontalBar(e.Graphics, this.ClientRectangle);
 				e.Graphics.FillRectangle(brush, 1, 1, rec.Width, rec.Height);
 			}
 			catch (Exception ex)
