@@ -109,7 +109,7 @@ namespace Configuration
             var matches = from row in this
                           where row.Name == name
                           select row;
-            return Remove2(matches.First());
+            return matches.Any() && Remove2(matches.First());
         }
 
         #endregion
