@@ -27,8 +27,8 @@ namespace Allocation
                 string[] parts = text.Split(new[] { ';' });
                 if (2 != parts.Length) throw new System.Exception(StringTable.CachedText1204());
 
-                int first = int.Parse(parts[0]);
-                int second = int.Parse(parts[1]);
+                double first = double.Parse(parts[0]);
+                double second = double.Parse(parts[1]);
                 engine.bdy(first, second);
             }   // foreach
         }
