@@ -131,7 +131,7 @@ namespace Instruments
                 double f = Limits()[i];
 
                 if (0 != f) tempAryDbl[i] = t * 1000 / f;
-                tempAryDbl[i] = MathUtil.Clamp(tempAryDbl[i], 0, Limits()[i]);
+                tempAryDbl[i] = MathUtil.Clamp(tempAryDbl[i], 0, 1000);
             }   // for
 
             WriteValues(tempAryDbl);
@@ -184,6 +184,9 @@ namespace Instruments
                     {
                         break;
                     }   // if
+
+                    // time out
+                    if (DateTime.Now >= bias) throw new TimeoutException(StringTable.npi() + Connection().PortName() + StringTable.npj() + temp_line + StringTable.npk() + string.Format(StringTable.CachedText1143(), temp_read.Count));
                 }   // while
 
                 receive = temp_str.Replace(Model(), StringTable.GetString67());
