@@ -141,8 +141,8 @@ namespace Allocation
                 throw new Exception(StringTable.CachedText1178());
             }
 
-            // Save the folder
-            SetToolPath(folder);
+            // Save the tool path in the folder
+            SetToolPath(Path.Combine(folder, Path.GetFileName(DefaultToolPath())));
             SetFirmwarePath(string.Empty);
             SetTargetPath(string.Empty);
             SetForce(false);
