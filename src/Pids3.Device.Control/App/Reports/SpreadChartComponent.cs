@@ -47,6 +47,7 @@ namespace App.Reports {
             cell = cell.Right();
             column = 0;
             for(int i = 0; i < rows[0].XValues().Count; i++) {
+                column = 0;
                 Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
                 line.AddOrReplace(new Allocation.Setting(Strings.StringTable.oxu(), rows[0].XValues()[i].ValueAsDouble(), Allocation.ReportFlags.None));
                 foreach(SpreadRow row in rows) {
