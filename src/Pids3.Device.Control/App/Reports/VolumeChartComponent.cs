@@ -48,6 +48,7 @@ namespace App.Reports {
             column = 0;
             for(int i = 0; i < rows[0].XValues().Count; i++) {
                 Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
+                column = 0;
                 line.AddOrReplace(new Allocation.Setting(Strings.StringTable.oxu(), rows[0].XValues()[i].ValueAsDouble(), Allocation.ReportFlags.None));
                 foreach(VolumeRow row in rows) {
                     setting = new Allocation.Setting(Interop.NumberFormatter2.ToKey(column), row.YValues()[i].ValueAsDouble(), Allocation.ReportFlags.None);
