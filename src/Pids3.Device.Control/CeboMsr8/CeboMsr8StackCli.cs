@@ -81,6 +81,7 @@ namespace Allocation
     public class DigitalPorts
     {
         private int outputMask = 0;
+        private int enableMask = 0;
         internal DigitalPorts(CeboStickDevice owner)
         {
             this.owner = owner;
@@ -95,11 +96,12 @@ namespace Allocation
             IOutput[] outputs = { device.DigitalPorts[0] };
             device.SetupOutputFrame(outputs);
             int mask = 1 << gpioId;
+            enableMask |= mask;
             if (outHighOrLow)
                 outputMask |= mask;
             else
                 outputMask &= ~mask;
-            device.DigitalPorts[0].OutputEnableMask = outputMask;
+            device.DigitalPorts[0].OutputEnableMask = enableMask;
             OutputFrame outputFw = device.CreateOutputFrame();
             outputFw.SetDigitalPort(0, outputMask);
             device.WriteFrame(outputFw);
