@@ -161,7 +161,7 @@ namespace Configuration
                 ReadSites.GetSheetAccess = CreateMemberGetter(StringTable.GetString244(), CSharpBinderFlags.None);
 
             object cells = ReadSites.GetSheetIndexer.Target(ReadSites.GetSheetIndexer, Sheet);
-            object cell = ReadSites.GetIndexAt.Target(ReadSites.GetIndexAt, cells, value + 1, value2 + 1);
+            object cell = ReadSites.GetIndexAt.Target(ReadSites.GetIndexAt, cells, value2 + 1, value + 1);
 
             return // 値の呼び出し
                 ReadSites.GetSheetAccess.Target(ReadSites.GetSheetAccess, cell);
