@@ -19,7 +19,7 @@ namespace App.Controls
     {
         public static string JoinedIdentifier()
         {
-            string identifier = FirstSegment() + App.Strings.StringTable.GetString518() + ThirdSegment() + App.Strings.StringTable.GetString518() + ThirdSegment();
+            string identifier = FirstSegment() + App.Strings.StringTable.GetString518() + SecondSegment() + App.Strings.StringTable.GetString518() + ThirdSegment();
             return identifier;
         }
 
