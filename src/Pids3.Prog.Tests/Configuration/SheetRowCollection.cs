@@ -55,7 +55,7 @@ namespace Configuration
         public bool HasRow(string name)
         {
             var value = Storage().FindChild(Handle(), name);
-            return value == null;
+            return value != null;
         }
 
         internal SheetRowCollection(IDataBuffer buffer, object handle)
