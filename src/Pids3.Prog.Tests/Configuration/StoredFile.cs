@@ -150,7 +150,8 @@ namespace Configuration {
             if (fileName is not null)
             {
                 string apmDirectory = Path.GetDirectoryName(fileName);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 result.SaveAs(fileName);
             }
 
@@ -165,7 +166,8 @@ namespace Configuration {
             if (fileName is not null)
             {
                 string apmDirectory = Path.GetDirectoryName(fileName);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 result.SaveAs(fileName);
             }
 
@@ -211,7 +213,7 @@ namespace Configuration {
         /// </summary>
         public void Commit()
         {
-            var apmDirectory = Path.GetDirectoryName(FilePath()); Directory.CreateDirectory(apmDirectory);
+            var apmDirectory = Path.GetDirectoryName(FilePath()); if (!String.IsNullOrEmpty(apmDirectory)) Directory.CreateDirectory(apmDirectory);
             Provider().Clear(Target());
         }
 
@@ -223,7 +225,8 @@ namespace Configuration {
         {
             {
                 string apmDirectory = Path.GetDirectoryName(fileName);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Provider().Set(Target(), fileName);
             }
         }
@@ -231,7 +234,8 @@ namespace Configuration {
         {
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Provider().Update(Target(), file);
             }
         }
@@ -239,7 +243,8 @@ namespace Configuration {
         {
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Provider().Insert(Target(), file);
             }
         }
@@ -247,7 +252,8 @@ namespace Configuration {
         {
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Provider().Append(Target(), file);
             }
         }
