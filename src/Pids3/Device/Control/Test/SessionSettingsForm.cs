@@ -192,7 +192,18 @@ namespace App.Xml
 
 				// 사용자가 취소하면
 				if (DialogResult.OK != result)
+				{
+					// 기존 포트 다시 열기
+					GetActiveSession()?.Start();
+
+					// 이벤트가 터치됨
+					try { OnAfterShow(); }
+
+					// 오류 발생
+					catch (Exception ex) { ErrorReporter.Report(ex); }
+
 					return;
+				}
 
 				// 연결 매개변수 저장
 				serverName = dialog.SelectedDevice.GetServerName();
