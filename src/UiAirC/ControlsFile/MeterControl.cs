@@ -268,7 +268,7 @@ namespace Instruments
         {
             File.Copy(sqlFileName, name);
             File.SetAttributes(name, FileAttributes.Normal);
-            T t = (T)Activator.CreateInstance(typeof(T), container);
+            T t = (T)Activator.CreateInstance(typeof(T), container, Path.GetTempFileName());
             t.SetHandle(t.Storage().LookUp(name));
             return t;
         }
@@ -286,7 +286,7 @@ namespace Instruments
                 Directory.CreateDirectory(directoryName);
             }
             File.WriteAllBytes(pathnameXsqlite, array);
-            T t = (T)Activator.CreateInstance(typeof(T), container);
+            T t = (T)Activator.CreateInstance(typeof(T), container, Path.GetTempFileName());
             t.SetHandle(t.Storage().LookUp(pathnameXsqlite));
             return t;
         }
