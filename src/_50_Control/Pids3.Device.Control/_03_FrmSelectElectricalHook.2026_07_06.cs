@@ -182,9 +182,13 @@ public class LoadingDialog : App.Editor.BaseForm{
 				{
 					action();
 				}
-				this.Items.Clear();
-				this.Items.AddRange(App.Controls.DeviceDescriptor.FindAll(this.Source));
-				System.Action action2 = new System.Action(this.ShowLoadedItems);
+				System.Collections.Generic.List<App.Controls.DeviceDescriptor> found = new System.Collections.Generic.List<App.Controls.DeviceDescriptor>(App.Controls.DeviceDescriptor.FindAll(this.Source));
+				System.Action action2 = new System.Action(() =>
+				{
+					this.Items.Clear();
+					this.Items.AddRange(found);
+					this.ShowLoadedItems();
+				});
 				if (this.itemListBox.InvokeRequired)
 				{
 					this.itemListBox.BeginInvoke((System.Delegate)action2);
