@@ -207,6 +207,7 @@ namespace Allocation
         {
             if (source is long || source is double) return System.Convert.ToInt32(source);
             else if (source is bool) return (bool)source ? 1 : 0;
+            else if (source is string) return System.Convert.ToInt32(double.Parse((string)source, System.Globalization.CultureInfo.InvariantCulture));
             throw new System.FormatException(App.Strings.StringTable.GetString123() + Name() + App.Strings.StringTable.GetString122() + Format(source, DecimalPlaces()));
         }
 
@@ -214,6 +215,7 @@ namespace Allocation
         {
             if (source is long || source is double) return System.Convert.ToInt64(source);
             else if (source is bool) return (bool)source ? 1 : 0;
+            else if (source is string) return System.Convert.ToInt64(double.Parse((string)source, System.Globalization.CultureInfo.InvariantCulture));
             throw new System.FormatException(App.Strings.StringTable.GetString124() + Name() + App.Strings.StringTable.GetString122() + Format(source, DecimalPlaces()));
         }
 
@@ -221,6 +223,7 @@ namespace Allocation
         {
             if (source is long || source is double) return System.Convert.ToSingle(source);
             else if (source is bool) return (bool)source ? 1 : 0;
+            else if (source is string) return (float)double.Parse((string)source, System.Globalization.CultureInfo.InvariantCulture);
             throw new System.FormatException(App.Strings.StringTable.GetString1242() + Name() + App.Strings.StringTable.GetString122() + Format(source, DecimalPlaces()));
         }
 
@@ -228,6 +231,7 @@ namespace Allocation
         {
             if (source is long || source is double) return System.Convert.ToDouble(source);
             else if (source is bool) return (bool)source ? 1 : 0;
+            else if (source is string) return double.Parse((string)source, System.Globalization.CultureInfo.InvariantCulture);
             throw new System.FormatException(App.Strings.StringTable.GetString125() + Name() + App.Strings.StringTable.GetString122() + Format(source, DecimalPlaces()));
         }
 
@@ -337,8 +341,8 @@ namespace Allocation
                 if (string.IsNullOrEmpty(settingName)) throw new App.Interop.ConfigurationException(App.Strings.StringTable.GetString130());
                 if (string.IsNullOrEmpty(typeCode)) throw new App.Interop.ConfigurationException(App.Strings.StringTable.GetString131());
                 object newValue = null;
-                if (App.Strings.StringTable.GetString107() == typeCode) newValue = long.Parse(valueText);
-                else if (App.Strings.StringTable.GetString108() == typeCode) newValue = double.Parse(valueText);
+                if (App.Strings.StringTable.GetString107() == typeCode) newValue = long.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
+                else if (App.Strings.StringTable.GetString108() == typeCode) newValue = double.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
                 else if (App.Strings.StringTable.GetString106() == typeCode) newValue = (App.Strings.StringTable.GetString31() == valueText.ToLower());
                 else newValue = valueText;
                 ReportFlags newMode = default(ReportFlags);
@@ -355,10 +359,10 @@ namespace Allocation
                 if (string.IsNullOrEmpty(settingName)) throw new App.Interop.ConfigurationException(App.Strings.StringTable.GetString130());
                 if (string.IsNullOrEmpty(typeCode)) throw new App.Interop.ConfigurationException(App.Strings.StringTable.GetString131());
                 object newValue = null;
-                if (App.Strings.StringTable.GetString115() == typeCode) newValue = long.Parse(valueText);
+                if (App.Strings.StringTable.GetString115() == typeCode) newValue = long.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
                 else if (App.Strings.StringTable.GetString116() == typeCode)
                 {
-                    newValue = double.Parse(valueText);
+                    newValue = double.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (App.Strings.StringTable.GetString114() == typeCode) newValue = (App.Strings.StringTable.GetString31() == valueText.ToLower());
                 else newValue = valueText;
