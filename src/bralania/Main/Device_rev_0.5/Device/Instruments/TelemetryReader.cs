@@ -85,7 +85,7 @@ namespace Instruments
 
                     string text = Encoding.ASCII.GetString(buffer.ToArray());
                     int end = text.LastIndexOf('\n');
-                    int start = text.LastIndexOf(StringTable.nqi());
+                    int start = -1 == end ? -1 : text.LastIndexOf(StringTable.nqi(), end);
                     if (-1 == end)
                         continue;
                     if (-1 == start)
