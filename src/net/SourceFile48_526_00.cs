@@ -134,6 +134,8 @@ namespace Allocation
 			{
 				Shutdown();
 			}
+
+			base.Dispose(disposing);
 		}
 
 		public static IReadOnlyCollection<string> Protocols
