@@ -92,7 +92,7 @@ namespace App.Interop {
                 var sValue = (String)Convert.ChangeType(value, typeof(String), System.Globalization.CultureInfo.InvariantCulture);
                 if (!this.TransferString(write, parent, name, ref sValue))
                     return false;
-                object pValue = Convert.ChangeType(sValue, propType);
+                object pValue = Convert.ChangeType(sValue, propType, System.Globalization.CultureInfo.InvariantCulture);
                 myPropInfo.SetValue(form, pValue, null);
                 return true;
             } catch (Exception e) {
