@@ -320,7 +320,7 @@ namespace App.Views
                     // Check Result
                     DialogResult result = new DialogResult();
                     result = dialog.ShowDialog(AppHost.MainControl());
-                    if (result != DialogResult.OK) return;
+                    if (result != DialogResult.OK) { GetActiveSession()?.Start(); return; }
 
                     serverName = dialog.SelectedItem.GetServerName();
                     timeoutMilliseconds = dialog.SelectedItem.GetTimeout();

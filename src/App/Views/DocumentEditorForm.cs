@@ -593,6 +593,7 @@ public class DocumentEditorForm : SessionSettingsForm
 			DialogResult dialogResult = dialog.ShowDialog(AppHost.MainControl());
 			if (DialogResult.OK != dialogResult)
 			{
+				GetActiveSession()?.Start();
 				return;
 			}
 			this.serverName = dialog.SelectedItem.GetServerName();

@@ -574,6 +574,7 @@ namespace App.Views
                     DialogResult dialogResult = dialog.ShowDialog(AppHost.MainControl());
                     if (DialogResult.OK != dialogResult)
                     {
+                        GetActiveSession()?.Start();
                         return;
                     }
 
