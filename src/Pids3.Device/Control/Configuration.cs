@@ -146,14 +146,19 @@ namespace App.Xml
 					plbPorts.BeginInvoke(clear);
 				else
 					clear();
-				FoundDevices.Clear();
+				List<DeviceDescriptor> found = new List<DeviceDescriptor>();
 				if (ModeOneChecked)
-					FoundDevices.AddRange(DeviceFinder.Find(Address, BaudRate));
+					found.AddRange(DeviceFinder.Find(Address, BaudRate));
 				if (ModeTwoChecked)
-					FoundDevices.AddRange(SerialTransport.ProbePorts(Address, BaudRate));
+					found.AddRange(SerialTransport.ProbePorts(Address, BaudRate));
 				if (ModeThreeChecked)
-					FoundDevices.AddRange(UdpTransport.DiscoverPeers(Address));
-				Action show = new Action(ShowPortList);
+					found.AddRange(UdpTransport.DiscoverPeers(Address));
+				Action show = () =>
+				{
+					FoundDevices.Clear();
+					FoundDevices.AddRange(found);
+					ShowPortList();
+				};
 				if (plbPorts.InvokeRequired)
 					plbPorts.BeginInvoke(show);
 				else
