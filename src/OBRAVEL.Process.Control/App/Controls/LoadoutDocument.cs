@@ -94,9 +94,9 @@ namespace App.Controls
                     MeasurementGroup group = new MeasurementGroup(loaded.Name);
                     foreach (Setting setting in loaded)
                     {
-                        double value = double.Parse(setting.ValueAsString());
-                        double low = double.Parse(setting.LowAsString());
-                        double high = double.Parse(setting.HighAsString());
+                        double value = double.Parse(setting.ValueAsString(), System.Globalization.CultureInfo.InvariantCulture);
+                        double low = double.Parse(setting.LowAsString(), System.Globalization.CultureInfo.InvariantCulture);
+                        double high = double.Parse(setting.HighAsString(), System.Globalization.CultureInfo.InvariantCulture);
                         ReportFlags flags = MathUtil.IsInRange(value, low, high) ? ReportFlags.None : ReportFlags.OutOfRange;
                         group.AddOrReplace(new Setting(setting.Name(), value, setting.Unit(), low, high, flags));
                     }

@@ -51,7 +51,7 @@ namespace App.Reports
             string[] fields = response.Split(new char[] { ' ' });
             string[] values = fields[1].Split(new char[] { ',' });
             double[] flows = new double[4];
-            for (int i = 0; i < 4; ++i) flows[i] = double.Parse(values[i]);
+            for (int i = 0; i < 4; ++i) flows[i] = double.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture);
             return flows;
         }
 

@@ -84,7 +84,7 @@ namespace App.Reports
                 temp_cmd = string.Format(StringTable.otr(), i + 1);
                 string temp_get;
                 SendAndReceive(temp_cmd, out temp_get);
-                temp_flows[i] = double.Parse(temp_get);
+                temp_flows[i] = double.Parse(temp_get, System.Globalization.CultureInfo.InvariantCulture);
             }   // for
 
             return temp_flows;

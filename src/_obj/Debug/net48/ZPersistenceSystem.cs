@@ -213,8 +213,8 @@ namespace Configuration
         {
             MeasurementGroup group = Rows.FindByName(groupName);
             Setting current = group.FilterByPrefix(settingName).First();
-            double low = double.Parse(current.LowAsString());
-            double high = double.Parse(current.HighAsString());
+            double low = double.Parse(current.LowAsString(), System.Globalization.CultureInfo.InvariantCulture);
+            double high = double.Parse(current.HighAsString(), System.Globalization.CultureInfo.InvariantCulture);
             ReportFlags flags = MathUtil.IsInRange(value, low, high) ? ReportFlags.ReadWrite : ReportFlags.Read;
             Setting setting = new Setting(current.Name(), value, current.Unit(), low, high, flags);
             group.AddOrReplace(setting);
