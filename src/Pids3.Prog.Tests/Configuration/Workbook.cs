@@ -33,7 +33,8 @@ namespace Configuration
         {
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Storage().Assign(Handle(), file);
             }
         }
@@ -41,7 +42,8 @@ namespace Configuration
         {
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
                 Storage().Bind(Handle(), file);
             }
         }
@@ -297,7 +299,8 @@ namespace Configuration
             Initialize(container, nativeOnly);
 
             var apmDirectory = Path.GetDirectoryName(file);
-            Directory.CreateDirectory(apmDirectory);
+            if (!String.IsNullOrEmpty(apmDirectory))
+                Directory.CreateDirectory(apmDirectory);
 
             File.Copy(originFilePath, file, true);
             File.SetAttributes(file, FileAttributes.Normal);
@@ -314,7 +317,8 @@ namespace Configuration
             iStream.Read(data, 0, data.Length);
 
             var apmDirectory = Path.GetDirectoryName(file);
-            Directory.CreateDirectory(apmDirectory);
+            if (!String.IsNullOrEmpty(apmDirectory))
+                Directory.CreateDirectory(apmDirectory);
             File.WriteAllBytes(file, data);
 
             SetHandle(Storage().LookUp(file));
@@ -328,7 +332,8 @@ namespace Configuration
 
             {
                 var apmDirectory = Path.GetDirectoryName(file);
-                Directory.CreateDirectory(apmDirectory);
+                if (!String.IsNullOrEmpty(apmDirectory))
+                    Directory.CreateDirectory(apmDirectory);
 
                 File.WriteAllBytes(file, content);
                 SetHandle(Storage().LookUp(file));
