@@ -97,7 +97,7 @@ namespace Tests
         public void ErrorsAreReportedAndStopAbortsARunningScript()
         {
             var throwing = Path.Combine(Path.GetTempPath(), "Throws" + Guid.NewGuid().ToString("N") + ".cs");
-            File.WriteAllText(throwing, "public class Throws : Configuration.JobHost {\n protected override void OnSetup() { var log = Log(); log.WriteLine(log.LastName + \" in \" + log.LastPath); log.WriteLog(@\"" + throwing + ".txt\"); log.WriteTrace(@\"" + throwing + ".rtf\"); log.ShowMeasurement(null); throw new System.InvalidOperationException(\"bad state\"); }\n}\n");
+            File.WriteAllText(throwing, "public class Throws : Configuration.JobHost {\n protected override void OnSetup() { var log = Log(); log.WriteLine(log.LastName + \" in \" + log.LastPath); log.WriteMeasurement(new Allocation.Setting(\"depth\", 21.5, \"m\")); log.WriteLog(@\"" + throwing + ".txt\"); log.WriteTrace(@\"" + throwing + ".rtf\"); log.ShowMeasurement(null); throw new System.InvalidOperationException(\"bad state\"); }\n}\n");
             var broken = Path.Combine(Path.GetTempPath(), "Broken" + Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(broken, "public class Broken : Configuration.JobHost {\n protected override void OnSetup() { int x = \"text\"; }\n}\n");
             var endless = Path.Combine(Path.GetTempPath(), "Endless" + Guid.NewGuid().ToString("N") + ".cs");
@@ -114,6 +114,7 @@ namespace Tests
                 Assert.StartsWith("Hint: ---", lines[Array.IndexOf(lines, "Hint: Script started") + 1]);
                 Assert.Contains("Hint: File:    \"" + Path.GetFileName(throwing) + "\"", lines);
                 Assert.Contains("Error: The script stopped with an exception.", lines);
+                Assert.Contains("depth = 21.5 m", lines);
                 Assert.DoesNotContain(lines, line => line.Contains("0001-01-01"));
                 var job = GetRunner(page).CurrentJob();
                 Assert.Equal(job.EndTime() - job.StartTime(), job.Elapsed());

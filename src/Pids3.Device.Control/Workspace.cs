@@ -850,7 +850,7 @@ namespace Configuration
         /// </summary>
         public void WriteMeasurement(Setting senVal, string msg = "")
         {
-            AppendFormatted(StringTable.GetMeasurementFormat(), msg, senVal.Name, senVal.ValueAsString, senVal.Unit);
+            AppendFormatted(StringTable.GetMeasurementFormat(), msg, senVal.Name(), senVal.ValueAsString(), senVal.Unit());
         }
 
         /// <summary>
