@@ -92,6 +92,7 @@ namespace Tests
                 Ui.OnUi(dialog, () => Assert.Equal("0.1.0.0", dialog.Address.ToText()));
                 Ui.OnUi(dialog, dialog.Close);
                 Ui.WaitFor(() => dialog.IsHandleCreated ? null : form);
+                Ui.WaitFor(() => GetSession(page).IsConnected() ? page : null);   // the dialog closed the port; cancelled, it opens it again
             });
             Assert.Equal("0.1.0.0", AppHost.PrimaryStateStore.ReadString(XmlSettingsStore.SettingsTitle() + "/" + StringTable.GetOptionsKey()));
         }

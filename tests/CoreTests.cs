@@ -96,6 +96,7 @@ namespace Tests
             flags.IsVerbose(true);
             ErrorReporter.Log("verbose message");
             Report(new InvalidOperationException("traced failure"));
+            ErrorReporter.Report(new InvalidOperationException("failure never thrown"));
 
             var log = File.ReadAllText(ErrorReporter.LogPath());
             Assert.DoesNotContain("quiet message", log);
@@ -104,6 +105,7 @@ namespace Tests
             int split = log.IndexOf("traced failure", StringComparison.Ordinal);
             Assert.DoesNotContain(nameof(CoreTests), log.Substring(0, split));
             Assert.Contains(nameof(CoreTests), log.Substring(split));
+            Assert.Contains("failure never thrown", log);
             flags.IsEnabled(false);
             flags.IsVerbose(false);
         }

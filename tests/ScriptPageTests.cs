@@ -114,7 +114,7 @@ namespace Tests
                 Assert.StartsWith("Hint: ---", lines[Array.IndexOf(lines, "Hint: Script started") + 1]);
                 Assert.Contains("Hint: File:    \"" + Path.GetFileName(throwing) + "\"", lines);
                 Assert.Contains("Error: The script stopped with an exception.", lines);
-                Assert.Contains("depth = 21.5 m", lines);
+                Assert.Contains("depth = 21.500 m", lines);
                 Assert.DoesNotContain(lines, line => line.Contains("0001-01-01"));
                 var job = GetRunner(page).CurrentJob();
                 Assert.Equal(job.EndTime() - job.StartTime(), job.Elapsed());

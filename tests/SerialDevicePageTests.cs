@@ -196,6 +196,14 @@ namespace Tests
                 var page = Ui.OpenPage<DocumentEditorForm>(form);
                 AddressTextBox Box(string name) => Ui.Field<AddressTextBox>(page, name);
                 Ui.WaitFor(() => Text(Box("addressBox")) == "10" ? page : null);
+                // the search dialog closes the port; cancelled, the page reads the device again
+                page.BeginInvoke(new Action(Ui.Field<ExtendedButton>(page, "openButton").PerformClick));
+                var search = Shown<LoadingDialog>();
+                Ui.WaitFor(() => Ui.Field<ExtendedButton>(search, "refreshButton").Enabled ? search : null);
+                Ui.OnUi(search, search.Close);
+                Ui.WaitFor(() => search.Visible ? null : search);
+                Ui.OnUi(page, () => Ui.Click(Ui.Field<StyledLinkLabel>(page, "readLink")));
+                Assert.Equal(StringTable.SettingsReadMessage(), form.StatusText);
                 Directory.CreateDirectory(storage);
                 Ui.OnUi(page, () =>
                 {
@@ -253,6 +261,12 @@ namespace Tests
                 Assert.Same(page, Ui.OpenPage<DocumentEditorForm>(form));
                 Ui.OnUi(page, () => Ui.Click(Ui.Field<StyledLinkLabel>(page, "readLink")));
                 Assert.Equal(new[] { StringTable.SettingsReadMessage(), "LAB9" }, new[] { form.StatusText, Text(Box("idBox")) });
+
+                // a read that fails leaves no settings, and the settings can't be edited
+                device.Answer(new FramedMessage("header", "x"));
+                Ui.OnUi(page, () => Ui.Click(Ui.Field<StyledLinkLabel>(page, "readLink")));
+                Ui.OnUi(page, () => Assert.False(Ui.Field<TableLayoutPanel>(page, "settingsLayout").Enabled));
+                device.Answer(new FramedMessage("header", "RS232;norm;20;9600;false"));
             });
 
             DocumentEditorForm.StoragePath = Path.GetTempPath();

@@ -37,15 +37,16 @@ namespace Tests
         [Fact]
         public void TheFitOfMirroredPointsIsTheMirroredSurface()
         {
-            // the smoothing stencil is symmetric: points mirrored at x = 26.5 give the mirrored fit
-            double[] xs = { 2, 9, 16, 24, 31, 38, 45, 51 }, ys = { 3, 15, 28, 41, 55, 68, 80, 92 };
+            // the smoothing stencil is symmetric: points mirrored at x = 26.5 give the mirrored fit; points on the grid's
+            // edges (x = 0 and 53, y = 100) take its last nodes
+            double[] xs = { 0, 2, 9, 16, 24, 31, 38, 45, 51 }, ys = { 3, 15, 28, 41, 55, 68, 80, 92, 100 };
             var fit = new GridSmoother();
             fit.Fit(Points(xs, ys, x => x), 5, 5, 1e-3);
             var mirrored = new GridSmoother();
             mirrored.Fit(Points(xs, ys, x => 53 - x), 5, 5, 1e-3);
 
-            var at = new List<double> { 5, 30, 50, 40 };
-            var heights = new List<double> { 10, 50, 90, 70 };
+            var at = new List<double> { 5, 30, 50, 40, 53 };
+            var heights = new List<double> { 10, 50, 90, 70, 100 };
             var values = fit.Interpolate(at, heights);
             var mirroredValues = mirrored.Interpolate(at.Select(x => 53 - x).ToList(), heights);
             for (int i = 0; i < at.Count; i++)
