@@ -125,7 +125,11 @@ namespace App.Views
         /// <inheritdoc/>
         protected override void OnVisibilityChanged(bool connected)
         {
-            CurrentPhase = Phase.Idle;
+            if (!IsRunning())
+            {
+                CurrentPhase = Phase.Idle;
+            }
+
             if (GetActiveSession() == null)
             {
                 try
@@ -570,6 +574,7 @@ namespace App.Views
                     DialogResult dialogResult = dialog.ShowDialog(AppHost.MainControl());
                     if (DialogResult.OK != dialogResult)
                     {
+                        GetActiveSession()?.Start();
                         return;
                     }
 
