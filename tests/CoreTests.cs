@@ -87,7 +87,7 @@ namespace Tests
         public void TraceFlagsDecideWhatTheLogGets()
         {
             AppHost.RootFolderName = "Tests-" + Guid.NewGuid().ToString("N");
-            var flags = ErrorReporter.ayv();
+            var flags = ErrorReporter.Flags();
             flags.IsEnabled(false);
             flags.IsVerbose(false);
             ErrorReporter.Log("quiet message");

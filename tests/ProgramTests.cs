@@ -114,12 +114,12 @@ namespace Tests
                 Assert.Null(form.ActivePage);
                 form.ToggleSidePanel();
                 Assert.True(form.SidePanelVisible);
-                ErrorReporter.ayv().IsEnabled(true);
+                ErrorReporter.Flags().IsEnabled(true);
             })));
             Assert.True(File.Exists(AppHost.StatePath));
 
-            ErrorReporter.ayv().IsEnabled(false);
-            Ui.RunProgram(form => Assert.True(ErrorReporter.ayv().IsEnabled()));
+            ErrorReporter.Flags().IsEnabled(false);
+            Ui.RunProgram(form => Assert.True(ErrorReporter.Flags().IsEnabled()));
         }
 
         private static Form MessageBox() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);

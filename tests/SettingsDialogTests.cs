@@ -40,8 +40,8 @@ namespace Tests
         {
             OnUiThread(() =>
             {
-                ErrorReporter.ayv().IsEnabled(false);
-                ErrorReporter.ayv().IsVerbose(false);
+                ErrorReporter.Flags().IsEnabled(false);
+                ErrorReporter.Flags().IsVerbose(false);
                 var dialog = new MainForm2();
                 dialog.Show();
                 Application.DoEvents();
@@ -60,7 +60,7 @@ namespace Tests
                 var boxes = options.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<StyledCheckBox>()).OrderBy(c => c.Top).ToList();
                 boxes[0].Checked = true;
                 boxes[1].Checked = true;
-                Assert.False(ErrorReporter.ayv().IsEnabled());
+                Assert.False(ErrorReporter.Flags().IsEnabled());
 
                 var save = Ui.Find<StyledLinkLabel>(dialog);
                 Assert.True(save.Visible);
@@ -72,8 +72,8 @@ namespace Tests
                 Ui.Click(save);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.False(dialog.Visible);
-                Assert.True(ErrorReporter.ayv().IsEnabled());
-                Assert.True(ErrorReporter.ayv().IsVerbose());
+                Assert.True(ErrorReporter.Flags().IsEnabled());
+                Assert.True(ErrorReporter.Flags().IsVerbose());
             });
         }
 
@@ -81,7 +81,7 @@ namespace Tests
         public void ClosingAsksTheActivePage()
         {
             var page = new StickyPage();
-            PageRegistry.dbp().Add(page);
+            PageRegistry.Pages().Add(page);
             try
             {
                 OnUiThread(() =>
@@ -101,7 +101,7 @@ namespace Tests
             }
             finally
             {
-                PageRegistry.dbp().Remove(page);
+                PageRegistry.Pages().Remove(page);
             }
         }
     }

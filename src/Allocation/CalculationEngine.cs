@@ -5,8 +5,8 @@ using MathNet.Numerics.Interpolation;
 namespace Allocation
 {
     /// <summary>
-    /// A curve through points (x, y) that ScenarioModel keeps per channel: bdy() forgets the points, bdy(x, y) adds one,
-    /// bdz() counts them, bdy(index, out x, out y) gives one back and bdy(x) is the curve's value at x, linear between
+    /// A curve through points (x, y) that ScenarioModel keeps per channel: Clear() forgets the points, AddPoint(x, y) adds one,
+    /// PointCount() counts them, GetPoint(index, out x, out y) gives one back and ValueAt(x) is the curve's value at x, linear between
     /// the points and beyond them (MathNet.Numerics' linear spline), constant through a single point.
     /// </summary>
     public class CalculationEngine
@@ -14,26 +14,26 @@ namespace Allocation
         private readonly List<double> xs = new List<double>();
         private readonly List<double> ys = new List<double>();
 
-        public void bdy()
+        public void Clear()
         {
             xs.Clear();
             ys.Clear();
         }
 
-        public void bdy(double x, double y)
+        public void AddPoint(double x, double y)
         {
             xs.Add(x);
             ys.Add(y);
         }
 
-        public int bdz() => xs.Count;
+        public int PointCount() => xs.Count;
 
-        public void bdy(int index, out double x, out double y)
+        public void GetPoint(int index, out double x, out double y)
         {
             x = xs[index];
             y = ys[index];
         }
 
-        public double bdy(double x) => xs.Count == 1 ? ys[0] : LinearSpline.Interpolate(xs.ToArray(), ys.ToArray()).Interpolate(x);
+        public double ValueAt(double x) => xs.Count == 1 ? ys[0] : LinearSpline.Interpolate(xs.ToArray(), ys.ToArray()).Interpolate(x);
     }
 }

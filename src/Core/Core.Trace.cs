@@ -122,7 +122,7 @@ namespace App.Interop
                 using (StringTextReader reader = new StringTextReader(text))
                 {
                     TraceItem item = (TraceItem)xmlSer.Deserialize(reader);
-                    item.fix();
+                    item.ParseTimes();
                     return item;
                 }
             }
@@ -350,7 +350,7 @@ namespace App.Interop
             _runtime = Formatter.FormatDuration(_Out);
         }
 
-        private void fix()
+        private void ParseTimes()
         {
             if (DateTime.TryParse(_time, out DateTime In)) _In = In;
             if (TimeSpan.TryParse(_runtime, out TimeSpan Out)) _Out = Out;

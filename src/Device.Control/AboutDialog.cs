@@ -18,8 +18,8 @@ namespace App.Views
             titleLabel.Text = AppHost.AssemblyTitle;
             productLabel.Text = AppHost.AssemblyProduct;
             versionLabel.Text = AppHost.AssemblyVersion;
-            string datePart = DateFormatter.anx(AppHost.ExecutableWriteTime()).Replace(StringTable.moq(), StringTable.GetString135());
-            string timePart = DateFormatter.any(AppHost.ExecutableWriteTime()).Replace(StringTable.mop(), StringTable.okz());
+            string datePart = DateFormatter.FormatDate(AppHost.ExecutableWriteTime()).Replace(StringTable.moq(), StringTable.GetString135());
+            string timePart = DateFormatter.FormatTime(AppHost.ExecutableWriteTime()).Replace(StringTable.mop(), StringTable.okz());
             dateLabel.Text = datePart + StringTable.ola() + timePart;
             fileLabel.Text = AppHost.ExecutableFileName();
             directoryLabel.Text = AppHost.ExecutableDirectory();
@@ -172,7 +172,7 @@ namespace App.Views
             websiteLinkLabel.Click += OnWebsiteLinkClick;
 
             logoPictureBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            logoPictureBox.Image = ImageResources.dhk();
+            logoPictureBox.Image = ImageResources.LogoImage();
             logoPictureBox.Location = new System.Drawing.Point(16, 352);
             logoPictureBox.Margin = new Padding(2, 3, 2, 3);
             logoPictureBox.Name = StringTable.GetString363();

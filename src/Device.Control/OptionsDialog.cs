@@ -18,8 +18,8 @@ namespace App.Views
             try
             {
                 base.OnVisibilityChanged(visible);
-                firstOptionCheckBox.Checked = ErrorReporter.ayv().IsEnabled();
-                secondOptionCheckBox.Checked = ErrorReporter.ayv().IsVerbose();
+                firstOptionCheckBox.Checked = ErrorReporter.Flags().IsEnabled();
+                secondOptionCheckBox.Checked = ErrorReporter.Flags().IsVerbose();
             }
             catch (Exception ex)
             {
@@ -32,8 +32,8 @@ namespace App.Views
             try
             {
                 base.OnDeactivate();
-                ErrorReporter.ayv().IsEnabled(firstOptionCheckBox.Checked);
-                ErrorReporter.ayv().IsVerbose(secondOptionCheckBox.Checked);
+                ErrorReporter.Flags().IsEnabled(firstOptionCheckBox.Checked);
+                ErrorReporter.Flags().IsVerbose(secondOptionCheckBox.Checked);
             }
             catch (Exception ex)
             {

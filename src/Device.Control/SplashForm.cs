@@ -11,12 +11,12 @@ namespace App.Editor
             InitializeComponent();
             Text = AppHost.AssemblyCustomText;
             Icon = AppHost.ApplicationIcon();
-            Font = fx.AppFonts.dfb();
+            Font = DialogTheme.AppFonts.DefaultFont();
             ForeColor = ColorMapper.GetColor(ItemKind.Foreground);
             BackColor = ColorMapper.GetColor(ItemKind.Background);
-            titleLabel.Font = fx.LabelPalette.dgd();
-            titleLabel.ForeColor = fx.LabelPalette.dgf();
-            titleLabel.BackColor = fx.LabelPalette.dgh();
+            titleLabel.Font = DialogTheme.LabelPalette.CaptionFont();
+            titleLabel.ForeColor = DialogTheme.LabelPalette.CaptionForeColor();
+            titleLabel.BackColor = DialogTheme.LabelPalette.CaptionBackColor();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace App.Editor
         {
             Text = AppHost.AssemblyCustomText;
             Icon = AppHost.ApplicationIcon();
-            Font = fx.AppFonts.dfb();
+            Font = DialogTheme.AppFonts.DefaultFont();
             ClientSize = new Size(1100, 700);
             StartPosition = FormStartPosition.CenterScreen;
             bar.Dock = DockStyle.Top;

@@ -104,7 +104,7 @@ namespace App.Editor
         public BaseForm()
         {
             Icon = AppHost.ApplicationIcon();
-            Font = fx.AppFonts.dfb();
+            Font = DialogTheme.AppFonts.DefaultFont();
             header.Font = FontFactory.GetFont(ProcessStep.Large);
             header.BackColor = ColorMapper.GetColor(ItemKind.PanelBackground);
             header.ForeColor = ColorMapper.GetColor(ItemKind.Heading);

@@ -85,29 +85,29 @@ namespace App.Editor
     }
 
     /// <summary>Colours of the settings dialog and the splash window.</summary>
-    public static class fx
+    public static class DialogTheme
     {
         public static class AppFonts
         {
-            public static Font dfb() => FontFactory.GetFont(ProcessStep.Normal);
+            public static Font DefaultFont() => FontFactory.GetFont(ProcessStep.Normal);
         }
 
         public static class Palette
         {
-            public static Color dgw() => ColorMapper.GetColor(ItemKind.PanelBackground);
-            public static Color dgx() => ColorMapper.GetColor(ItemKind.Text);
-            public static Font dgy() => FontFactory.GetFont(ProcessStep.Medium);
-            public static Color dgz() => Editor.LabelPalette.BackgroundColor();
-            public static Color dha() => Editor.LabelPalette.TextColor();
-            public static Color dhb() => Editor.LabelPalette.SelectedTextColor();
-            public static Color dhc() => Editor.LabelPalette.SelectedBackColor();
+            public static Color BackColor() => ColorMapper.GetColor(ItemKind.PanelBackground);
+            public static Color ForeColor() => ColorMapper.GetColor(ItemKind.Text);
+            public static Font MenuFont() => FontFactory.GetFont(ProcessStep.Medium);
+            public static Color MenuBackColor() => Editor.LabelPalette.BackgroundColor();
+            public static Color MenuForeColor() => Editor.LabelPalette.TextColor();
+            public static Color SelectedForeColor() => Editor.LabelPalette.SelectedTextColor();
+            public static Color SelectedBackColor() => Editor.LabelPalette.SelectedBackColor();
         }
 
         public static class LabelPalette
         {
-            public static Font dgd() => Editor.LabelPalette.CaptionFont();
-            public static Color dgf() => Editor.LabelPalette.TextColor();
-            public static Color dgh() => Editor.LabelPalette.BackgroundColor();
+            public static Font CaptionFont() => Editor.LabelPalette.CaptionFont();
+            public static Color CaptionForeColor() => Editor.LabelPalette.TextColor();
+            public static Color CaptionBackColor() => Editor.LabelPalette.BackgroundColor();
         }
     }
 
@@ -127,7 +127,7 @@ namespace App.Editor
 
         public static class ThemeColors
         {
-            public static Color dfs() => ColorMapper.GetColor(ItemKind.Highlight);
+            public static Color ProgressColor() => ColorMapper.GetColor(ItemKind.Highlight);
         }
     }
 

@@ -21,7 +21,7 @@ namespace App.Interop
 
         public static TraceList Traces { get; } = new TraceList(1000);
 
-        public static TraceFlags ayv() => flags;
+        public static TraceFlags Flags() => flags;
 
         public static string LogPath() => Path.Combine(AppHost.LogsFolder(), DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".log");
 
@@ -195,9 +195,9 @@ namespace App.Interop
 
         public static string FormatTimestamp(DateTime time) => time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 
-        public static string anx(DateTime time) => time.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        public static string FormatDate(DateTime time) => time.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 
-        public static string any(DateTime time) => time.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+        public static string FormatTime(DateTime time) => time.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
     }
 
     /// <summary>Number texts.</summary>
@@ -308,6 +308,6 @@ namespace App.Interop
     {
         private static readonly List<App.Shell.SettingsPage> pages = new List<App.Shell.SettingsPage>();
 
-        public static List<App.Shell.SettingsPage> dbp() => pages;
+        public static List<App.Shell.SettingsPage> Pages() => pages;
     }
 }

@@ -30,7 +30,7 @@ namespace App.Interop
     /// Compiles a C# script with the program's own assemblies as references, makes its JobHost subclass, and runs
     /// it (OnSetup) on a thread of its own. The script talks to its page through Post (queued) and Call (waits for
     /// the answer), which raise the status event on the page's thread; its JobHost asks the runner in Pump whether a
-    /// stop (kaz) or an abort (kba) was requested.
+    /// stop (IsStopRequested) or an abort (IsAbortRequested) was requested.
     /// </summary>
     public class ScriptRunner
     {
@@ -54,14 +54,12 @@ namespace App.Interop
         public JobHost CurrentJob() => job;
 
         /// <summary>Whether an abort was requested (the job ends at its next Pump).</summary>
-        public bool kba() => abortRequested;
+        public bool IsAbortRequested() => abortRequested;
 
-        public void kav(bool value) => abortRequested = value;
+        public void RequestAbort(bool value) => abortRequested = value;
 
         /// <summary>Whether a stop was requested (the job asks the user at its next Pump).</summary>
-        public bool kaz() => stopRequested;
-
-        public void kau(bool value) => stopRequested = value;
+        public bool IsStopRequested() => stopRequested;
 
         public void RequestStop(bool value) => stopRequested = value;
 

@@ -196,8 +196,8 @@ namespace App.Editor
                 foreach (var item in PageButtons())
                 {
                     var flag = value == item.Tag;
-                    item.BackColor = flag ? fx.Palette.dhc() : fx.Palette.dgz();
-                    item.ForeColor = flag ? fx.Palette.dhb() : fx.Palette.dha();
+                    item.BackColor = flag ? DialogTheme.Palette.SelectedBackColor() : DialogTheme.Palette.MenuBackColor();
+                    item.ForeColor = flag ? DialogTheme.Palette.SelectedForeColor() : DialogTheme.Palette.MenuForeColor();
                 }
             }
             catch (System.Exception
@@ -215,18 +215,18 @@ namespace App.Editor
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
             Icon = AppHost.ApplicationIcon();
             Text = AppHost.AssemblyCustomText + StringTable.GetString396();
-            Font = fx.AppFonts.dfb();
-            ForeColor = fx.Palette.dgx();
-            BackColor = fx.Palette.dgw();
-            menuPanel.Font = fx.Palette.dgy();
-            menuPanel.ForeColor = fx.Palette.dha();
-            menuPanel.BackColor = fx.Palette.dgz();
+            Font = DialogTheme.AppFonts.DefaultFont();
+            ForeColor = DialogTheme.Palette.ForeColor();
+            BackColor = DialogTheme.Palette.BackColor();
+            menuPanel.Font = DialogTheme.Palette.MenuFont();
+            menuPanel.ForeColor = DialogTheme.Palette.MenuForeColor();
+            menuPanel.BackColor = DialogTheme.Palette.MenuBackColor();
             pageButtons = new System.Windows.Forms.Button[] { pageButton1, pageButton2, pageButton3, pageButton4, pageButton5, pageButton6, pageButton7, pageButton8, pageButton9, pageButton10, aboutButton, optionsButton };
             foreach (var button in PageButtons())
             {
-                button.Font = fx.Palette.dgy();
-                button.ForeColor = fx.Palette.dha();
-                button.BackColor = fx.Palette.dgz();
+                button.Font = DialogTheme.Palette.MenuFont();
+                button.ForeColor = DialogTheme.Palette.MenuForeColor();
+                button.BackColor = DialogTheme.Palette.MenuBackColor();
             }
 
             aboutButton.Text = StringTable.GetString397();
@@ -251,9 +251,9 @@ namespace App.Editor
                 for (int counter = 0; counter < PageButtons().Length - 2; counter++)
                 {
                     var button = PageButtons()[counter];
-                    var section = counter > PageRegistry.dbp().Count - 1
+                    var section = counter > PageRegistry.Pages().Count - 1
                         ? null
-                        : PageRegistry.dbp()[counter];
+                        : PageRegistry.Pages()[counter];
 
                     button.Tag = section;
                     button.Text = section?.TabText;
@@ -308,7 +308,7 @@ namespace App.Editor
             {
                 try
                 {
-                    foreach (var section in PageRegistry.dbp())
+                    foreach (var section in PageRegistry.Pages())
                     {
                         section.InvokeSetup();
                         section.SaveSettings();

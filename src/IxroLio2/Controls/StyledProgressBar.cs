@@ -29,7 +29,7 @@ namespace App.Controls
 			try
 			{
 				Rectangle rec = this.ClientRectangle;
-				SolidBrush brush = new SolidBrush(Fonts.ThemeColors.dfs());
+				SolidBrush brush = new SolidBrush(Fonts.ThemeColors.ProgressColor());
 				rec.Inflate(-1, -1);
 				rec.Width = (int)(rec.Width * ((double)Value / (double)Maximum));
 				if (ProgressBarRenderer.IsSupported) ProgressBarRenderer.DrawHorizontalBar(e.Graphics, this.ClientRectangle);

@@ -18,7 +18,7 @@ namespace Allocation
 
         public void Load(XElement element)
         {
-            engine.bdy();
+            engine.Clear();
 
             IEnumerable<XElement> points = element.Elements(StringTable.CachedText1203());
             foreach (XElement point in points)
@@ -29,16 +29,16 @@ namespace Allocation
 
                 double first = double.Parse(parts[0]);
                 double second = double.Parse(parts[1]);
-                engine.bdy(first, second);
+                engine.AddPoint(first, second);
             }   // foreach
         }
 
         public double Adjust(double value)
         {
-            int count = engine.bdz();
+            int count = engine.PointCount();
             if (0 == count) return value;
 
-            double offset = engine.bdy(value) - value;
+            double offset = engine.ValueAt(value) - value;
             double adjusted = value - offset;
 
             return adjusted;
@@ -46,14 +46,14 @@ namespace Allocation
 
         public System.Xml.Linq.XElement ToXml()
         {
-            int count = engine.bdz();
+            int count = engine.PointCount();
             if (0 == count) return null;
 
             System.Xml.Linq.XElement root = new System.Xml.Linq.XElement(string.Format(StringTable.CachedText1197(), Level()));
 
             for (int index = 0; index < count; index++)
             {
-                engine.bdy(index, out double x, out double y);
+                engine.GetPoint(index, out double x, out double y);
                 string text = string.Format(StringTable.GetString177(), x, y);
 
                 root.Add(new System.Xml.Linq.XElement(StringTable.CachedText1203(), text));
@@ -64,12 +64,12 @@ namespace Allocation
 
         public void Recalculate()
         {
-            engine.bdy();
+            engine.Clear();
         }
 
         public void Apply(double x, double y)
         {
-            engine.bdy(x, y);
+            engine.AddPoint(x, y);
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

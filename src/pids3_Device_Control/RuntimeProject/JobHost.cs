@@ -773,14 +773,14 @@ namespace Configuration
 			DateTime now = DateTime.Now;
 			for (DateTime endAt = now.AddSeconds(seconds); true; )
 			{
-				if (this.ControlFlags().kba())
+				if (this.ControlFlags().IsAbortRequested())
 				{
-					this.ControlFlags().kav(false);
+					this.ControlFlags().RequestAbort(false);
 					Thread.CurrentThread.Abort();
 				}
-				if (this.ControlFlags().kaz())
+				if (this.ControlFlags().IsStopRequested())
 				{
-					this.ControlFlags().kau(false);//only use once
+					this.ControlFlags().RequestStop(false);//only use once
 					this.Log().ShowAbortDialog();
 				}
 				this.pumping = true;

@@ -38,7 +38,7 @@ namespace Configuration
             }
         }
         /// <summary>The About page's logo: a blank placeholder, the original image is not in the sources.</summary>
-        internal static System.Drawing.Bitmap dhk()
+        internal static System.Drawing.Bitmap LogoImage()
         {
             return App.Editor.Icons.Placeholder(224, 32);
         }
