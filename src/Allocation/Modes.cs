@@ -2,7 +2,7 @@ namespace Allocation
 {
     /// <summary>
     /// How a device is reached: its serial or USB port (SerialConnection, ConnectionTypeExtensions), the Modbus transport
-    /// (ol.cs), and the interface setting of a serial device (SerialSettings.FlowControl), whose names stand for the same
+    /// (PortComponent.cs), and the interface setting of a serial device (SerialSettings.FlowControl), whose names stand for the same
     /// two values.
     /// </summary>
     public enum ExportMode

@@ -1,5 +1,5 @@
 // STAND-IN for CeboMsrNet, the library of the USB I/O stick, which is not served: only the members that
-// CeboStickDevice (CeboMsr8StackCli.cs) and DeviceSnapshot call, over one in-memory stick of this process. Its digital
+// CeboStickDevice (src/Allocation/CeboStickDevice.cs) and DeviceSnapshot call, over one in-memory stick of this process. Its digital
 // port 0 reads back what an output frame wrote to the pins that OutputEnableMask makes outputs (the other pins read 0);
 // its four single-ended inputs give voltages that change with time (each a slow sine of its own around 1 + index V).
 // A frame reads or writes only the inputs or outputs that SetupInputFrame/SetupOutputFrame chose; ResetDevice brings

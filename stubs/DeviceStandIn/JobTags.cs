@@ -1,4 +1,4 @@
-// Part of the device STAND-IN (see Device.cs): the device's own jobs, which JobInfo (pv21_device_serials_manager.cs)
+// Part of the device STAND-IN (see Device.cs): the device's own jobs, which JobInfo (JobInfo.cs)
 // lists and launches. "jobs.N.identity" is job N's "method;group;tag;endpoint" and "jobs.N.location" its
 // "address;kind" ("none" past the last job). Reading "jobs.N.execution" launches job N ("ok", or "error" for the job
 // that the device refuses): "jobs.result.state" is then "working" for a moment and the job's result after it, and

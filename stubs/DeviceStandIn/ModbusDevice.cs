@@ -1,5 +1,5 @@
 // STAND-IN, part of the device stand-in (Device.cs): the device also answers Modbus TCP frames (MBAP header, protocol 0)
-// that come to its UDP port, as the program's PortComponent (NModDevice/ol.cs) sends them through a UdpTransport. Its 32
+// that come to its UDP port, as the program's PortComponent (PortComponent.cs) sends them through a UdpTransport. Its 32
 // registers (addresses from 0): 0 status (1: running), 1-2 the count of Modbus requests it has answered (32-bit, high
 // word first), 3-4 its live reading as a float (the meter's slow sine around 50), 5-12 its model and serial number as
 // 16 ASCII characters, 16-31 words that function 6 writes. Functions 3 and 4 read registers, 6 writes one, 8 echoes

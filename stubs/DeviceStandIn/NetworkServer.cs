@@ -1,5 +1,5 @@
 // STAND-IN, part of the device stand-in (Device.cs): the serial-to-Ethernet server that the program's DeviceClient
-// (Pibi_Protocol.cs) finds and talks to, on this machine's loopback only. On UDP port 1092 it answers the search probe
+// (DeviceClient.cs) finds and talks to, on this machine's loopback only. On UDP port 1092 it answers the search probe
 // (StringTable.CachedText1131) with a reply of "ZL", its name after byte 11, its IP address after "(m", its MAC address
 // after ten '8's, its data port after "dsp=" (four digits) and its address text after 192.168.1.4. On TCP port 4196 it
 // passes each line that comes in to the device behind it, whose answer goes back as one line: a key reads the

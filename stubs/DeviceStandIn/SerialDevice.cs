@@ -1,5 +1,5 @@
 // STAND-IN, part of the device stand-in (Device.cs): the device also plays the serial meter that the program's
-// SerialDevice (MeterControl.cs) talks to. "readings" gives its live value (a slow sine around 50), the zero that
+// SerialDevice (ConfigurableReport.cs) talks to. "readings" gives its live value (a slow sine around 50), the zero that
 // "calibrate" took, the highest value, the accuracy and the lowest value since "calibrate" or "clear"; "count" (hex)
 // counts the readings since "calibrate"; "state" (hex) is 0 while the meter has no fault; "arm" arms it ("armed") and
 // "trigger" makes the target "extent" its active "range". Its settings ("header", "span", "logging", "label"), its

@@ -1,4 +1,4 @@
-// Part of the device STAND-IN (see Device.cs): the data tags that the settings helpers read (yesetsystem.cs:
+// Part of the device STAND-IN (see Device.cs): the data tags that the settings helpers read (InstrumentHelpers.cs:
 // ReadConfiguration, ToXmlDocument). "main" holds the device's settings as XML under the element names the program
 // reads, "status" its state, and the two trace tags its last trace; main is written as DataTags.cs writes any tag.
 using System.Xml.Linq;

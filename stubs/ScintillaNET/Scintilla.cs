@@ -1,5 +1,5 @@
 // STAND-IN for ScintillaNET's Scintilla editor control, which is not served here: a WinForms RichTextBox with the
-// members that CodeEditor (src/General_Default_Control.cs) calls. Styles are numbered fonts and colours; style 32
+// members that CodeEditor (src/App/Editor/CodeEditor.cs) calls. Styles are numbered fonts and colours; style 32
 // (Style.Default) is the text's own, StyleClearAll copies it to the others, and a lexer (Xml, Json) colours each
 // token of the text with the style of its kind. Own code, written from CodeEditor's calls.
 using System;

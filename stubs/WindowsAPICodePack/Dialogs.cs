@@ -1,5 +1,5 @@
 // STAND-IN for Microsoft.WindowsAPICodePack's common file dialogs, which are not served here: the members that
-// FileDialogs (src/oper/Pids3.Device.Control/_Build.cs) calls, handing the work to WinForms' OpenFileDialog,
+// FileDialogs (src/App/Interop/FileDialogs.cs) calls, handing the work to WinForms' OpenFileDialog,
 // SaveFileDialog and FolderBrowserDialog. Own code, written from FileDialogs' calls.
 using System;
 using System.Collections.ObjectModel;
