@@ -3,7 +3,6 @@ namespace App.Shell
     using App.Strings;
     using App.Controls;
     using MathNet.Numerics.LinearAlgebra;
-    using MathNet.Numerics.Optimization;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -41,25 +40,23 @@ namespace App.Shell
         {
             ScaleFactors scales = new ScaleFactors
             {
-                RowScale = 53.0 / ((double) (nodeCountV - 1)),
-                ColumnScale = 100.0 / ((double) (nodeCountU - 1))
+                RowScale = 53.0 / (nodeCountV - 1),
+                ColumnScale = 100.0 / (nodeCountU - 1)
             };
-            Vector<double> vector = MatrixFactory.VectorBuilder().Dense(nodeCountV, new Func<int, double>(scales.RowCoordinate));
-            Vector<double> vector2 = MatrixFactory.VectorBuilder().Dense(nodeCountU, new Func<int, double>(scales.ColumnCoordinate));
-            this.rowNodes = vector;
-            this.columnNodes = vector2;
+            Vector<double> rowCoordinates = MatrixFactory.VectorBuilder().Dense(nodeCountV, new Func<int, double>(scales.RowCoordinate));
+            Vector<double> columnCoordinates = MatrixFactory.VectorBuilder().Dense(nodeCountU, new Func<int, double>(scales.ColumnCoordinate));
+            this.rowNodes = rowCoordinates;
+            this.columnNodes = columnCoordinates;
             Vector<double> B = MatrixFactory.VectorBuilder().DenseOfEnumerable(A.Weights());
             Matrix<double> X = MatrixFactory.BuildInterpolationMatrix(A.Xs(), A.Ys(), nodeCountV, nodeCountU);
             Matrix<double> M = MatrixFactory.BuildStencilMatrix(nodeCountV, nodeCountU);
-            Matrix<double> left = MatrixFactory.MatrixBuilder().Sparse(nodeCountV * nodeCountU, B.Count);
-            Vector<double> right = MatrixFactory.VectorBuilder().Dense(nodeCountV * nodeCountU);
-            left = X.TransposeThisAndMultiply(X);
-            right = X.TransposeThisAndMultiply(B);
-            Vector<double> vector4 = M.Multiply(p).Add(left).Solve(right);
+            Matrix<double> left = X.TransposeThisAndMultiply(X);
+            Vector<double> right = X.TransposeThisAndMultiply(B);
+            Vector<double> solution = M.Multiply(p).Add(left).Solve(right);
             this.Lambda(p);
             this.Rows(nodeCountV);
             this.Columns(nodeCountU);
-            this.coefficients = vector4;
+            this.coefficients = solution;
         }
 
         private static ColumnSet Shuffle(ColumnSet AData)
@@ -68,10 +65,10 @@ namespace App.Shell
             Random random = new Random(0);
             for (int i = 0; i < data.Length; i++)
             {
-                int num2 = random.Next(i, data.Length);
-                double[] numArray = data[num2];
-                data[num2] = data[i];
-                data[i] = numArray;
+                int swapIndex = random.Next(i, data.Length);
+                double[] row = data[swapIndex];
+                data[swapIndex] = data[i];
+                data[i] = row;
             }
             return new ColumnSet(data);
         }
@@ -81,14 +78,14 @@ namespace App.Shell
             double[][] array = AData.ToJagged();
             int length = array.Length - (((Boundaries[fold][1] - Boundaries[fold][0]) + 1));
             double[][] ADataTraining = new double[length][];
-            int num3 = 0;
+            int count = 0;
             int index = 0;
-            while (num3 < ADataTraining.Length)
+            while (count < ADataTraining.Length)
             {
                 if ((index < Boundaries[fold][0]) || (index > Boundaries[fold][1]))
                 {
-                    ADataTraining[num3] = array[index];
-                    num3++;
+                    ADataTraining[count] = array[index];
+                    count++;
                 }
                 index++;
             }
@@ -100,37 +97,37 @@ namespace App.Shell
             double[][] array = AData.ToJagged();
             int length = ((Boundaries[fold][1] - Boundaries[fold][0]) + 1);
             double[][] ADataValidation = new double[length][];
-            int num2 = Boundaries[fold][0];
+            int index = Boundaries[fold][0];
             for (int i = 0; i < ADataValidation.Length; i++)
             {
-                ADataValidation[i] = array[num2];
-                num2++;
+                ADataValidation[i] = array[index];
+                index++;
             }
             return new ColumnSet(ADataValidation);
         }
 
-        private static int[][] FoldBoundaries(int K, int kruns)
+        private static int[][] FoldBoundaries(int count, int folds)
         {
-            int num = K / kruns;
-            int[][] numArray = new int[kruns][];
-            for (int i = 0; i < numArray.Length; i++)
+            int foldSize = count / folds;
+            int[][] boundaries = new int[folds][];
+            for (int i = 0; i < boundaries.Length; i++)
             {
-                numArray[i] = new int[] { 0, 0 };
+                boundaries[i] = new int[] { 0, 0 };
             }
-            for (int j = 0; j < kruns; j++)
+            for (int j = 0; j < folds; j++)
             {
-                int num3 = j * num;
-                int num4 = (((j + 1)) * num) - 1;
-                numArray[j][0] = num3;
-                numArray[j][1] = num4;
+                int first = j * foldSize;
+                int last = (((j + 1)) * foldSize) - 1;
+                boundaries[j][0] = first;
+                boundaries[j][1] = last;
             }
-            numArray[kruns - 1][1] = numArray[kruns - 1][1] + (K % kruns);
-            return numArray;
+            boundaries[folds - 1][1] = boundaries[folds - 1][1] + (count % folds);
+            return boundaries;
         }
 
         public static double CrossValidationError(ColumnSet AData, int[][] Boundaries, int kRuns, int k, double pk)
         {
-            List<double> list = new List<double>();
+            List<double> foldErrors = new List<double>();
             for (int i = 0; i < Boundaries.GetLength(0); i++)
             {
                 ColumnSet validation = ValidationFold(AData, Boundaries, i);
@@ -139,89 +136,88 @@ namespace App.Shell
                 smoother.Fit(training, kRuns, k, pk);
                 Matrix<double> X = MatrixFactory.BuildInterpolationMatrix(validation.Xs(), validation.Ys(), kRuns, k);
                 Vector<double> B = MatrixFactory.VectorBuilder().DenseOfEnumerable(validation.Weights());
-                Vector<double> vector = X.Multiply(smoother.coefficients) - B;
-                list.Add(vector.PointwisePower(2.0).Sum());
+                Vector<double> residuals = X.Multiply(smoother.coefficients) - B;
+                foldErrors.Add(residuals.PointwisePower(2.0).Sum());
             }
-            return list.Average();
+            return foldErrors.Average();
         }
 
         public static Tuple<double, double> FindOptimalLambda(ColumnSet AData, int[][] Boundaries, int kRuns, int k)
         {
-            List<double> list = new List<double>();
-            double num = 8.0;
-            List<double> list2 = new List<double>();
+            List<double> lambdas = new List<double>();
+            double exponent = 8.0;
+            List<double> errors = new List<double>();
             for (int i = 0; i < 11; i++)
             {
-                list.Add(Math.Pow(10.0, -1.0 * num));
-                num -= 0.5;
-                list2.Add(CrossValidationError(AData, Boundaries, kRuns, k, list[i]));
+                lambdas.Add(Math.Pow(10.0, -1.0 * exponent));
+                exponent -= 0.5;
+                errors.Add(CrossValidationError(AData, Boundaries, kRuns, k, lambdas[i]));
             }
-            double num3 = list2.Min();
-            double item = list[list2.IndexOf(num3)];
-            return new Tuple<double, double>(item, num3);
+            double minError = errors.Min();
+            double bestLambda = lambdas[errors.IndexOf(minError)];
+            return new Tuple<double, double>(bestLambda, minError);
         }
 
         public static GridSmoother BuildModel(ColumnSet AData, int K)
         {
             int kRuns = 2;
             int k = 2;
-            double[,] numArray = new double[10, 10];
-            double[,] array = new double[10, 10];
+            double[,] lambdas = new double[10, 10];
+            double[,] errors = new double[10, 10];
             ColumnSet shuffled = Shuffle(AData);
             int[][] Boundaries = FoldBoundaries(shuffled.Count(), K);
-            GoldenSectionMinimizer minimizer = new GoldenSectionMinimizer(1E-05, 1000, 10, 2.0, 2.0);
             for (int i = 0; i < 10; i++)
             {
                 for (int j = 0; j < 10; j++)
                 {
-                    Tuple<double, double> tuple = FindOptimalLambda(shuffled, Boundaries, kRuns, k);
-                    numArray[i, j] = tuple.Item1;
-                    array[i, j] = tuple.Item2;
+                    Tuple<double, double> optimum = FindOptimalLambda(shuffled, Boundaries, kRuns, k);
+                    lambdas[i, j] = optimum.Item1;
+                    errors[i, j] = optimum.Item2;
                     k++;
                 }
                 kRuns++;
                 k = 2;
             }
-            Tuple<int, int, double> tuple2 = FindMinimum(array);
-            int nodeCountU = tuple2.Item1 + 2;
-            int nodeCountV = tuple2.Item2 + 2;
-            double val = tuple2.Item3 * Boundaries.Length;
-            double p = numArray[tuple2.Item1, tuple2.Item2];
+            Tuple<int, int, double> minimum = FindMinimum(errors);
+            int nodeCountU = minimum.Item1 + 2;
+            int nodeCountV = minimum.Item2 + 2;
+            double sumOfSquaredErrors = minimum.Item3 * Boundaries.Length;
+            double p = lambdas[minimum.Item1, minimum.Item2];
             GridSmoother smoother = new GridSmoother();
             smoother.Fit(AData, nodeCountU, nodeCountV, p);
-            Vector<double> vector = MatrixFactory.VectorBuilder().DenseOfEnumerable(AData.Weights());
-            double num9 = vector.Subtract(vector.Average()).PointwisePower(2.0).Sum();
-            smoother.RSquared(1.0 - (val / num9));
-            smoother.StandardError(Math.Sqrt(val / (AData.Count() - smoother.coefficients.Count - 1)));
+            Vector<double> weights = MatrixFactory.VectorBuilder().DenseOfEnumerable(AData.Weights());
+            double totalSumOfSquares = weights.Subtract(weights.Average()).PointwisePower(2.0).Sum();
+            smoother.RSquared(1.0 - (sumOfSquaredErrors / totalSumOfSquares));
+            smoother.StandardError(Math.Sqrt(sumOfSquaredErrors / (AData.Count() - smoother.coefficients.Count - 1)));
             return smoother;
         }
 
         public static Tuple<int, int, double> FindMinimum(double[,] estimates)
         {
-            double num = double.PositiveInfinity;
-            int item = -1;
-            int num3 = -1;
+            double min = double.PositiveInfinity;
+            int row = -1;
+            int column = -1;
             for (int i = estimates.GetLength(0) - 1; i >= 0; i--)
             {
                 for (int j = estimates.GetLength(1) - 1; j >= 0; j--)
                 {
-                    double num6 = estimates[i, j];
-                    if (num6 <= num)
+                    double estimate = estimates[i, j];
+                    if (estimate <= min)
                     {
-                        item = i;
-                        num3 = j;
-                        num = num6;
+                        row = i;
+                        column = j;
+                        min = estimate;
                     }
                 }
             }
-            return new Tuple<int, int, double>(item, num3, num);
+            return new Tuple<int, int, double>(row, column, min);
         }
 
-        public List<double> Interpolate(List<double> dusX_valTest, List<double> dusY_valTest)
+        public List<double> Interpolate(List<double> xs, List<double> ys)
         {
-            Matrix<double> X = MatrixFactory.BuildInterpolationMatrix(dusX_valTest, dusY_valTest, this.Rows(), this.Columns());
+            Matrix<double> X = MatrixFactory.BuildInterpolationMatrix(xs, ys, this.Rows(), this.Columns());
             Vector<double> vector = X.Multiply(this.coefficients);
-            return vector.AsEnumerable<double>().ToList<double>();
+            return vector.ToList();
         }
 
         public int Rows() => 
