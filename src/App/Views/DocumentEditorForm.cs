@@ -282,13 +282,13 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			bool flag = true;
+			bool valid = true;
 			string s = this.addressBox.Text;
 			byte result;
-			flag &= byte.TryParse(s, out result);
-			flag &= this.settings.IsValidAddress(result);
-			this.addressError.Visible = !flag;
-			this.settings.SlaveAddress = (flag ? result : ((byte)0));
+			valid &= byte.TryParse(s, out result);
+			valid &= this.settings.IsValidAddress(result);
+			this.addressError.Visible = !valid;
+			this.settings.SlaveAddress = (valid ? result : ((byte)0));
 		}
 		catch (Exception ex)
 		{
@@ -301,13 +301,13 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			bool flag = true;
+			bool valid = true;
 			string s = this.offsetBox.Text;
 			double result;
-			flag &= this.TryParseDouble(s, out result);
-			flag &= this.settings.IsNonNegative(result);
-			this.offsetError.Visible = !flag;
-			if (flag)
+			valid &= this.TryParseDouble(s, out result);
+			valid &= this.settings.IsNonNegative(result);
+			this.offsetError.Visible = !valid;
+			if (valid)
 			{
 				this.settings.Offset = result;
 			}
@@ -324,13 +324,13 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			bool flag = true;
+			bool valid = true;
 			string s = this.spanBox.Text;
 			double result;
-			flag &= this.TryParseDouble(s, out result);
-			flag &= this.settings.IsBelowLimit(result);
-			this.spanError.Visible = !flag;
-			if (flag)
+			valid &= this.TryParseDouble(s, out result);
+			valid &= this.settings.IsBelowLimit(result);
+			this.spanError.Visible = !valid;
+			if (valid)
 			{
 				this.settings.Span = result;
 			}
@@ -347,11 +347,11 @@ public class DocumentEditorForm : SessionSettingsForm
 		try
 		{
 			string s = this.idBox.Text;
-			bool flag = true;
-			flag &= SizeFormatter.IsValidText(s);
-			flag &= this.settings.IsValidLabel(s);
-			this.idError.Visible = !flag;
-			this.settings.PortConfig.Label = flag ? s : null;
+			bool valid = true;
+			valid &= SizeFormatter.IsValidText(s);
+			valid &= this.settings.IsValidLabel(s);
+			this.idError.Visible = !valid;
+			this.settings.PortConfig.Label = valid ? s : null;
 		}
 		catch (Exception ex)
 		{
@@ -364,13 +364,13 @@ public class DocumentEditorForm : SessionSettingsForm
 	{
 		try
 		{
-			bool flag = true;
+			bool valid = true;
 			string s = this.scaleBox.Text;
 			double result;
-			flag &= this.TryParseDouble(s, out result);
-			flag &= this.settings.IsValidScale(result);
-			this.scaleError.Visible = !flag;
-			this.settings.PortConfig.Level = flag ? result : (-1.0);
+			valid &= this.TryParseDouble(s, out result);
+			valid &= this.settings.IsValidScale(result);
+			this.scaleError.Visible = !valid;
+			this.settings.PortConfig.Level = valid ? result : (-1.0);
 		}
 		catch (Exception ex)
 		{
@@ -517,17 +517,17 @@ public class DocumentEditorForm : SessionSettingsForm
 
 	private void UpdateControls()
 	{
-		bool flag = this.HasChanges();
-		this.unsavedLabel.Visible = flag;
+		bool hasChanges = this.HasChanges();
+		this.unsavedLabel.Visible = hasChanges;
 		this.saveLink.Enabled = this.settings != null;
 		this.readLink.Enabled = GetActiveSession() != null;
-		bool flag2 = GetActiveSession() != null;
-		flag2 &= flag;
-		flag2 &= this.settings?.IsValid() ?? false;
-		this.writeLink.Enabled = flag2;
-		bool flag3 = this.settings != null;
-		this.settingsLayout.Enabled = flag3;
-		if (flag3)
+		bool canWrite = GetActiveSession() != null;
+		canWrite &= hasChanges;
+		canWrite &= this.settings?.IsValid() ?? false;
+		this.writeLink.Enabled = canWrite;
+		bool hasSettings = this.settings != null;
+		this.settingsLayout.Enabled = hasSettings;
+		if (hasSettings)
 		{
 			this.fontBox.Text = ConnectionTypeExtensions.ToDisplayString(this.settings.FlowControl).ToUpper();
 			this.modeBox.Text = ModeExtensions.ToText(this.settings.Parity).ToUpper();
