@@ -151,7 +151,7 @@ namespace Configuration
         #endregion
 
         //
-        public object GetCellValue(int value, int value2)
+        public object GetCellValue(int row, int column)
         {
             if (ReadSites.GetSheetIndexer == null)
                 ReadSites.GetSheetIndexer = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -161,17 +161,17 @@ namespace Configuration
                 ReadSites.GetSheetAccess = CreateMemberGetter(StringTable.GetString244(), CSharpBinderFlags.None);
 
             object cells = ReadSites.GetSheetIndexer.Target(ReadSites.GetSheetIndexer, Sheet);
-            object cell = ReadSites.GetIndexAt.Target(ReadSites.GetIndexAt, cells, value2 + 1, value + 1);
+            object cell = ReadSites.GetIndexAt.Target(ReadSites.GetIndexAt, cells, column + 1, row + 1);
 
             return // 値の呼び出し
                 ReadSites.GetSheetAccess.Target(ReadSites.GetSheetAccess, cell);
         }
 
         //
-        public void SetCellValue(int value, int value2, object value3)
+        public void SetCellValue(int row, int column, object value)
         {                                                      //Value ... 設定する値(型不明)
 
-            if (value3 is string) // 「値=セルに入る文字列」 なら
+            if (value is string) // 「値=セルに入る文字列」 なら
             {
                 if (WriteSites.GetSheetRef == null)
                     WriteSites.GetSheetRef = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -181,13 +181,13 @@ namespace Configuration
                     WriteSites.SetTextValue = CreateMemberSetter<string>(StringTable.mmz());
 
                 object cells = WriteSites.GetSheetRef.Target(WriteSites.GetSheetRef, Sheet);
-                object cell = WriteSites.GetIndexWrite.Target(WriteSites.GetIndexWrite, cells, value2 + 1, value + 1);
-                WriteSites.SetTextValue.Target(WriteSites.SetTextValue, cell, (string)value3);
+                object cell = WriteSites.GetIndexWrite.Target(WriteSites.GetIndexWrite, cells, column + 1, row + 1);
+                WriteSites.SetTextValue.Target(WriteSites.SetTextValue, cell, (string)value);
             }
-            else if (value3 is IEnumerable) // 値が配列なら
+            else if (value is IEnumerable) // 値が配列なら
             {
                 List<object> items = new List<object>();
-                foreach (object item in (IEnumerable)value3) items.Add(item);
+                foreach (object item in (IEnumerable)value) items.Add(item);
 
                 if (WriteSites.GetSheetTarget == null)
                     WriteSites.GetSheetTarget = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -206,10 +206,10 @@ namespace Configuration
 
                 object firstCell = WriteSites.GetEnumerableIndex.Target(WriteSites.GetEnumerableIndex,
                                        WriteSites.GetSheetTarget.Target(WriteSites.GetSheetTarget, Sheet),
-                                       value2 + 1, value + 1);
+                                       column + 1, row + 1);
                 object lastCell = WriteSites.GetEnumerableIndexTwo.Target(WriteSites.GetEnumerableIndexTwo,
                                       WriteSites.GetEnumerableTarget.Target(WriteSites.GetEnumerableTarget, Sheet),
-                                      value2 + 1, value + 1 + items.Count - 1);
+                                      column + 1, row + 1 + items.Count - 1);
                 object range = WriteSites.InvokeSheetMethod.Target(WriteSites.InvokeSheetMethod, Sheet, firstCell, lastCell);
                 WriteSites.SetArrayValue.Target(WriteSites.SetArrayValue, range, items.ToArray());
             }
@@ -223,13 +223,13 @@ namespace Configuration
                     WriteSites.SetObjectValue = CreateMemberSetter<object>(StringTable.mmz());
 
                 object cells = WriteSites.GetSheetCell.Target(WriteSites.GetSheetCell, Sheet);
-                object cell = WriteSites.GetIndexRead.Target(WriteSites.GetIndexRead, cells, value2 + 1, value + 1);
-                WriteSites.SetObjectValue.Target(WriteSites.SetObjectValue, cell, value3);
+                object cell = WriteSites.GetIndexRead.Target(WriteSites.GetIndexRead, cells, column + 1, row + 1);
+                WriteSites.SetObjectValue.Target(WriteSites.SetObjectValue, cell, value);
             }
         }
 
         //
-        public Color GetForeColorAt(int value, int value2)
+        public Color GetForeColorAt(int row, int column)
         {
             if (ColorReadSites.GetColorTarget == null)
                 ColorReadSites.GetColorTarget = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -243,7 +243,7 @@ namespace Configuration
                 ColorReadSites.ConvertToColor = CreateConverter<Color>();
 
             object cells = ColorReadSites.GetColorTarget.Target(ColorReadSites.GetColorTarget, Sheet);
-            object cell = ColorReadSites.GetColorIndex.Target(ColorReadSites.GetColorIndex, cells, value2 + 1, value + 1);
+            object cell = ColorReadSites.GetColorIndex.Target(ColorReadSites.GetColorIndex, cells, column + 1, row + 1);
             object holder = ColorReadSites.GetForeColorMember.Target(ColorReadSites.GetForeColorMember, cell);
             object color = ColorReadSites.GetForeColorHolder.Target(ColorReadSites.GetForeColorHolder, holder);
 
@@ -251,7 +251,7 @@ namespace Configuration
         }
 
         //
-        public void SetForeColorAt(int value, int value2, Color value3)
+        public void SetForeColorAt(int row, int column, Color value)
         {
             if (ColorWriteSites.GetColorWriteTarget == null)
                 ColorWriteSites.GetColorWriteTarget = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -263,14 +263,14 @@ namespace Configuration
                 ColorWriteSites.SetForeColorMember = CreateMemberSetter<Color>(StringTable.mna());
 
             object cells = ColorWriteSites.GetColorWriteTarget.Target(ColorWriteSites.GetColorWriteTarget, Sheet);
-            object cell = ColorWriteSites.GetColorWriteIndex.Target(ColorWriteSites.GetColorWriteIndex, cells, value2 + 1, value + 1);
+            object cell = ColorWriteSites.GetColorWriteIndex.Target(ColorWriteSites.GetColorWriteIndex, cells, column + 1, row + 1);
             object holder = ColorWriteSites.GetForeColorWriteMember.Target(ColorWriteSites.GetForeColorWriteMember, cell);
 
-            ColorWriteSites.SetForeColorMember.Target(ColorWriteSites.SetForeColorMember, holder, value3);
+            ColorWriteSites.SetForeColorMember.Target(ColorWriteSites.SetForeColorMember, holder, value);
         }
 
         //
-        public Color GetBackColorAt(int value, int value2)
+        public Color GetBackColorAt(int row, int column)
         {
             if (ColorReadAltSites.GetBackColorTarget == null)
                 ColorReadAltSites.GetBackColorTarget = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -284,7 +284,7 @@ namespace Configuration
                 ColorReadAltSites.ConvertToBackColor = CreateConverter<Color>();
 
             object cells = ColorReadAltSites.GetBackColorTarget.Target(ColorReadAltSites.GetBackColorTarget, Sheet);
-            object cell = ColorReadAltSites.GetBackColorIndex.Target(ColorReadAltSites.GetBackColorIndex, cells, value2 + 1, value + 1);
+            object cell = ColorReadAltSites.GetBackColorIndex.Target(ColorReadAltSites.GetBackColorIndex, cells, column + 1, row + 1);
             object holder = ColorReadAltSites.GetBackColorMember.Target(ColorReadAltSites.GetBackColorMember, cell);
             object color = ColorReadAltSites.GetBackColorHolder.Target(ColorReadAltSites.GetBackColorHolder, holder);
 
@@ -292,7 +292,7 @@ namespace Configuration
         }
 
         //
-        public void SetBackColorAt(int value, int value2, Color value3)
+        public void SetBackColorAt(int row, int column, Color value)
         {
             if (ColorWriteAltSites.GetBackColorWriteTarget == null)
                 ColorWriteAltSites.GetBackColorWriteTarget = CreateMemberGetter(StringTable.mmy(), CSharpBinderFlags.ResultIndexed);
@@ -304,10 +304,10 @@ namespace Configuration
                 ColorWriteAltSites.SetBackColorMember = CreateMemberSetter<Color>(StringTable.mna());
 
             object cells = ColorWriteAltSites.GetBackColorWriteTarget.Target(ColorWriteAltSites.GetBackColorWriteTarget, Sheet);
-            object cell = ColorWriteAltSites.GetBackColorWriteIndex.Target(ColorWriteAltSites.GetBackColorWriteIndex, cells, value2 + 1, value + 1);
+            object cell = ColorWriteAltSites.GetBackColorWriteIndex.Target(ColorWriteAltSites.GetBackColorWriteIndex, cells, column + 1, row + 1);
             object holder = ColorWriteAltSites.GetBackColorWriteMember.Target(ColorWriteAltSites.GetBackColorWriteMember, cell);
 
-            ColorWriteAltSites.SetBackColorMember.Target(ColorWriteAltSites.SetBackColorMember, holder, value3);
+            ColorWriteAltSites.SetBackColorMember.Target(ColorWriteAltSites.SetBackColorMember, holder, value);
         }
 
         #endregion
