@@ -137,33 +137,33 @@ namespace Allocation
         /// </summary>
         public void Load()
         {
-            uint num = this.GetConnection().Interval;
+            uint interval = this.GetConnection().Interval;
             this.GetConnection().Interval = 5000U;
             try
             {
-                string str1 = string.Empty;
-                int num2 = 0;
+                string hex = string.Empty;
+                int chunk = 0;
                 FramedMessage response;
                 while (true)
                 {
-                    response = this.GetConnection().ReadTag(string.Format(StringTable.CachedText923(), (object)this.GetTagName(), (object)num2++), 3);
+                    response = this.GetConnection().ReadTag(string.Format(StringTable.CachedText923(), this.GetTagName(), chunk++), 3);
                     if (!string.IsNullOrEmpty(response.Value2))
-                        str1 += response.Value2;
+                        hex += response.Value2;
                     else
                         break;
                 }
-                byte[] bytes = ByteCodec.FromHex(str1);
-                string str2 = Encoding.UTF8.GetString(bytes);
-                this.SetRawValue(str2);
+                byte[] bytes = ByteCodec.FromHex(hex);
+                string text = Encoding.UTF8.GetString(bytes);
+                this.SetRawValue(text);
                 if (this.GetKind() == this.GetFieldName())
-                    this.SetTextValue(XmlFormatter.FormatIndented(str2));
+                    this.SetTextValue(XmlFormatter.FormatIndented(text));
                 else
-                    this.SetTextValue(str2);
+                    this.SetTextValue(text);
                 this.SetIsLoaded(true);
             }
             finally
             {
-                this.GetConnection().Interval = num;
+                this.GetConnection().Interval = interval;
             }
         }
         /// <summary>
@@ -181,21 +181,21 @@ namespace Allocation
                 text = XmlFormatter.FormatCompact(text);
             
             if (this.GetMaxLength() < SizeFormatter.GetSize(text))
-                throw new InvalidOperationException(string.Format(StringTable.CachedText926(), (object)this.GetTagName(), (object) this.GetMaxLength()));
+                throw new InvalidOperationException(string.Format(StringTable.CachedText926(), this.GetTagName(), this.GetMaxLength()));
             
             this.GetConnection().ReadTag(StringTable.CachedText927() + this.GetTagName(), 3);
             string msg1 = StringTable.CachedText928() + this.GetTagName() + StringTable.GetString119();
             int length1 = msg1.Length;
-            int num = Controller.MaxNameLength + Controller.MaxBufferSize;
-            int length2 = num - length1;
+            int frameLength = Controller.MaxNameLength + Controller.MaxBufferSize;
+            int length2 = frameLength - length1;
             int count = (length2 - 1) / 2 * 2;
             byte[] bytes = Encoding.UTF8.GetBytes(text);
             string hex = ByteCodec.ToHex(bytes);
             while (hex.Length != 0)
             {
-                int num2 = Math.Min(hex.Length, count);
-                string msg2 = hex.Substring(0, num2);
-                hex = hex.Substring(num2);
+                int chunkLength = Math.Min(hex.Length, count);
+                string msg2 = hex.Substring(0, chunkLength);
+                hex = hex.Substring(chunkLength);
                 this.GetConnection().ReadTag(msg1 + msg2, 1);
             }
             this.GetConnection().ReadTag(StringTable.CachedText929() + this.GetTagName(), 1);

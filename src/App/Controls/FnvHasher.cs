@@ -6,22 +6,22 @@ namespace App.Controls
     {
         internal static uint ComputeHash(string determinationString)
         {
-        uint num = 0;
+        uint hash = 0;
         if (determinationString != null)
         {
-            num = 0x811c9dc5;
-            int num2 = 0;
+            hash = 0x811c9dc5;
+            int index = 0;
             while (true)
             {
-                if (num2 >= determinationString.Length)
+                if (index >= determinationString.Length)
                 {
                     break;
                 }
-                num = (determinationString[num2] ^ num) * 0x1000193;
-                num2++;
+                hash = (determinationString[index] ^ hash) * 0x1000193;
+                index++;
             }
         }
-        return num;
+        return hash;
         }
     }
 }
