@@ -125,7 +125,6 @@ namespace App.Reports
             cell.SetValue((object)header.Labels);
             cell = cell.Right();
 
-            index = 0;
             for (int row = 0; row < records[0].GetValues().Count; row++)
             {
                 index = 0;

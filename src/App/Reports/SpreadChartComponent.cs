@@ -45,7 +45,6 @@ namespace App.Reports {
             cell = cell.Right();
             cell.SetValue((object)header.Labels);
             cell = cell.Right();
-            column = 0;
             for(int i = 0; i < rows[0].XValues().Count; i++) {
                 column = 0;
                 Allocation.MeasurementGroup line = new Allocation.MeasurementGroup(Strings.StringTable.nmy());
