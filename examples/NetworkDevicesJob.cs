@@ -40,7 +40,7 @@ public class NetworkDevicesJob : JobHost
         write.SetWord(0, 16);
         write.SetWord(2, 1234);
         modbus.Exchange(write);
-        log.WriteLine("Modbus register 17: " + modbus.ReadRegisters(1, 17, 2).GetUInt16(1));
+        log.WriteLine("Modbus register 17: " + modbus.ReadUInt16(1, 17));
         try
         {
             modbus.ReadUInt32(1, 40);

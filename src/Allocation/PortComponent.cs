@@ -89,9 +89,17 @@ namespace Allocation
 		public void ExchangeRtu(ModbusMessage RequestMessage, out ModbusMessage ResponseMessage)
 		{
 			byte[] buffer = RequestMessage.ToRtuFrame().ToArray();
+			DateTime dateTime = DateTime.Now.AddMilliseconds(this.GetPort().GetTimeout());
             this.GetPort().Send(buffer);
-			List<byte> list = this.GetPort().ReceiveBytes().ToList();
-            ResponseMessage = ModbusMessage.FromRtuFrame(list);
+			List<byte> list = new List<byte>();
+			while (DateTime.Now < dateTime)
+			{
+				list.AddRange(this.GetPort().ReceiveBytes());
+				if (list.Count < 5 || ModbusMessage.Crc16(list, list.Count - 2) != (list[list.Count - 2] | (list[list.Count - 1] << 8))) { System.Threading.Thread.Sleep(1); continue; }
+				ResponseMessage = ModbusMessage.FromRtuFrame(list);
+				return;
+			}
+			throw new TimeoutException(StringTable.CachedText942());
 		}
 
 		public ModbusMessage ReadRegisters(byte SlaveId, ushort StartAddress, ushort QuantityOfInputs)
@@ -132,11 +140,11 @@ namespace Allocation
 
 		public ushort ReadUInt16(byte SlaveId, ushort DataAddrL)
 		{
-            ModbusMessage requestMessage = new ModbusMessage(SlaveId, 8);
-            requestMessage.SetWord(0, DataAddrL);
-            requestMessage.SetWord(2, (ushort)0);
+            ModbusMessage requestMessage = new ModbusMessage(SlaveId, 4);
+            requestMessage.SetWord(0, (ushort)(DataAddrL - ModbusMessage.AddressOffset()));
+            requestMessage.SetWord(2, (ushort)1);
             ModbusMessage responseMessage = this.Exchange(requestMessage);
-            return responseMessage.GetUInt16(2);
+            return responseMessage.GetUInt16(1);
 		}
 
 		public DeviceDescriptor GetPort()
