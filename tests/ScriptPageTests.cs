@@ -158,12 +158,12 @@ namespace Tests
         var log = Log();
         bool yes = log.Confirm(""Proceed?"", ""Start the run?"");
         int index = log.ChooseFromList(""Range"", ""Choose"", new object[] { ""low"", ""high"" });
-        log.ShowNumber(""Samples"", ""pcs"", 10);
+        uint samples = log.ShowNumber(""Samples"", ""pcs"", 10);
         log.ShowInfo(""Note"", ""Starting now"");
         bool clicked = false;
         log.Channels[0].Set(""Again"", ch => clicked = true);
         for (int i = 0; i < 300 && !clicked; i++) Pump(0.1);
-        log.WriteLine(""Answers: "" + yes + "" "" + index + "" "" + clicked);
+        log.WriteLine(""Answers: "" + yes + "" "" + index + "" "" + samples + "" "" + clicked);
     }
 }");
             Ui.RunProgram(form =>
@@ -175,14 +175,14 @@ namespace Tests
                 Answer(Dialog<ListDialog>(), DialogResult.OK, d => ((ListDialog)d).SelectedIndex = 1);
                 var number = Dialog<NumberDialog>();
                 Assert.Equal(10u, number.Value);
-                Answer(number, DialogResult.OK);
+                Answer(number, DialogResult.OK, d => ((NumberDialog)d).Value = 25);
                 var info = Dialog<ConfirmDialog2>();
                 Assert.Equal("Starting now", info.Message);
                 Answer(info, DialogResult.OK);
                 var again = Ui.WaitFor(() => Ui.Field<ExtendedButton>(page, "btnResult01") is var b && (bool)b.Invoke(new Func<bool>(() => b.Visible && b.Text == "Again")) ? b : null);
                 Ui.OnUi(page, again.PerformClick);
                 Ui.WaitFor(() => form.StatusText == StringTable.FinishedMessage() ? form : null);
-                Assert.Contains("Answers: True 1 True", Text(Ui.Field<LogTextBox>(page, "txtEvents")));
+                Assert.Contains("Answers: True 1 25 True", Text(Ui.Field<LogTextBox>(page, "txtEvents")));
             });
         }
 

@@ -293,19 +293,20 @@ namespace Configuration
         /// <summary>
         /// 数値入力ダイアログ
         /// </summary>
-        public void ShowNumber(string label, string unit, uint defVal)
+        public uint ShowNumber(string label, string unit, uint defVal)
         {
-            ShowNumber(label, unit, defVal, null);
+            return ShowNumber(label, unit, defVal, null);
         }
 
         /// <summary>
         /// 数値入力ダイアログ
         /// </summary>
-        public void ShowNumber(string label, string unit, uint defVal, string title)
+        public uint ShowNumber(string label, string unit, uint defVal, string title)
         {
             if (string.IsNullOrEmpty(label)) throw new ConfigurationException(StringTable.GetLabelRequiredMessage());
             PageControl page = Core.ControlFlags().Page;
             bool abort = false;
+            uint val = defVal;
             page.Invoke(new Action(() =>
             {
                 page.OwnerForm.EnsureVisible();
@@ -318,9 +319,11 @@ namespace Configuration
                 dlg.Value = defVal;
 
                 DialogResult sel = dlg.ShowDialog(AppHost.MainControl());
+                val = dlg.Value;
                 if (DialogResult.Abort == sel) abort = true;
             }));
             if (abort) Thread.CurrentThread.Abort();
+            return val;
         }
 
         /// <summary>
