@@ -79,6 +79,11 @@ namespace Tests
             error = Assert.Throws<InvalidOperationException>(() => tooLong.ProcessEntries(session, new[] { "config" }));
             Assert.Equal("The value of 'config' is longer than 1024 bytes.", error.Message);
             Assert.StartsWith("<config><site>Lab 7</site>", device.DataTagValue("config"));
+
+            var text = "<s:config xmlns:s=\"urn:s\"><s:site>A</s:site><s:limit>3</s:limit></s:config>";
+            XmlMerge.MergeXmlFragment(ref text, XElement.Parse("<s:config xmlns:s=\"urn:s\" name=\"config\"><s:site>B</s:site><s:limit name=\"high\">5</s:limit></s:config>"));
+            Assert.Equal("<s:config xmlns:s=\"urn:s\"><s:site>B</s:site><s:limit>3</s:limit><s:limit name=\"high\">5</s:limit></s:config>",
+                XElement.Parse(text).ToString(SaveOptions.DisableFormatting));
         }
 
         [Fact]

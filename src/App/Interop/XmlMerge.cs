@@ -23,7 +23,7 @@ namespace App.Interop {
             XElement parent = target.Root;
 
             foreach (XName nameElement in tree) {
-                if (nameElement == target.Root.Name.LocalName) {
+                if (nameElement == target.Root.Name) {
                     continue;
                 }
 
@@ -39,7 +39,7 @@ namespace App.Interop {
 
                 var tests = target
               .Elements(node.Name)
-              .Where(n => n.Attribute(StringTable.GetString130()).Value == value);
+              .Where(n => (string)n.Attribute(StringTable.GetString130()) == value);
 
                 if (!tests.Any()) {
                     var childIdentifier = new XElement(
@@ -50,7 +50,7 @@ namespace App.Interop {
                 }
 
                 var r = tests
-                    .Where(n => n.Attribute(StringTable.GetString130()).Value == value);
+                    .Where(n => (string)n.Attribute(StringTable.GetString130()) == value);
 
                 return r.First();
             }
