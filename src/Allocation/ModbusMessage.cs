@@ -80,10 +80,14 @@ namespace Allocation
         /// <summary>The message of an RTU frame; throws on a wrong CRC and on an exception reply.</summary>
         public static ModbusMessage FromRtuFrame(List<byte> frame)
         {
-            if (frame.Count < 5 || Crc16(frame, frame.Count - 2) != (frame[frame.Count - 2] | (frame[frame.Count - 1] << 8)))
+            if (!IsRtuFrame(frame))
                 throw new FormatException("Modbus: bad RTU frame " + BitConverter.ToString(frame.ToArray()));
             return FromPdu(frame.Take(frame.Count - 2).ToList());
         }
+
+        /// <summary>Whether the bytes are a whole RTU frame: a slave id, a function, data and the CRC that fits them.</summary>
+        public static bool IsRtuFrame(List<byte> frame) =>
+            frame.Count >= 5 && Crc16(frame, frame.Count - 2) == (frame[frame.Count - 2] | (frame[frame.Count - 1] << 8));
 
         private static ModbusMessage FromPdu(List<byte> pdu)
         {

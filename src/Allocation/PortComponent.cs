@@ -95,7 +95,7 @@ namespace Allocation
 			while (DateTime.Now < dateTime)
 			{
 				list.AddRange(this.GetPort().ReceiveBytes());
-				if (list.Count < 5 || ModbusMessage.Crc16(list, list.Count - 2) != (list[list.Count - 2] | (list[list.Count - 1] << 8))) { System.Threading.Thread.Sleep(1); continue; }
+				if (!ModbusMessage.IsRtuFrame(list)) { System.Threading.Thread.Sleep(1); continue; }
 				ResponseMessage = ModbusMessage.FromRtuFrame(list);
 				return;
 			}
