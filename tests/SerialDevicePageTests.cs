@@ -197,11 +197,11 @@ namespace Tests
                 AddressTextBox Box(string name) => Ui.Field<AddressTextBox>(page, name);
                 Ui.WaitFor(() => Text(Box("addressBox")) == "10" ? page : null);
                 // the search dialog closes the port; cancelled, the page reads the device again
-                page.BeginInvoke(new Action(Ui.Field<ExtendedButton>(page, "openButton").PerformClick));
+                var opening = page.BeginInvoke(new Action(Ui.Field<ExtendedButton>(page, "openButton").PerformClick));
                 var search = Shown<LoadingDialog>();
                 Ui.WaitFor(() => Ui.Field<ExtendedButton>(search, "refreshButton").Enabled ? search : null);
                 Ui.OnUi(search, search.Close);
-                Ui.WaitFor(() => search.Visible ? null : search);
+                Ui.WaitFor(() => opening.IsCompleted ? search : null);
                 Ui.OnUi(page, () => Ui.Click(Ui.Field<StyledLinkLabel>(page, "readLink")));
                 Assert.Equal(StringTable.SettingsReadMessage(), form.StatusText);
                 Directory.CreateDirectory(storage);
